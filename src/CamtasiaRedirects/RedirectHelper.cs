@@ -1,0 +1,18 @@
+using NeverTranslateNS;
+using System;
+
+namespace CamtasiaRedirects
+{
+   public static class RedirectHelper
+   {
+      /// <summary>
+      /// Values are concatenated without URL encoding, so target and lang must already be
+      /// query-safe.
+      /// </summary>
+      public static string FormRedirectUri(string target, string lang)
+      {
+         String product = EditionConstantsCS.EditionConstants.RedirectProductName;
+         return NeverTranslateClass.NeverTranslate("https://www.vendor-redirects.example/redirect.asp?target=" + target + "&product=" + product + "&ver=22.1.1&lang=" + lang + "&os=win");
+      }
+   }
+}

@@ -1,0 +1,18 @@
+using System.Diagnostics.CodeAnalysis;
+using System.IO;
+
+namespace CamtasiaStudio
+{
+    [ExcludeFromCodeCoverage]
+    internal static class ProgramInfo
+    {
+        /// <summary>
+        /// Returns the "Camtasia" folder under the user's Personal (Documents) folder; it is not
+        /// created here.
+        /// </summary>
+        public static string GetCamtasiaDocumentsPath()
+        {
+            return Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "Camtasia");
+        }
+    }
+}
