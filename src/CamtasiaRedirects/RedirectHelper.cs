@@ -9,10 +9,9 @@ namespace CamtasiaRedirects
       /// Values are concatenated without URL encoding, so target and lang must already be
       /// query-safe.
       /// </summary>
-      public static string FormRedirectUri(string target, string lang)
+      public static string FormRedirectUri(string target, string lang, String product, string version)
       {
-         String product = EditionConstantsCS.EditionConstants.RedirectProductName;
-         return NeverTranslateClass.NeverTranslate("https://www.vendor-redirects.example/redirect.asp?target=" + target + "&product=" + product + "&ver=22.1.1&lang=" + lang + "&os=win");
+         return NeverTranslateClass.NeverTranslate("https://www.vendor-redirects.example/redirect.asp?target=" + target + "&product=" + product + "&ver=" + version + "&lang=" + lang + "&os=win");
       }
    }
 }

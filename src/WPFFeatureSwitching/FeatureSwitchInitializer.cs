@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Reflection;
+using FeatureSwitching;
 using NeverTranslateNS;
 using ObsaDex.ExtensibilityFramework.Camtasia;
 using WPFSharedFiles;
@@ -7,14 +9,15 @@ namespace WPFFeatureSwitching
 {
     public static class FeatureSwitchInitializer
     {
-        public static void InitializeFeatureSwitches(IFeatureSwitchAppContext featureSwitchAppContext,
-            Assembly manifestAssembly)
+        public static void InitializeFeatureSwitches(ICamtasiaFeatureManager featureSwitchAppContext,
+            IEnumerable<string> featureNames, Assembly manifestAssembly = null)
         {
+            manifestAssembly ??= Assembly.GetEntryAssembly();
             if (EditionConstantsCS.EditionConstants.EnableAllFeatures)
             {
                 // Every switch gets both a true registration and a true override, so no later
                 // override source is read in this edition.
-                foreach (var featureName in FeatureSwitchNames.List)
+                foreach (var featureName in featureNames)
                 {
                     featureSwitchAppContext.RegisterFeature(featureName, true);
                     featureSwitchAppContext.OverrideEnabledState(featureName, true);
@@ -24,14 +27,14 @@ namespace WPFFeatureSwitching
             {
                 // Registering everything as false first means only switches named in ForcedEnabled
                 // come on.
-                foreach (var featureName in FeatureSwitchNames.List)
+                foreach (var featureName in featureNames)
                     featureSwitchAppContext.RegisterFeature(featureName, false);
 
                 InitializeFeatureSwitchOverrides(featureSwitchAppContext, manifestAssembly);
             }
         }
 
-        private static void InitializeFeatureSwitchOverrides(IFeatureSwitchAppContext featureSwitchAppContext,
+        private static void InitializeFeatureSwitchOverrides(ICamtasiaFeatureManager featureSwitchAppContext,
             Assembly manifestAssembly)
         {
             // The resource name is the assembly name plus ".FeaturesManifest.json", so renaming

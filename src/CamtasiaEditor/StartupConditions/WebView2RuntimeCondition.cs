@@ -5,6 +5,7 @@ using SharedManagedTypes;
 using WPFCommonFiles.Dialogs;
 using WPFCommonFiles.Web;
 using WPFElementsRes.Properties;
+using CamtasiaStudio.StartupConditions;
 
 namespace CamtasiaEditor.StartupConditions;
 

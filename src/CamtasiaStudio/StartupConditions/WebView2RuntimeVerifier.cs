@@ -9,22 +9,27 @@ namespace CamtasiaStudio.StartupConditions
     public class WebView2RuntimeVerifier : IWebView2RuntimeVerifier
     {
         /// <summary>
-        /// Checks if the WebView2 runtime is installed.
+        /// The oldest runtime the program's WebView2 SDK works with.
         /// </summary>
-        /// <returns>True if WebView2 runtime is detected.</returns>
-        public bool IsWebView2RuntimeInstalled()
+        public const string MinimumRuntimeVersion = "86.0.616.0";
+
+        /// <summary>
+        /// Checks if the WebView2 runtime is installed, and not older than the minimum.
+        /// </summary>
+        public WebView2RuntimeVerifierResult IsWebView2RuntimeInstalled()
         {
-            // A missing runtime is reported as false, while any other exception from the runtime
+            // A missing runtime is reported as NotFound, while any other exception from the runtime
             // query propagates to the caller.
             try
             {
-                // Only the exception matters here; the returned version string is discarded.
-                Microsoft.Web.WebView2.Core.CoreWebView2Environment.GetAvailableBrowserVersionString(null);
-                return true;
+                var version = Microsoft.Web.WebView2.Core.CoreWebView2Environment.GetAvailableBrowserVersionString(null);
+                return Microsoft.Web.WebView2.Core.CoreWebView2Environment.CompareBrowserVersions(version, MinimumRuntimeVersion) < 0
+                    ? WebView2RuntimeVerifierResult.WrongVersion
+                    : WebView2RuntimeVerifierResult.Success;
             }
             catch (Microsoft.Web.WebView2.Core.WebView2RuntimeNotFoundException)
             {
-                return false;
+                return WebView2RuntimeVerifierResult.NotFound;
             }
         }
     }

@@ -1,0 +1,141 @@
+// Stand-in for the maker's native-interop contracts (InteropDependencies.*, EditorInterop): the
+// engine behind them is the host's and is not rebuilt here. Called members only.
+using System;
+using System.Windows.Media;
+using InteropDependencies.Preview;
+using InteropDependencies.Registration;
+using InteropDependencies.Registry;
+
+namespace InteropDependencies
+{
+    public interface IEditorInterop
+    {
+        bool IsFirstRunAfterInstallOrUpgrade();
+        void SetPreviewColors(PreviewColors previewColors);
+        bool GetNativeConfigBoolValue(NativeConfigType configType);
+    }
+}
+
+namespace InteropDependencies.Registry
+{
+    public enum NativeConfigType
+    {
+        EnableGPUAccelerationConfigType,
+    }
+}
+
+namespace InteropDependencies.Preview
+{
+    public class PreviewColors
+    {
+        public Color OutsideEditingDimensionsColor { get; set; }
+        public Color EditingDimensionsBorderColor { get; set; }
+        public Color RulerFillColor { get; set; }
+        public Color RulerTextColor { get; set; }
+        public Color RulerLineColor { get; set; }
+        public Color RulerActiveDragTextColor { get; set; }
+    }
+}
+
+namespace InteropDependencies.Bridge
+{
+    public interface IBridgeGate
+    {
+        void SetPreviewColors(PreviewColors previewColors);
+    }
+}
+
+namespace InteropDependencies.ApplicationInfo
+{
+    public interface IProgramInfoGate
+    {
+        string GetCustomCursorPacksFolder();
+        string GetCamtasiaProgramDataPath();
+    }
+}
+
+namespace InteropDependencies.ExternalWebAccess
+{
+    public enum HelpTopics { PasiveTrialLicenseExpired, ChangeCanvasSize }
+
+    public interface IUrlLauncherGate
+    {
+        void LaunchOnlineHelp(HelpTopics helpTopic);
+    }
+}
+
+namespace InteropDependencies.DeploymentTool
+{
+    public interface IDeploymentSwitchGate
+    {
+        bool ShouldShowQuizzingFeatures();
+    }
+}
+
+namespace InteropDependencies.DevStageLive
+{
+    public enum ServerEnvironment
+    {
+        Production,
+        Staging,
+        Development,
+        Local,
+        AzureChina,
+    }
+}
+
+namespace InteropDependencies.Registration
+{
+    public enum ActivationErrorCode
+    {
+        NONE,
+        LICENSE_NOT_FOUND,
+        LICENSE_EXPIRED,
+        ACCOUNT_EXPIRED,
+        LICENSE_LOCAL_ERROR_FAILED_TO_PERSIST,
+    }
+
+    /// <summary>The licence gate of the engine. Its stand-in, <see cref="RegistrationGate"/>,
+    /// always refuses.</summary>
+    public interface IRegistrationGate
+    {
+        bool IsRegistrationValid();
+        bool NeedAlertForLicenseNeedsRefresh();
+        ActivationErrorCode GetActivationErrorCode();
+    }
+
+    /// <summary>Stand-in for the licence server's answer: no licence is ever valid.</summary>
+    public class RegistrationGate : IRegistrationGate
+    {
+        public bool IsRegistrationValid() => false;
+        public bool NeedAlertForLicenseNeedsRefresh() => true;
+        public ActivationErrorCode GetActivationErrorCode() => ActivationErrorCode.LICENSE_NOT_FOUND;
+    }
+}
+
+namespace InteropDependencies.TSCLicensing
+{
+    using InteropDependencies.DevStageLive;
+
+    public class TSCLicensingException : Exception
+    {
+        public TSCLicensingException(ActivationErrorCode errorCode) : base(errorCode.ToString()) { ErrorCode = errorCode; }
+        public ActivationErrorCode ErrorCode { get; }
+    }
+
+    public class LicensingLibraryNotFoundException : Exception
+    {
+        public LicensingLibraryNotFoundException(ServerEnvironment serverEnvironment) : base(serverEnvironment.ToString()) { ServerEnvironment = serverEnvironment; }
+        public ServerEnvironment ServerEnvironment { get; }
+    }
+}
+
+namespace EditorInterop
+{
+    /// <summary>Stand-in for the engine's server-environment bridge.</summary>
+    public class ServerEnvironmentGate
+    {
+        public bool IsInitialized { get; private set; }
+        public virtual void Initialize() => IsInitialized = true;
+    }
+}

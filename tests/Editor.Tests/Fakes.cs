@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using InteropDependencies.ExternalWebAccess;
+using InteropDependencies.Registration;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Identity;
+using WPFCommonFiles.Interfaces;
+using WPFSharedFiles.Logging;
+
+namespace Editor.Tests
+{
+    internal class FakeErrorLogger : IErrorLogger
+    {
+        public List<string> Messages { get; } = new List<string>();
+        public void LogException(Exception exception) => Messages.Add(exception.Message);
+        public void LogError(string message) => Messages.Add(message);
+        public void LogInformation(string message) => Messages.Add(message);
+        public void LogVersion(string version) => Messages.Add(version);
+    }
+
+    internal class FakeRegistrationGate : IRegistrationGate
+    {
+        public bool Valid { get; set; }
+        public bool NeedsRefresh { get; set; }
+        public ActivationErrorCode ErrorCode { get; set; }
+        public bool IsRegistrationValid() => Valid;
+        public bool NeedAlertForLicenseNeedsRefresh() => NeedsRefresh;
+        public ActivationErrorCode GetActivationErrorCode() => ErrorCode;
+    }
+
+    internal class FakeIdentityService : IIdentityService
+    {
+        public bool LimitedAccess { get; set; }
+        public bool SignedIn { get; set; }
+        public int IdentityWindowsShown { get; private set; }
+        public bool EnabledLimitedAccess() => LimitedAccess;
+        public bool IsSignedIn() => SignedIn;
+        public void ShowIdentityWindowAtStartUp() => IdentityWindowsShown++;
+        public void RestoreUserProfileFromCache() { }
+    }
+
+    internal class FakeUrlLauncherGate : IUrlLauncherGate
+    {
+        public void LaunchOnlineHelp(HelpTopics helpTopic) { }
+    }
+
+    internal class FakeReusableDialogWrapper : IReusableDialogWrapper
+    {
+        public List<object> Shown { get; } = new List<object>();
+        public MessageBoxContentImage Image { get; private set; }
+
+        public bool? ShowModal(MessageBoxContentImage image, object viewModel)
+        {
+            Image = image;
+            Shown.Add(viewModel);
+            return true;
+        }
+    }
+}
