@@ -4,7 +4,7 @@ using System.IO;
 namespace CamtasiaStudio
 {
     [ExcludeFromCodeCoverage]
-    internal static class ProgramInfo
+    public static class ProgramInfo
     {
         /// <summary>
         /// Returns the "Camtasia" folder under the user's Personal (Documents) folder; it is not

@@ -58,9 +58,12 @@ namespace InteropDependencies.ExternalWebAccess
 {
     public enum HelpTopics { PasiveTrialLicenseExpired, ChangeCanvasSize }
 
+    public enum UrlLauncherTarget { GoPrivacyPolicy, HelpButtonDefault }
+
     public interface IUrlLauncherGate
     {
         void LaunchOnlineHelp(HelpTopics helpTopic);
+        string GetRedirectUrl(UrlLauncherTarget target);
     }
 }
 

@@ -11,7 +11,11 @@ using WPFCommonViewModel.ViewModel;
 
 namespace WPFCommonFiles
 {
-    internal static class NamespaceAnchor { }
+    public static class CamtasiaPathProvider
+    {
+        public static string LocalAppData
+            => System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Editor");
+    }
 }
 
 namespace WPFCommonFiles.DataTypes

@@ -42,6 +42,7 @@ namespace Editor.Tests
     internal class FakeUrlLauncherGate : IUrlLauncherGate
     {
         public void LaunchOnlineHelp(HelpTopics helpTopic) { }
+        public string GetRedirectUrl(UrlLauncherTarget target) => target.ToString();
     }
 
     internal class FakeReusableDialogWrapper : IReusableDialogWrapper

@@ -16,6 +16,13 @@ namespace CamtasiaStudio.CrashReporting
    /// </summary>
    public class CrashReporter: IDisposable
    {
+      private readonly IUrlLauncherGate _urlLauncherGate;
+
+      public CrashReporter(IUrlLauncherGate urlLauncherGate)
+      {
+         _urlLauncherGate = urlLauncherGate ?? throw new ArgumentNullException(nameof(urlLauncherGate));
+      }
+
       private void InitializeManagedCrashReporting(IUrlLauncherGate urlLauncherGate)
       {
          // The icon stream is disposed when this block ends, so the bitmap frame must be created
@@ -71,6 +78,8 @@ namespace CamtasiaStudio.CrashReporting
       /// <summary>
       /// Order matters, because native handling depends on the managed reporter already existing.
       /// </summary>
+      public void InitializeCrashReporting() => InitializeCrashReporting(_urlLauncherGate);
+
       public void InitializeCrashReporting(IUrlLauncherGate urlLauncherGate)
       {
          InitializeManagedCrashReporting(urlLauncherGate);

@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using NeverTranslateNS;
-using SharedManagedTypes.Logging;
+using WPFSharedFiles.Logging;
+using WPFSharedFiles.SingleInstance;
 using SharedManagedTypes.ThirdPartyWrappers.NamedPipeServerStreamWrapper;
-using WPFCommonFiles.CommandLine;
+using WPFCamtasia;
+using WPFCamtasia.CommandLine;
 using WPFCommonFiles.Services;
 
 namespace CamtasiaStudio.SingleInstance
