@@ -46,12 +46,19 @@ namespace Editor.Tests
 
         /// <summary>
         /// Mono has no BeginWaitForConnection on a server pipe, so the test waits with
-        /// WaitForConnection on the same kind of pipe the program's factory builds under Mono.
+        /// WaitForConnection, on a thread of its own, on the same kind of pipe the program's
+        /// factory builds under Mono.
         /// </summary>
         private class MonoPipeServerStreamFactory : INamedPipeServerStreamFactory
         {
+            public readonly SemaphoreSlim Listening = new SemaphoreSlim(0);
+
             public INamedPipeServerStream CreateNamedPipeServerStream(string pipeName)
-                => new TaskPipeServerStream(new NamedPipeServerStream(pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous));
+            {
+                var stream = new TaskPipeServerStream(new NamedPipeServerStream(pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous));
+                Listening.Release();
+                return stream;
+            }
         }
 
         private class TaskPipeServerStream : INamedPipeServerStream
@@ -66,12 +73,12 @@ namespace Editor.Tests
             public IAsyncResult BeginWaitForConnection(AsyncCallback callback, object state)
             {
                 var completion = new TaskCompletionSource<bool>(state);
-                Task.Run(() => _pipe.WaitForConnection()).ContinueWith(t =>
+                new Thread(() =>
                 {
-                    if (t.IsFaulted) completion.SetException(t.Exception.InnerExceptions);
-                    else completion.SetResult(true);
+                    try { _pipe.WaitForConnection(); completion.SetResult(true); }
+                    catch (Exception e) { completion.SetException(e); }
                     callback(completion.Task);
-                }, TaskScheduler.Default);
+                }) { IsBackground = true }.Start();
                 return completion.Task;
             }
         }
@@ -87,15 +94,18 @@ namespace Editor.Tests
         {
             var names = new UniqueMutexNameProvider();
             var executor = new RecordingExecutor();
-            using (var firstInstance = new FirstInstance(names, new InlineDispatcherService(), new MonoPipeServerStreamFactory(), new FakeErrorLogger()))
+            var pipes = new MonoPipeServerStreamFactory();
+            using (var firstInstance = new FirstInstance(names, new InlineDispatcherService(), pipes, new FakeErrorLogger()))
             {
                 firstInstance.SetCommandExecutor(executor);
                 firstInstance.ListenForOtherInstances();
                 var dialogs = new RecordingDialogDisplayer();
+                Assert.True(pipes.Listening.Wait(10000));
 
                 new SubsequentInstance(names, new NamedPipeClientStreamFactory(), new FakeErrorLogger(), dialogs)
                     .PassArgsToFirstInstance(new[] { "/recorder", "C:\\Recordings\\take.trec", "/e" });
                 var first = executor.Received.Take();
+                Assert.True(pipes.Listening.Wait(10000), "the first instance listens again");
                 new SubsequentInstance(names, new NamedPipeClientStreamFactory(), new FakeErrorLogger(), dialogs)
                     .PassArgsToFirstInstance(new[] { "second.tscproj" });
                 var second = executor.Received.Take();
