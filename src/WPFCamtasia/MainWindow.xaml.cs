@@ -22,6 +22,8 @@ namespace WPFCamtasia
     using WPFCommonFiles.Extensibility.Contexts;
     using WPFCommonFiles.Helpers;
     using WPFCommonFiles.Interfaces;
+    using WPFCommonFiles.Services;
+    using WPFCamtasia.CommandLine;
     using WPFCommonViewModel.ViewModel;
     using WPFElementsRes.Properties;
     using WPFPropertiesPanel.PropertiesPanelUI;

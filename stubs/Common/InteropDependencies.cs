@@ -4,24 +4,10 @@ using System;
 using System.Windows.Media;
 using InteropDependencies.Preview;
 using InteropDependencies.Registration;
-using InteropDependencies.Registry;
 
 namespace InteropDependencies
 {
-    public interface IEditorInterop
-    {
-        bool IsFirstRunAfterInstallOrUpgrade();
-        void SetPreviewColors(PreviewColors previewColors);
-        bool GetNativeConfigBoolValue(NativeConfigType configType);
-    }
-}
-
-namespace InteropDependencies.Registry
-{
-    public enum NativeConfigType
-    {
-        EnableGPUAccelerationConfigType,
-    }
+    internal static class NamespaceAnchor { }
 }
 
 namespace InteropDependencies.Preview
@@ -56,15 +42,7 @@ namespace InteropDependencies.ApplicationInfo
 
 namespace InteropDependencies.ExternalWebAccess
 {
-    public enum HelpTopics { PasiveTrialLicenseExpired, ChangeCanvasSize }
-
     public enum UrlLauncherTarget { GoPrivacyPolicy, HelpButtonDefault }
-
-    public interface IUrlLauncherGate
-    {
-        void LaunchOnlineHelp(HelpTopics helpTopic);
-        string GetRedirectUrl(UrlLauncherTarget target);
-    }
 }
 
 namespace InteropDependencies.DeploymentTool

@@ -22,6 +22,13 @@ namespace WPFCommonFiles.DataTypes
 {
     public enum MessageBoxContentImage { None, Information, Warning, Error, Question }
 
+    public enum HelpTopics { PasiveTrialLicenseExpired, ChangeCanvasSize }
+
+    public enum NativeConfigType
+    {
+        EnableGPUAccelerationConfigType,
+    }
+
     public enum ParameterEditingType { None, ParameterEditing, QuizEditing, GraphicEditing }
 
     public class GeneralConfig
@@ -77,6 +84,19 @@ namespace WPFCommonFiles.Interfaces
         bool? ShowModal(WPFCommonFiles.DataTypes.MessageBoxContentImage image, object viewModel);
     }
 
+    public interface IEditorInterop
+    {
+        bool IsFirstRunAfterInstallOrUpgrade();
+        void SetPreviewColors(InteropDependencies.Preview.PreviewColors previewColors);
+        bool GetNativeConfigBoolValue(WPFCommonFiles.DataTypes.NativeConfigType configType);
+    }
+
+    public interface IUrlLauncherGate
+    {
+        void LaunchOnlineHelp(WPFCommonFiles.DataTypes.HelpTopics helpTopic);
+        string GetRedirectUrl(InteropDependencies.ExternalWebAccess.UrlLauncherTarget target);
+    }
+
     public interface IToolManager
     {
         void Initialize();
@@ -90,6 +110,9 @@ namespace WPFCommonFiles.Interfaces
 
 namespace WPFCommonFiles.ViewModel
 {
+    using WPFCommonFiles.DataTypes;
+    using WPFCommonFiles.Interfaces;
+
     /// <summary>A message box's view model with a help button that opens a help topic.</summary>
     public abstract class MessageBoxWithHelpViewModel : ViewModelBase
     {

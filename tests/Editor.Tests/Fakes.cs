@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
-using InteropDependencies.ExternalWebAccess;
+using WPFCommonFiles.Interfaces;
 using InteropDependencies.Registration;
+
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Identity;
 using WPFCommonFiles.Interfaces;
@@ -42,7 +43,7 @@ namespace Editor.Tests
     internal class FakeUrlLauncherGate : IUrlLauncherGate
     {
         public void LaunchOnlineHelp(HelpTopics helpTopic) { }
-        public string GetRedirectUrl(UrlLauncherTarget target) => target.ToString();
+        public string GetRedirectUrl(InteropDependencies.ExternalWebAccess.UrlLauncherTarget target) => target.ToString();
     }
 
     internal class FakeReusableDialogWrapper : IReusableDialogWrapper

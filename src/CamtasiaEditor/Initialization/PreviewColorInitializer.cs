@@ -1,5 +1,6 @@
 using System.Windows.Media;
 using InteropDependencies;
+using WPFCommonFiles.Interfaces;
 using InteropDependencies.Bridge;
 using InteropDependencies.Preview;
 using WPFCommonFiles.Wrappers;

@@ -2,6 +2,8 @@ using System;
 using System.Windows.Interop;
 using System.Windows.Media;
 using InteropDependencies;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Interfaces;
 using InteropDependencies.Registry;
 
 namespace CamtasiaEditor.Initialization

@@ -1,6 +1,7 @@
 using System;
 using CamtasiaEditor.Initialization;
 using InteropDependencies;
+using WPFCommonFiles.Interfaces;
 using SharedManagedTypes.UserDataMigration;
 using SystemInterface.IO;
 using Theming;

@@ -1,6 +1,7 @@
 using System;
 using InteropDependencies.ExternalWebAccess;
 using Prism.Events;
+using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Events;
 using WPFCommonFiles.Interfaces;
 using WPFElementsRes.Properties;

@@ -1,7 +1,9 @@
 using System;
 using Prism.Events;
 using InteropDependencies.ExternalWebAccess;
+using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Events;
+using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ViewModel;
 
 namespace CamtasiaEditor.LicenseState;

@@ -6,6 +6,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using WPFCommonFiles;
+using WPFCommonFiles.Interfaces;
 using NeverTranslateNS;
 
 namespace CamtasiaStudio.CrashReporting

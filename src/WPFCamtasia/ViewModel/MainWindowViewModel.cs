@@ -24,6 +24,8 @@ using WPFCommonFiles.Dialogs;
 using WPFCommonFiles.Extensions;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.Services;
+using WPFCamtasia.CommandLine;
 using WPFCommonFiles.ViewModel;
 using WPFCommonControls.AttachedBehaviors;
 using WPFCommonViewModel.Command;

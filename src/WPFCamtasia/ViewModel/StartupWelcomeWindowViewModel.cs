@@ -8,6 +8,7 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Extensions;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
+using WPFCamtasia.CommandLine;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using NeverTranslateNS;
