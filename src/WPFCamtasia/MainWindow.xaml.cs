@@ -24,6 +24,8 @@ namespace WPFCamtasia
     using WPFCommonFiles.Interfaces;
     using WPFCommonFiles.Services;
     using WPFCamtasia.CommandLine;
+    using WPFFeatureSwitching;
+    using ObsaDex.ExtensibilityFramework.Composition;
     using WPFCommonViewModel.ViewModel;
     using WPFElementsRes.Properties;
     using WPFPropertiesPanel.PropertiesPanelUI;
@@ -35,7 +37,7 @@ namespace WPFCamtasia
     /// MainWindow is the main display frame for the Camtasia UI,
     /// which hosts the Preview, Properties, and Timeline regions.
     /// </summary>
-    public partial class MainWindow
+    public partial class MainWindow : IMainWindow
     {
         public MainWindow(
             IEditorInterop editorInterop,
@@ -45,8 +47,10 @@ namespace WPFCamtasia
             CommandLineParser startupArgs,
             IEnabledState enabledState,
             HotkeyManager hotkeyManager,
-            IDispatcherService dispatcherService)
-            : this(editorInterop, timelineUI, propertiesUI, featureManager, startupArgs, enabledState, hotkeyManager, dispatcherService, CamtasiaContextList.Instance) 
+            IDispatcherService dispatcherService,
+            IMainWindowViewModel viewModel,
+            IFeatureSwitchInteropManager featureSwitchInteropManager)
+            : this(editorInterop, timelineUI, propertiesUI, featureManager, startupArgs, enabledState, hotkeyManager, dispatcherService, CamtasiaContextList.Instance, viewModel, featureSwitchInteropManager) 
         {}
 
         /// <summary>
@@ -62,7 +66,9 @@ namespace WPFCamtasia
             IEnabledState enabledState,
             HotkeyManager hotkeyManager,
             IDispatcherService dispatcherService,
-            IContextContainer contextContainer)
+            IContextContainer contextContainer,
+            IMainWindowViewModel viewModel,
+            IFeatureSwitchInteropManager featureSwitchInteropManager)
         {
             // These setters raise no change notification, so the panels must be assigned before
             // InitializeComponent for the ElementName bindings to see them.
@@ -70,15 +76,8 @@ namespace WPFCamtasia
             PropertiesUI = propertiesUI;
             ToolContainerUI = new ToolPanelContainer();
             SplashScreenHelper.ShowText(SplashMessage.LoadingMainWindowViewModel);
-            this.ViewModel = new MainWindowViewModel(editorInterop,
-                                                     timelineUI.ViewModel,
-                                                     propertiesUI.ViewModel,
-                                                     featureManager,
-                                                     startupArgs,
-                                                     enabledState,
-                                                     hotkeyManager,
-                                                     dispatcherService);
-            ViewModel.Initialize();
+            // The container's view model, which the starter has already initialized.
+            this.ViewModel = (MainWindowViewModel)viewModel;
             SplashScreenHelper.ShowText(SplashMessage.PreparingMainWindow);
 
             Closing += OnClosing;
@@ -99,7 +98,7 @@ namespace WPFCamtasia
             CamtasiaContextContainer = contextContainer;
             CamtasiaContextContainer.Add(ViewModel);
             CamtasiaContextContainer.Add(editorInterop);
-            CamtasiaContextContainer.Add(new FeatureSwitchAppContext());
+            CamtasiaContextContainer.Add(new FeatureSwitchAppContext(featureSwitchInteropManager));
         }
 
         /// <summary>
@@ -336,24 +335,36 @@ namespace WPFCamtasia
         }
 
         /// <summary>
-        /// Runs once the window has been laid out. SetMinWidth needs the title controls'
-        /// ActualWidth, and SetEditorWnd needs a valid window handle.
+        /// Runs once the window has been laid out. The starter then calls SetEditorWnd and
+        /// AdjustWindowPropertiesOnFirstShow, and runs the start-up tasks that need the editor window.
         /// </summary>
         private void OnContentRendered(object sender, EventArgs e)
         {
-            SetMinWidth();
-            ViewModel.AdjustMainWindowForDPI();
-            ViewModel.CheckForDefaultWindowPosition();
-
             SplashScreenHelper.Hide();
+        }
 
+        /// <summary>
+        /// SetEditorWnd needs a valid window handle, so it runs once the window has been shown.
+        /// </summary>
+        public void SetEditorWnd()
+        {
             // We have to start up native UI overlay after the window is fully
             // initialized. It requires some size information.
             System.Windows.Interop.WindowInteropHelper wndHelper = new System.Windows.Interop.WindowInteropHelper(this);
 
             ViewModel.SetEditorWnd(wndHelper.Handle);
+        }
+
+        /// <summary>
+        /// SetMinWidth needs the title controls' ActualWidth, so this runs once the window has been
+        /// laid out.
+        /// </summary>
+        public void AdjustWindowPropertiesOnFirstShow()
+        {
+            SetMinWidth();
+            ViewModel.AdjustMainWindowForDPI();
+            ViewModel.CheckForDefaultWindowPosition();
             ResizeCanvasAterStartupTasks();
-            ViewModel.DoStartupTasksAfterEditorWndInit();
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using System;
 
 namespace CrashReporting
 {
-    public class CrashReporterParameters
+    public partial class CrashReporterParameters
     {
         public System.Windows.Media.Imaging.BitmapSource ProductBitmap { get; set; }
         public string CachedCrashDataPath { get; set; }
@@ -15,14 +15,14 @@ namespace CrashReporting
         public string ContactSupportUrl { get; set; }
     }
 
-    public interface ICrashReporter
+    public partial interface ICrashReporter
     {
         event EventHandler CrashDetected;
         void Initialize();
         void GetCrashFeedback(ref bool sendCrash, ref string comments, ref string name, ref string email);
     }
 
-    public class CrashReporterFactory
+    public partial class CrashReporterFactory
     {
         public ICrashReporter Create(CrashReporterParameters parameters) => new ManagedCrashReporter(parameters);
 
@@ -39,7 +39,7 @@ namespace CrashReporting
 
 namespace CrashReportingInterop
 {
-    public class GetCrashFeedbackEventArgs : EventArgs
+    public partial class GetCrashFeedbackEventArgs : EventArgs
     {
         public bool SendCrash;
         public string Comments;
@@ -47,7 +47,7 @@ namespace CrashReportingInterop
         public string Email;
     }
 
-    public class InteropCrashHandler : IDisposable
+    public partial class InteropCrashHandler : IDisposable
     {
         public event EventHandler<GetCrashFeedbackEventArgs> GetCrashFeedback;
         public string CacheDirectory { get; private set; }

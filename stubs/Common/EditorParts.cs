@@ -11,36 +11,31 @@ using WPFSharedFiles.Logging;
 
 namespace SharedManagedTypes.IOHelpers
 {
-    public interface IHardLink { }
-}
-
-namespace WPFCommonControls.ColorPicker
-{
-    public enum PickerMode { EightBit, SixteenBit }
+    public partial interface IHardLink { }
 }
 
 namespace TSCUpdater
 {
-    public interface IUpdater { }
+    public partial interface IUpdater { }
 }
 
 namespace Theming
 {
-    public class Theme
+    public partial class Theme
     {
         public string Name { get; set; }
     }
 
-    public interface IThemeProvider
+    public partial interface IThemeProvider
     {
         void LoadThemesFromRepository();
         IEnumerable<Theme> GetAll();
     }
 
-    public interface IThemeReader { }
-    public interface IThemePathProvider { }
+    public partial interface IThemeReader { }
+    public partial interface IThemePathProvider { }
 
-    public class ThemeMigrator : IUserDataMigrator
+    public partial class ThemeMigrator : IUserDataMigrator
     {
         public ThemeMigrator(IDirectory directory, IFile file, IThemePathProvider pathProvider, IThemeProvider themeProvider, IThemeReader themeReader, IErrorLogger errorLogger, ShouldMigrateBasedOnLocationFunction shouldMigrate) { }
         public void Migrate() { }
@@ -49,7 +44,7 @@ namespace Theming
 
 namespace Theming.PickerControl
 {
-    public interface IActiveTheme
+    public partial interface IActiveTheme
     {
         Theming.Theme ActiveTheme { get; set; }
     }
@@ -57,20 +52,20 @@ namespace Theming.PickerControl
 
 namespace WPFPropertiesPanel.ViewModel.Text
 {
-    public interface ITextViewModel { void Initialize(); }
+    public partial interface ITextViewModel { void Initialize(); }
 }
 
 namespace WPFPropertiesPanel.BackgroundRemoval
 {
-    public interface IBackgroundRemovalViewModel { void Initialize(); }
+    public partial interface IBackgroundRemovalViewModel { void Initialize(); }
 }
 
 namespace WPFPropertiesPanel.DeviceFrames
 {
-    public interface IDeviceFramesViewModel { void Initialize(); }
-    public interface IDeviceFramePathProvider { }
+    public partial interface IDeviceFramesViewModel { void Initialize(); }
+    public partial interface IDeviceFramePathProvider { }
 
-    public class DeviceFrameMigrator : IUserDataMigrator
+    public partial class DeviceFrameMigrator : IUserDataMigrator
     {
         public DeviceFrameMigrator(IDirectory directory, SharedManagedTypes.IOHelpers.IHardLink hardLink, IDeviceFramePathProvider pathProvider, IErrorLogger errorLogger, ShouldMigrateBasedOnLocationFunction shouldMigrate) { }
         public void Migrate() { }
@@ -79,10 +74,10 @@ namespace WPFPropertiesPanel.DeviceFrames
 
 namespace WPFCamtasia.Favorites
 {
-    public interface IFavoritesViewModel { void AttachFinder(WPFCommonFiles.Favorites.IFavoriteItemsFinder finder); }
-    public interface IFavoritesPathProvider { }
+    public partial interface IFavoritesViewModel { void AttachFinder(WPFCommonFiles.Favorites.IFavoriteItemsFinder finder); }
+    public partial interface IFavoritesPathProvider { }
 
-    public class FavoritesMigrator : IUserDataMigrator
+    public partial class FavoritesMigrator : IUserDataMigrator
     {
         public FavoritesMigrator(IDirectory directory, IFile file, IFavoritesPathProvider pathProvider, IErrorLogger errorLogger, ShouldMigrateBasedOnLocationFunction shouldMigrate) { }
         public void Migrate() { }
@@ -91,13 +86,13 @@ namespace WPFCamtasia.Favorites
 
 namespace WPFCamtasia.Library
 {
-    public interface ILibraryFileManager { Task LoadLibraryAsync(string languageTag); }
-    public interface ILibraryStartupChecker { void CheckLibraryFilesForZipSlip(); }
+    public partial interface ILibraryFileManager { Task LoadLibraryAsync(string languageTag); }
+    public partial interface ILibraryStartupChecker { void CheckLibraryFilesForZipSlip(); }
 }
 
 namespace WPFCamtasia.Library.Migration
 {
-    public class LibraryMigrator : IUserDataMigrator
+    public partial class LibraryMigrator : IUserDataMigrator
     {
         public LibraryMigrator(IDirectory directory, IFile file, SharedManagedTypes.IOHelpers.IHardLink hardLink, WPFCommonFiles.Library.ILibraryPathProvider pathProvider, IErrorLogger errorLogger, ShouldMigrateBasedOnLocationFunction shouldMigrate) { }
         public void Migrate() { }
@@ -106,10 +101,10 @@ namespace WPFCamtasia.Library.Migration
 
 namespace WPFCamtasia.Presets
 {
-    public interface IPresetableToolDefaultGenerator { void GenerateDefault(); }
-    public interface IPresetableToolDefaultGeneratorsFactory { IEnumerable<IPresetableToolDefaultGenerator> CreateAll(); }
+    public partial interface IPresetableToolDefaultGenerator { void GenerateDefault(); }
+    public partial interface IPresetableToolDefaultGeneratorsFactory { IEnumerable<IPresetableToolDefaultGenerator> CreateAll(); }
 
-    public class PresetsMigrator : IUserDataMigrator
+    public partial class PresetsMigrator : IUserDataMigrator
     {
         public PresetsMigrator(IProgramInfoGate programInfoGate, IGenericMigrator genericMigrator) { }
         public void Migrate() { }
@@ -118,16 +113,16 @@ namespace WPFCamtasia.Presets
 
 namespace WPFCamtasia.Shortcuts
 {
-    public class ShortcutsRoot { }
+    public partial class ShortcutsRoot { }
 
-    public class ShortcutSerializer : WPFCamtasia.FileAccessor.ISerializer<ShortcutsRoot>
+    public partial class ShortcutSerializer : WPFCamtasia.FileAccessor.ISerializer<ShortcutsRoot>
     {
         public event System.EventHandler DeserializePartiallyRead;
     }
 
-    public interface IShortcutPathProvider { }
+    public partial interface IShortcutPathProvider { }
 
-    public class ShortcutMigrator : IUserDataMigrator
+    public partial class ShortcutMigrator : IUserDataMigrator
     {
         public ShortcutMigrator(IFile file, IShortcutPathProvider pathProvider, IErrorLogger errorLogger, ShouldMigrateBasedOnLocationFunction shouldMigrate) { }
         public void Migrate() { }
@@ -136,20 +131,20 @@ namespace WPFCamtasia.Shortcuts
 
 namespace WPFCamtasia.FileAccessor
 {
-    public interface ISerializer<T> { }
+    public partial interface ISerializer<T> { }
 }
 
 namespace WPFCamtasia.ToolPanel.Annotations
 {
-    public interface IAnnotationManager { void Initialize(); }
+    public partial interface IAnnotationManager { void Initialize(); }
 }
 
 namespace WPFCamtasia.Packaging
 {
-    public interface IPackageImporter { Task ImportDefaultPackagesAsync(string packageInstallDirectory); }
+    public partial interface IPackageImporter { Task ImportDefaultPackagesAsync(string packageInstallDirectory); }
 }
 
 namespace WPFCamtasia.Project
 {
-    public interface ITemplateMigrator { void Migrate(); }
+    public partial interface ITemplateMigrator { void Migrate(); }
 }

@@ -5,14 +5,14 @@ using System.Collections.Generic;
 
 namespace CSEncodeLibInterop
 {
-    public class PreviewCLRWrapper { }
-    public class ReceivedVideoFrameEventArgs : System.EventArgs { }
-    public class VideoFrameEventArgs : System.EventArgs { }
+    public partial class PreviewCLRWrapper { }
+    public partial class ReceivedVideoFrameEventArgs : System.EventArgs { }
+    public partial class VideoFrameEventArgs : System.EventArgs { }
 }
 
 namespace ObsaDex.ExtensibilityFramework
 {
-    public interface IAppContext { }
+    public partial interface IAppContext { }
 }
 
 namespace WPFCamtasia.DataTypes
@@ -22,86 +22,101 @@ namespace WPFCamtasia.DataTypes
 
 namespace WPFCommonFiles
 {
-    public interface IResourceReader { }
-    public class ZoomTabUpdateEventArgs : System.EventArgs { }
+    public partial class ProjectLoadProgressEventArgs : EventArgs { }
+    public partial class ProjectLoadErrorReactionEventArgs : EventArgs { }
+    public partial interface IResourceReader { }
+    public partial class ZoomTabUpdateEventArgs : System.EventArgs { }
 }
 
 namespace WPFCommonFiles.CustomControls
 {
-    public abstract class HeaderSeparatorComboBoxItemBase { }
+    public partial class HeaderSeparatorComboBoxItemBase { }
 }
 
 namespace WPFCommonFiles.DataTypes
 {
-    public class EditorConfig { }
-    public class RichText { }
+    public partial struct IntegerRange
+    {
+        public IntegerRange(int start, int end)
+        {
+            Start = start;
+            End = end;
+        }
+
+        public int Start { get; }
+        public int End { get; }
+    }
+
+    public enum ProjectDimensionType { Custom, Detect, HD, Original_Recording_Dimension, Standard, VisBoundary, Widescreen }
+
+    public partial class EditorConfig { }
+    public partial class RichText { }
     public enum FreezeType { ImmersiveCT }
     public enum EffectType { Blink, Bounce, ClickSoundsClassic, ClickSoundsNone, ClickSoundsRegular, Cursor, CursorBlue, CursorGreen, CursorYellow, DropIn, LeanBack, MouseTrail, Pan, Pivot, Rotate, Skew, Spotlight, Zoom }
     public enum CannedAnimationType { Attention, Emphasis, Entrance, EntranceD, EntranceMmm, EntranceP, Exit, Look, MotionP, None, SmartFocus }
     public enum CaptionSyncState { NotSyncing, Paused, Playing, Stopped, Syncing }
-    public class CaptionSyncStateChangedEventArgs : System.EventArgs { }
-    public class TimelinePlayStateEventArgs : System.EventArgs { }
-    public class HotkeyManager { }
+    public partial class CaptionSyncStateChangedEventArgs : System.EventArgs { }
+    public partial class TimelinePlayStateEventArgs : System.EventArgs { }
+    public partial class HotkeyManager { }
     public enum BehaviorCategory { All, Default, Generic, Text, User }
-    public class ObjectId { }
-    public class CaptionGlobalPropertiesChangedUIEventArgs : System.EventArgs { }
-    public class ToolChangeEventArgs : System.EventArgs { }
-    public class ForceLostFocusEventArgs : System.EventArgs { }
-    public class CanvasDimensionOption { }
+    public partial class ObjectId { }
+    public partial class CaptionGlobalPropertiesChangedUIEventArgs : System.EventArgs { }
+    public partial class ToolChangeEventArgs : System.EventArgs { }
+    public partial class ForceLostFocusEventArgs : System.EventArgs { }
+    public partial class CanvasDimensionOption { }
     public enum LibraryMediaBinTabMode { Library, MediaBin }
-    public class AnimationTab { }
+    public enum AnimationTab { }
     public enum ToolMode { AudioEffects, Behaviors, Callouts, Captions, CaptionsMode, CursorEffects, Interactivity, Invalid, MediaBin, ModeLibrary, Transitions, VisualEffects, VoiceNarration, ZoomNPan, kAnimations, kAnnotations, kBehaviors, kCursorEffects, kMediaBin, kNarration, kNotSet }
-    public class FeatureUpdateEventArgs : System.EventArgs { }
-    public class MediaBinViewModel { }
-    public class ToolPanelContainer { }
-    public interface ITranscodingService { }
-    public interface ITranscodingServiceFactory { }
-    public class BinItemOfflineStatus { }
+    public partial class FeatureUpdateEventArgs : System.EventArgs { }
+    public partial class MediaBinViewModel { }
+    public partial class ToolPanelContainer { }
+    public partial interface ITranscodingService { }
+    public partial interface ITranscodingServiceFactory { }
+    public partial class BinItemOfflineStatus { }
     public enum BinItemTypes { Audio, Image, Video, kAudio, kProject }
     public enum CaptionMode { Disabled, Highlighting, Normal, Simple, Standard }
-    public class ADAComplianceStatus { }
+    public partial class ADAComplianceStatus { }
     public enum CaptionADAWarningType { BackgroundColorWarning, BackgroundOpacityWarning, FontColorWarning, FontSizeWarning, FontTypeWarning, TextAlignmentWarning }
     public enum FontAlignment { Center, Justified, Left, Right }
-    public class CaptionUIEventArgs : System.EventArgs { }
-    public class CaptionTextChangedUIEventArgs : System.EventArgs { }
-    public class CaptionTimeChangedUIEventArgs : System.EventArgs { }
-    public class CaptionIndexChangedUIEventArgs : System.EventArgs { }
-    public class CaptionSelectionChangedUIEventArgs : System.EventArgs { }
-    public class CaptionLockedChangedUIEventArgs : System.EventArgs { }
-    public class CaptionDimensionsChangedEventArgs : System.EventArgs { }
+    public partial class CaptionUIEventArgs : System.EventArgs { }
+    public partial class CaptionTextChangedUIEventArgs : System.EventArgs { }
+    public partial class CaptionTimeChangedUIEventArgs : System.EventArgs { }
+    public partial class CaptionIndexChangedUIEventArgs : System.EventArgs { }
+    public partial class CaptionSelectionChangedUIEventArgs : System.EventArgs { }
+    public partial class CaptionLockedChangedUIEventArgs : System.EventArgs { }
+    public partial class CaptionDimensionsChangedEventArgs : System.EventArgs { }
     public enum SyncCaptionsStart { None, StartAtBeginning, StartAtPlayhead }
-    public class CaptionAddedUIEventArgs : System.EventArgs { }
-    public class LibraryAssetEventArgs : System.EventArgs { }
-    public class AnnotationTab { }
-    public class CursorTab { }
-    public class CanvasZoomEventArgs : System.EventArgs { }
-    public class QuizTabType { }
-    public class IsPropertiesOpenEventArgs : System.EventArgs { }
-    public class IdentitySignInStateChangedEventArgs : System.EventArgs { }
-    public class MenuItemChangedEventArgs : System.EventArgs { }
-    public class IncompatibleFeaturesFoundEventArgs : System.EventArgs { }
-    public class ReusableDialog { }
-    public class ProgressUpdateEventArgs : System.EventArgs { }
-    public class IsEditAllAnimationsEnabledEventArgs : System.EventArgs { }
-    public class ProjectFileNameChangedEventArgs : System.EventArgs { }
-    public class ShowMessageBoxEventArgs : System.EventArgs { }
-    public class ShowContextMenuEventArgs : System.EventArgs { }
-    public class ProjectLoadRequestEventArgs : System.EventArgs { }
-    public class ShowQuizPreviewWndEventArgs : System.EventArgs { }
-    public class EditingDimensionsDlgArgs : System.EventArgs { }
-    public class ShareManager { }
-    public class MediaTypes { }
-    public class UpdateVolumeEventArgs : System.EventArgs { }
-    public class UpdateNarrationScriptEventArgs : System.EventArgs { }
-    public class UpdateVolumeSliderEventArgs : System.EventArgs { }
-    public class CamtasiaKeyBinding { }
-    public class Hotkey { }
-    public class PowerPointSlideNotesImportType { }
-    public class EditorInteropManager { }
-    public class CalloutManager { }
-    public class TransitionManager { }
-    public class ToolPanelEffectsManager { }
-    public class ToolViewModel { }
+    public partial class CaptionAddedUIEventArgs : System.EventArgs { }
+    public partial class LibraryAssetEventArgs : System.EventArgs { }
+    public enum AnnotationTab { }
+    public enum CursorTab { }
+    public partial class CanvasZoomEventArgs : System.EventArgs { }
+    public enum QuizTabType { }
+    public partial class IsPropertiesOpenEventArgs : System.EventArgs { }
+    public partial class IdentitySignInStateChangedEventArgs : System.EventArgs { }
+    public partial class MenuItemChangedEventArgs : System.EventArgs { }
+    public partial class IncompatibleFeaturesFoundEventArgs : System.EventArgs { }
+    public partial class ProgressUpdateEventArgs : System.EventArgs { }
+    public partial class IsEditAllAnimationsEnabledEventArgs : System.EventArgs { }
+    public partial class ProjectFileNameChangedEventArgs : System.EventArgs { }
+    public partial class ShowMessageBoxEventArgs : System.EventArgs { }
+    public partial class ShowContextMenuEventArgs : System.EventArgs { }
+    public partial class ProjectLoadRequestEventArgs : System.EventArgs { }
+    public partial class ShowQuizPreviewWndEventArgs : System.EventArgs { }
+    public partial class EditingDimensionsDlgArgs : System.EventArgs { }
+    public partial class ShareManager { }
+    public enum MediaTypes { kTreatAsAudioVideo }
+    public partial class UpdateVolumeEventArgs : System.EventArgs { }
+    public partial class UpdateNarrationScriptEventArgs : System.EventArgs { }
+    public partial class UpdateVolumeSliderEventArgs : System.EventArgs { }
+    public partial class CamtasiaKeyBinding { }
+    public partial class Hotkey { }
+    public enum PowerPointSlideNotesImportType { }
+    public partial class EditorInteropManager { }
+    public partial class CalloutManager { }
+    public partial class TransitionManager { }
+    public partial class ToolPanelEffectsManager { }
+    public partial class ToolViewModel { }
     public enum TrackerbirdEventTypes { DeactivateSplitTrackHotkey, Import, Tracker_Click_Sound_Classic, Tracker_Click_Sound_None, Tracker_Click_Sound_Regular, Tracker_Cursor_Blue, Tracker_Cursor_Green, Tracker_Cursor_Red, Tracker_Cursor_Yellow, Tracker_Mouse_Trail, Tracker_Spotlight }
 }
 
@@ -112,61 +127,205 @@ namespace WPFCommonFiles.ProductionInterop
 
 namespace WPFCommonFiles.Identity
 {
-    public class IdentityIsSignedInEventArgs : System.EventArgs { }
-    public class IdentityGetAccessTokenEventArgs : System.EventArgs { }
+    public partial class IdentityIsSignedInEventArgs : System.EventArgs { }
+    public partial class IdentityGetAccessTokenEventArgs : System.EventArgs { }
 }
 
 namespace WPFCommonFiles.Interfaces
 {
-    public interface IEnabledState { }
-    public interface ICaptionsGate { }
-    public interface IDragState { }
-    public interface IFeatureManager { }
-    public interface IPlayerProvider { }
-    public interface IFocusReporter { }
-    public interface IProgramInfoInterop { }
-    public interface ISpeechToTextGate { }
-    public interface IHotkeyProvider { }
-    public interface IToolTipProvider { }
-    public interface IEditingDimensionsDlg { }
-    public interface IWelcomeWindowViewService { }
-    public interface IConnectionStrategy { }
-    public interface ITimelineContainer { }
-    public interface IMainWindowCommandProvider { }
-    public interface IWelcomeWindowViewModel { }
-    public interface IIdentityGate { }
-    public interface IContextContainer { }
-    public interface IPreviewManager { }
-    public interface IAssetLibraryGate { }
-    public interface ITimeline { }
-    public interface IProjectCompatibilityGate { }
-    public interface IManagedConfigProvider { }
-    public interface IPropertiesState { }
-    public interface IVoiceNarrationGate { }
-    public interface ITrack { }
+    public partial interface IEnabledState { }
+    public partial interface ICaptionsGate { }
+    public partial interface IDragState { }
+    public partial interface IFeatureManager { }
+    public partial interface IPlayerProvider { }
+    public partial interface IFocusReporter { }
+    public partial interface IProgramInfoInterop { }
+    public partial interface ISpeechToTextGate { }
+    public partial interface IHotkeyProvider { }
+    public partial interface IToolTipProvider { }
+    public partial interface IEditingDimensionsDlg { }
+    public partial interface IWelcomeWindowViewService { }
+    public partial interface IConnectionStrategy { }
+    public partial interface ITimelineContainer { }
+    public partial interface IMainWindowCommandProvider { }
+    public partial interface IWelcomeWindowViewModel { }
+    public partial interface IIdentityGate { }
+    public partial interface IContextContainer { }
+    public partial interface IPreviewManager { }
+    public partial interface IAssetLibraryGate { }
+    public partial interface ITimeline { }
+    public partial interface IProjectCompatibilityGate { }
+    public partial interface IManagedConfigProvider { }
+    public partial interface IPropertiesState { }
+    public partial interface IVoiceNarrationGate { }
+    public partial interface ITrack { }
 }
 
 namespace WPFCommonFiles.ViewModel
 {
-    public abstract class ReusableDialogViewModel { }
-    public abstract class MultiSelectRectangleManagerBase { }
-    public abstract class CanvasDimensionViewModel { }
-    public class CalloutViewModel { }
-    public abstract class RenamableViewModel { }
+    public abstract partial class ReusableDialogViewModel : WPFCommonViewModel.ViewModel.ViewModelBase
+    {
+        protected virtual void ShowHelp() { }
+    }
+    public partial class MultiSelectRectangleManagerBase { }
+    public abstract partial class CanvasDimensionViewModel : WPFCommonViewModel.ViewModel.ViewModelBase
+    {
+        public abstract System.Collections.ObjectModel.ObservableCollection<WPFCommonFiles.DataTypes.CanvasDimensionOption> GenerateCanvasDimensionOptions(bool isTimelineEmpty);
+        public abstract void SendDimensionsToModel(int width, int height);
+        public abstract void ChangeColor(int r, int g, int b);
+        public abstract bool GetCanvasMediaBounds(ref int width, ref int height);
+    }
+    public partial class CalloutViewModel { }
+    public abstract partial class RenamableViewModel : WPFCommonViewModel.ViewModel.ViewModelBase
+    {
+        public abstract void RequestRename(string newText);
+        public abstract bool CanRename();
+    }
 }
 
-namespace WPFPropertiesPanel.View
+namespace WPFPropertiesPanel.PropertiesPanelUI
 {
-    public class PropertiesPanel { }
+    public partial class PropertiesPanel { }
 }
 
 namespace WPFPropertiesPanel.ViewModel
 {
-    public class PropertiesPanelViewModel { }
+    public partial class PropertiesPanelViewModel { }
 }
 
 namespace WPFTimeline.ViewModel.TimelineViewModel
 {
-    public class TimelineViewModel { }
+    public partial class TimelineViewModel { }
 }
 
+
+namespace WPFCommonFiles.Helpers
+{
+    public static partial class HotkeyHelper { }
+}
+
+namespace WPFCamtasia
+{
+    /// <summary>Stand-in for the host of the engine's native window.</summary>
+    public partial class Win32WndHost { }
+}
+
+namespace WPFTimeline.TimelineUI
+{
+    /// <summary>Stand-in for the host's timeline control.</summary>
+    public partial class Timeline { }
+}
+
+namespace CSEncodeLibInterop
+{
+    public static partial class ImageConversionHelper { }
+}
+
+namespace EditorInterop
+{
+    public partial class EncodeLibTranscodingServiceInterop { }
+}
+
+namespace ObsaDex.Win32
+{
+    public static partial class User32 { }
+    public enum WindowLongIndex { GWL_EXSTYLE = -20 }
+    public partial struct RECT { }
+    public static partial class SetWindowPosInsertAfter { }
+    [Flags]
+    public enum SetWindowPosFlags { SWP_NOSIZE = 0x1, SWP_NOMOVE = 0x2, SWP_NOACTIVATE = 0x10, SWP_NOOWNERZORDER = 0x200, SWP_NOSENDCHANGING = 0x400 }
+}
+
+namespace WPFCommonFiles
+{
+    public partial class ProjectLoadCoordinator { }
+}
+
+namespace WPFCommonFiles.AttachedBehaviors
+{
+    public partial class ForceLostFocusBehavior { }
+    public partial class PopupStaysOpenOnClickBehavior { }
+}
+
+namespace WPFCommonFiles.DataTypes
+{
+    public static partial class CannedAnimationTypeHelper { }
+    public enum EnabledStateElement { EditCaptionLock, Everything, RecordTabUI }
+    public static partial class RecorderHelper { }
+    public enum FeatureName { Captions, CaptionsAdded, CaptionsEditing, RemarkableLibrary }
+    public static partial class OpenProjectHelper { }
+    public static partial class EffectTypeHelper { }
+    public static partial class FontHelper { }
+    public enum CaptionSelectionUpdateType { Normal, ControlMisfire }
+    public static partial class CaptionHelper { }
+    public enum SpeechToTextOption { EntireTimeline, SelectedMedia }
+    public enum BinItemUpdateType { Add, AssetMove, Remove, Rename, UpdateCopyToLibrary }
+    public static partial class ProductionHelper { }
+    public enum TipsEnabled { All, Any, None }
+    public enum ProgressUpdateType { kStart, kProgress, kStop }
+    public static partial class MessageBoxTypeHelper { }
+    public enum ContextMenuType { kPlayerView, kMedia }
+    public enum CalloutStyle { kNone }
+    public enum SaveProjectStatus { kOK }
+    public enum ReusableDialogButtonType { Accept, Cancel, OK, Reject }
+    public partial class DimensionInfo { }
+}
+
+namespace WPFCommonFiles.Dialogs
+{
+    public partial class MessageBoxContent { }
+    public partial class CommandDialog { }
+    public partial class SaveProjectTipDlg { }
+    public partial class IncompatibleFeaturesDlg { }
+    public partial class ProgressDialogContent { }
+    public partial class QuizPreview { }
+}
+
+namespace WPFCommonFiles.Helpers
+{
+    public static partial class DragHelper { }
+    public static partial class ScreenHelper { }
+    public static partial class DPIHelper { }
+    public partial class ProjectDimensionProvider { }
+    public partial class WebClientConnectionStrategy { }
+    public partial class VisualStateGlobalSettings { }
+    public partial class ValueRestorer { }
+    public partial class DisposableOverrideCursor { }
+}
+
+namespace WPFCommonFiles.ViewModel
+{
+    public partial class ProgressDialogViewModel { }
+}
+
+namespace WPFCommonViewModel.Command
+{
+    public partial class RelayCommand { }
+    public partial class AudibleRelayCommand { }
+}
+
+
+namespace WPFCommonFiles.DataTypes
+{
+    public enum ProjectLoadingErrorReactionType { Cancel }
+}
+
+namespace WPFCommonFiles.ViewModel
+{
+    public partial class CommandOption { }
+}
+
+namespace WPFCommonFiles.Dialogs
+{
+    public partial class ReusableDialog { }
+}
+
+namespace WPFTimeline
+{
+    public static partial class Util { }
+}
+
+namespace WPFCamtasia.UI
+{
+    public static partial class FocusController { }
+}

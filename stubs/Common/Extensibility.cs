@@ -4,15 +4,15 @@ using System.Collections.Generic;
 
 namespace ObsaDex.ExtensibilityFramework
 {
-    public interface IFeature { }
+    public partial interface IFeature { }
 
-    public interface IFeatureProvider
+    public partial interface IFeatureProvider
     {
         Composition.IWritableAppContextProvider AppContextProvider { get; set; }
         void AddFeatures(IEnumerable<IFeature> features);
     }
 
-    public class FeatureProvider : IFeatureProvider
+    public partial class FeatureProvider : IFeatureProvider
     {
         public static FeatureProvider Instance { get; } = new FeatureProvider();
         private readonly List<IFeature> _features = new List<IFeature>();
@@ -24,12 +24,12 @@ namespace ObsaDex.ExtensibilityFramework
 
 namespace ObsaDex.ExtensibilityFramework.Composition
 {
-    public interface IWritableAppContextProvider
+    public partial interface IWritableAppContextProvider
     {
         void Add(object appContext);
     }
 
-    public class CamtasiaContextList : IWritableAppContextProvider
+    public partial class CamtasiaContextList : IWritableAppContextProvider
     {
         public static CamtasiaContextList Instance { get; } = new CamtasiaContextList();
         private readonly List<object> _contexts = new List<object>();
@@ -40,23 +40,23 @@ namespace ObsaDex.ExtensibilityFramework.Composition
 
 namespace ObsaDex.ExtensibilityFramework.Plugins
 {
-    public interface ISignInContext<TAuthenticationInfo> { }
-    public interface IPluginContext { }
-    public interface IProtocolContext { }
-    public interface IClientInfoContext { }
+    public partial interface ISignInContext<TAuthenticationInfo> { }
+    public partial interface IPluginContext { }
+    public partial interface IProtocolContext { }
+    public partial interface IClientInfoContext { }
 }
 
 namespace Screencast
 {
-    public class ScreencastPlugin : ObsaDex.ExtensibilityFramework.IFeature { }
+    public partial class ScreencastPlugin : ObsaDex.ExtensibilityFramework.IFeature { }
 }
 
 namespace YouTube
 {
-    public class YouTubePlugin : ObsaDex.ExtensibilityFramework.IFeature { }
+    public partial class YouTubePlugin : ObsaDex.ExtensibilityFramework.IFeature { }
 }
 
 namespace Zoom
 {
-    public class ZoomPlugin : ObsaDex.ExtensibilityFramework.IFeature { }
+    public partial class ZoomPlugin : ObsaDex.ExtensibilityFramework.IFeature { }
 }

@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace FeatureSwitching
 {
-    public interface ICamtasiaFeatureManager
+    public partial interface ICamtasiaFeatureManager
     {
         bool IsFeatureEnabled(string featureName);
         void RegisterFeature(string featureName, bool enabled);
@@ -29,7 +29,7 @@ namespace ObsaDex.FeatureSwitching.Client.Interop.Structs
 
 namespace ObsaDex.ExtensibilityFramework.Camtasia
 {
-    public interface IFeatureSwitchAppContext
+    public partial interface IFeatureSwitchAppContext
     {
         bool IsFeatureEnabled(string featureName);
         void RegisterFeature(string featureName, bool enabled);
@@ -41,12 +41,12 @@ namespace ObsaDex.ExtensibilityFramework.Camtasia
 
 namespace EditionConstantsCS
 {
-    public static class EditionConstants
+    public static partial class EditionConstants
     {
         public static bool EnableAllFeatures { get; set; }
     }
 
-    public static class ProductSingleInstanceMutexes
+    public static partial class ProductSingleInstanceMutexes
     {
         public const string EDITOR_INSTANCE_MUTEX = "EditorSingleInstanceMutex";
     }
@@ -55,7 +55,7 @@ namespace EditionConstantsCS
 namespace NeverTranslateNS
 {
     /// <summary>Marks a string as not to be translated; returns it unchanged.</summary>
-    public static class NeverTranslateClass
+    public static partial class NeverTranslateClass
     {
         public static string NeverTranslate(this string text) => text;
     }

@@ -12,7 +12,7 @@ namespace InteropDependencies
 
 namespace InteropDependencies.Preview
 {
-    public class PreviewColors
+    public partial class PreviewColors
     {
         public Color OutsideEditingDimensionsColor { get; set; }
         public Color EditingDimensionsBorderColor { get; set; }
@@ -25,7 +25,7 @@ namespace InteropDependencies.Preview
 
 namespace InteropDependencies.Bridge
 {
-    public interface IBridgeGate
+    public partial interface IBridgeGate
     {
         void SetPreviewColors(PreviewColors previewColors);
     }
@@ -33,7 +33,7 @@ namespace InteropDependencies.Bridge
 
 namespace InteropDependencies.ApplicationInfo
 {
-    public interface IProgramInfoGate
+    public partial interface IProgramInfoGate
     {
         string GetCustomCursorPacksFolder();
         string GetCamtasiaProgramDataPath();
@@ -42,12 +42,12 @@ namespace InteropDependencies.ApplicationInfo
 
 namespace InteropDependencies.ExternalWebAccess
 {
-    public enum UrlLauncherTarget { GoPrivacyPolicy, HelpButtonDefault }
+    internal static class NamespaceAnchor { }
 }
 
 namespace InteropDependencies.DeploymentTool
 {
-    public interface IDeploymentSwitchGate
+    public partial interface IDeploymentSwitchGate
     {
         bool ShouldShowQuizzingFeatures();
     }
@@ -78,7 +78,7 @@ namespace InteropDependencies.Registration
 
     /// <summary>The licence gate of the engine. Its stand-in, <see cref="RegistrationGate"/>,
     /// always refuses.</summary>
-    public interface IRegistrationGate
+    public partial interface IRegistrationGate
     {
         bool IsRegistrationValid();
         bool NeedAlertForLicenseNeedsRefresh();
@@ -86,7 +86,7 @@ namespace InteropDependencies.Registration
     }
 
     /// <summary>Stand-in for the licence server's answer: no licence is ever valid.</summary>
-    public class RegistrationGate : IRegistrationGate
+    public partial class RegistrationGate : IRegistrationGate
     {
         public bool IsRegistrationValid() => false;
         public bool NeedAlertForLicenseNeedsRefresh() => true;
@@ -98,13 +98,13 @@ namespace InteropDependencies.TSCLicensing
 {
     using InteropDependencies.DevStageLive;
 
-    public class TSCLicensingException : Exception
+    public partial class TSCLicensingException : Exception
     {
         public TSCLicensingException(ActivationErrorCode errorCode) : base(errorCode.ToString()) { ErrorCode = errorCode; }
         public ActivationErrorCode ErrorCode { get; }
     }
 
-    public class LicensingLibraryNotFoundException : Exception
+    public partial class LicensingLibraryNotFoundException : Exception
     {
         public LicensingLibraryNotFoundException(ServerEnvironment serverEnvironment) : base(serverEnvironment.ToString()) { ServerEnvironment = serverEnvironment; }
         public ServerEnvironment ServerEnvironment { get; }
@@ -114,7 +114,7 @@ namespace InteropDependencies.TSCLicensing
 namespace EditorInterop
 {
     /// <summary>Stand-in for the engine's server-environment bridge.</summary>
-    public class ServerEnvironmentGate
+    public partial class ServerEnvironmentGate
     {
         public bool IsInitialized { get; private set; }
         public virtual void Initialize() => IsInitialized = true;

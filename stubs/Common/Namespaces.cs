@@ -145,7 +145,6 @@ namespace WPFCamtasia.ShareUI { internal static class NamespaceAnchor { } }
 namespace WPFCamtasia.ShellExtensions { internal static class NamespaceAnchor { } }
 namespace WPFCamtasia.ShowTechspert { internal static class NamespaceAnchor { } }
 namespace WPFCamtasia.Snagit { internal static class NamespaceAnchor { } }
-namespace WPFCamtasia.Timeline { internal static class NamespaceAnchor { } }
 namespace WPFCamtasia.TrafficLight { internal static class NamespaceAnchor { } }
 namespace WPFCamtasia.Transitions { internal static class NamespaceAnchor { } }
 namespace WPFCamtasia.UI { internal static class NamespaceAnchor { } }
@@ -160,15 +159,6 @@ namespace WPFCommon { internal static class NamespaceAnchor { } }
 namespace WPFCommon.Contracts { internal static class NamespaceAnchor { } }
 namespace WPFCommon.Helpers { internal static class NamespaceAnchor { } }
 namespace WPFCommon.Logging { internal static class NamespaceAnchor { } }
-namespace WPFCommonControls { internal static class NamespaceAnchor { } }
-namespace WPFCommonControls.AttachedBehaviors { internal static class NamespaceAnchor { } }
-namespace WPFCommonControls.BackgroundWorker { internal static class NamespaceAnchor { } }
-namespace WPFCommonControls.CustomShapes { internal static class NamespaceAnchor { } }
-namespace WPFCommonControls.Dialogs { internal static class NamespaceAnchor { } }
-namespace WPFCommonControls.EditPathDialog { internal static class NamespaceAnchor { } }
-namespace WPFCommonControls.ExtensionMethods { internal static class NamespaceAnchor { } }
-namespace WPFCommonControls.Library { internal static class NamespaceAnchor { } }
-namespace WPFCommonControls.Themes { internal static class NamespaceAnchor { } }
 namespace WPFCommonFiles.AgenticWorkflow { internal static class NamespaceAnchor { } }
 namespace WPFCommonFiles.Analytics { internal static class NamespaceAnchor { } }
 namespace WPFCommonFiles.AssetService { internal static class NamespaceAnchor { } }

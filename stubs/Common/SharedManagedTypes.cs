@@ -12,7 +12,7 @@ namespace SharedManagedTypes
 
 namespace SharedManagedTypes.IOHelpers
 {
-    public static class IOHelperExtensions
+    public static partial class IOHelperExtensions
     {
         public static bool ContainsDirectoriesOrFiles(this IDirectory directory, string path)
             => directory.Exists(path) && (directory.GetFiles(path).Any() || directory.GetDirectories(path).Any());
@@ -21,7 +21,7 @@ namespace SharedManagedTypes.IOHelpers
             => Task.Run(() => file.Copy(sourceFileName, destFileName, true));
     }
 
-    public static class MigrationPathModifier
+    public static partial class MigrationPathModifier
     {
         /// <summary>The previous version kept its data in a folder with "2025" in its name.</summary>
         public static string ChangeVersionlessPathToV25Path(string path)
@@ -32,12 +32,12 @@ namespace SharedManagedTypes.IOHelpers
 
 namespace SharedManagedTypes.UserDataMigration
 {
-    public interface IUserDataMigrator
+    public partial interface IUserDataMigrator
     {
         void Migrate();
     }
 
-    public interface IGenericMigrator
+    public partial interface IGenericMigrator
     {
     }
 }

@@ -10,19 +10,19 @@ using WPFSharedFiles.SingleInstance;
 
 namespace SharedManagedTypes.ThirdPartyWrappers.NamedPipeServerStreamWrapper
 {
-    public interface IStream
+    public partial interface IStream
     {
         Stream StreamInstance { get; }
     }
 
-    public interface INamedPipeServerStream : IStream, IDisposable
+    public partial interface INamedPipeServerStream : IStream, IDisposable
     {
         IAsyncResult BeginWaitForConnection(AsyncCallback callback, object state);
         void EndWaitForConnection(IAsyncResult asyncResult);
         void Close();
     }
 
-    public interface INamedPipeServerStreamFactory
+    public partial interface INamedPipeServerStreamFactory
     {
         INamedPipeServerStream CreateNamedPipeServerStream(string pipeName);
     }
@@ -30,14 +30,14 @@ namespace SharedManagedTypes.ThirdPartyWrappers.NamedPipeServerStreamWrapper
 
 namespace WPFCommonFiles.Services
 {
-    public interface IDispatcherService
+    public partial interface IDispatcherService
     {
         void BeginInvoke(Action action);
         void Invoke(Action action, DispatcherPriority priority);
     }
 
     /// <summary>Runs work on the dispatcher of the thread that created it, the UI thread.</summary>
-    public class DispatcherService : IDispatcherService
+    public partial class DispatcherService : IDispatcherService
     {
         private readonly Dispatcher _dispatcher = Dispatcher.CurrentDispatcher;
 
@@ -48,12 +48,12 @@ namespace WPFCommonFiles.Services
 
 namespace WPFSharedFiles.SingleInstance
 {
-    public interface INamedPipeClientStreamFactory
+    public partial interface INamedPipeClientStreamFactory
     {
         NamedPipeClientStream CreateNamedPipeClientStream(string pipeName);
     }
 
-    public class NamedPipeClientStreamFactory : INamedPipeClientStreamFactory
+    public partial class NamedPipeClientStreamFactory : INamedPipeClientStreamFactory
     {
         public NamedPipeClientStream CreateNamedPipeClientStream(string pipeName)
             => new NamedPipeClientStream(".", pipeName, PipeDirection.InOut);
@@ -63,7 +63,7 @@ namespace WPFSharedFiles.SingleInstance
     /// A later launch of the program: hands its arguments, one per line, to the first instance
     /// through the pipe named after the single-instance mutex.
     /// </summary>
-    public class SubsequentInstance
+    public partial class SubsequentInstance
     {
         public const int ConnectTimeoutMilliseconds = 3000;
 
@@ -106,12 +106,12 @@ namespace WPFSharedFiles.SingleInstance
 
 namespace WPFCommonFiles.AgenticWorkflow
 {
-    public interface IConsoleOutput
+    public partial interface IConsoleOutput
     {
         void Write(string text);
     }
 
-    public class ConsoleOutput : IConsoleOutput
+    public partial class ConsoleOutput : IConsoleOutput
     {
         public void Write(string text) => Console.WriteLine(text);
     }
@@ -121,7 +121,7 @@ namespace WPFCommonFiles.AgenticWorkflow
     /// pipe (the mutex name with ".agentic"), as one line "run-lua SCRIPT" or "save PATH", and
     /// prints the editor's one-line answer.
     /// </summary>
-    public class AgenticWorkflowSubsequentInstance
+    public partial class AgenticWorkflowSubsequentInstance
     {
         public const string PipeSuffix = ".agentic";
         public const int ConnectTimeoutMilliseconds = 3000;

@@ -11,7 +11,7 @@ using WPFCommonViewModel.ViewModel;
 
 namespace WPFCommonFiles
 {
-    public static class CamtasiaPathProvider
+    public static partial class CamtasiaPathProvider
     {
         public static string LocalAppData
             => System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Editor");
@@ -24,19 +24,34 @@ namespace WPFCommonFiles.DataTypes
 
     public enum HelpTopics { PasiveTrialLicenseExpired, ChangeCanvasSize }
 
+    /// <summary>The engine's settings. Where two versions of the program name one setting
+    /// differently, the second name is the same value.</summary>
     public enum NativeConfigType
     {
         EnableGPUAccelerationConfigType,
+        AnimationDuration, AutosaveDuration, CalloutDuration, CanvasHeight, CanvasSizeChoice, CanvasSnapping, CanvasWidth,
+        CaptionsDuration, CopyAssetsToLibrary, DaysBetweenUpdateChecks, EnableAutoStitch, EnableAutosave, EnableMirroredWaveform,
+        EnableWebUpdateChecks, GoogleDriveTemporaryDirectory, ImageDuration, LectoraDefaultDirectory, MobileSharingConnection,
+        MobileSharingTemporaryDirectory, PowerPointImportAfterRecording, PowerPointNoteImportChoice, ProductionPreviewDuration,
+        PromptToCheckForUpdates, SendUsageData, ShowWelcomeWindowOnLaunch, SmartFocusAutoApply, SmartFocusLockToMax,
+        TemporaryDataStoreDirectory, TimelineSnappingAnimationEdges, TimelineSnappingMarkers, TimelineSnappingMediaEdges,
+        TimelineSnappingPlayhead, TimelineSnappingQuizzes, TipsEnabled, TransitionDuration, TransitionOverlap, UseGPUDecoding,
+        UseGPUScaling,
+        CalloutKey, AnimationKey, CaptionKey, TransitionKey, MarkerKey, QuizKey, SplitMediaKey, ExtendFrameKey,
+        HotkeysCallout = CalloutKey, HotkeysAnimation = AnimationKey, HotkeysCaption = CaptionKey, HotkeysTransition = TransitionKey,
+        HotkeysMarker = MarkerKey, HotkeysQuiz = QuizKey, HotkeysSplit = SplitMediaKey, HotkeysExtendFrame = ExtendFrameKey,
+        eAnimationDuration = AnimationDuration, eCalloutDuration = CalloutDuration, eCaptionDuration = CaptionsDuration,
+        eImageDuration = ImageDuration, eProductionPreviewDuration = ProductionPreviewDuration, eTransitionDuration = TransitionDuration,
     }
 
-    public enum ParameterEditingType { None, ParameterEditing, QuizEditing, GraphicEditing }
+    public enum ParameterEditingType { None, ParameterEditing, QuizEditing, GraphicEditing, Default, Marker, Quiz }
 
-    public class GeneralConfig
+    public partial class GeneralConfig
     {
         public ParameterEditingType ShowEditingState { get; set; }
     }
 
-    public interface IEditorConfig
+    public partial interface IEditorConfig
     {
         GeneralConfig GeneralConfig { get; }
     }
@@ -44,7 +59,7 @@ namespace WPFCommonFiles.DataTypes
 
 namespace WPFCommonFiles.Dialogs
 {
-    public interface IMessageBox
+    public partial interface IMessageBox
     {
         MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon);
     }
@@ -52,7 +67,7 @@ namespace WPFCommonFiles.Dialogs
 
 namespace WPFCommonFiles.Signing
 {
-    public interface IVerifyBinary
+    public partial interface IVerifyBinary
     {
         /// <summary>The signer's name, or null when the file is not signed.</summary>
         string GetVerifiedSigner(string filePath);
@@ -66,43 +81,47 @@ namespace WPFCommonFiles.Web
 
 namespace WPFCommonFiles.Events
 {
-    public class CloseMainWindowEvent : PubSubEvent { }
-    public class FinishedExtractingCursorPacksEvent : PubSubEvent { }
+    public partial class CloseMainWindowEvent : PubSubEvent { }
+    public partial class FinishedExtractingCursorPacksEvent : PubSubEvent { }
 }
 
 namespace WPFCommonFiles.Interfaces
 {
-    public interface ILicenseState
+    public partial interface ILicenseState
     {
         bool ShouldExit();
         void CloseApp();
         void ShowDialog();
     }
 
-    public interface IReusableDialogWrapper
+    public partial interface IReusableDialogWrapper
     {
         bool? ShowModal(WPFCommonFiles.DataTypes.MessageBoxContentImage image, object viewModel);
     }
 
-    public interface IEditorInterop
+    public partial interface IEditorInterop
     {
         bool IsFirstRunAfterInstallOrUpgrade();
         void SetPreviewColors(InteropDependencies.Preview.PreviewColors previewColors);
         bool GetNativeConfigBoolValue(WPFCommonFiles.DataTypes.NativeConfigType configType);
     }
 
-    public interface IUrlLauncherGate
+    /// <summary>The web pages the editor links to. kTutorial and VideoTutorials, named by two
+    /// versions of the program, are one page.</summary>
+    public enum UrlLauncherTarget { GoPrivacyPolicy, HelpButtonDefault, VideoTutorials, kTutorial = VideoTutorials }
+
+    public partial interface IUrlLauncherGate
     {
         void LaunchOnlineHelp(WPFCommonFiles.DataTypes.HelpTopics helpTopic);
-        string GetRedirectUrl(InteropDependencies.ExternalWebAccess.UrlLauncherTarget target);
+        string GetRedirectUrl(UrlLauncherTarget target);
     }
 
-    public interface IToolManager
+    public partial interface IToolManager
     {
         void Initialize();
     }
 
-    public interface IBackupable
+    public partial interface IBackupable
     {
         void Backup();
     }
@@ -114,7 +133,7 @@ namespace WPFCommonFiles.ViewModel
     using WPFCommonFiles.Interfaces;
 
     /// <summary>A message box's view model with a help button that opens a help topic.</summary>
-    public abstract class MessageBoxWithHelpViewModel : ViewModelBase
+    public abstract partial class MessageBoxWithHelpViewModel : ViewModelBase
     {
         private readonly IUrlLauncherGate _urlLauncherGate;
         private readonly HelpTopics _helpTopic;
@@ -140,7 +159,7 @@ namespace WPFCommonFiles.ViewModel
 
 namespace WPFCommonFiles.Identity
 {
-    public interface IIdentityService
+    public partial interface IIdentityService
     {
         bool EnabledLimitedAccess();
         bool IsSignedIn();
@@ -151,7 +170,7 @@ namespace WPFCommonFiles.Identity
 
 namespace WPFCommonFiles.DevStageLive
 {
-    public interface IServerEnvironmentManager
+    public partial interface IServerEnvironmentManager
     {
         ServerEnvironment ServerEnvironment { get; }
         string ServerEnvironmentName { get; }
@@ -159,7 +178,7 @@ namespace WPFCommonFiles.DevStageLive
 
     /// <summary>Keeps the server environment the program talks to; production unless the command
     /// line names another.</summary>
-    public class ServerEnvironmentManager : IServerEnvironmentManager
+    public partial class ServerEnvironmentManager : IServerEnvironmentManager
     {
         public ServerEnvironment ServerEnvironment { get; private set; } = ServerEnvironment.Production;
         public string ServerEnvironmentName => ServerEnvironment.ToString();
@@ -176,33 +195,33 @@ namespace WPFCommonFiles.ColorPickers
 {
     using System.Windows.Media;
 
-    public class MyColorsData
+    public partial class MyColorsData
     {
         public List<Color> MyColors { get; set; } = new List<Color>();
     }
 
-    public static class ColorPickerDefines
+    public static partial class ColorPickerDefines
     {
         public const int Version = 1;
     }
 
-    public class MyColorSerializationException : Exception
+    public partial class MyColorSerializationException : Exception
     {
         public MyColorSerializationException(string message) : base(message) { }
     }
 
-    public interface IMyColorsPathProvider
+    public partial interface IMyColorsPathProvider
     {
         string FilePath { get; }
     }
 
-    public interface IColorPickerModifier
+    public partial interface IColorPickerModifier
     {
         void SetDefaultMode(WPFCommonControls.ColorPicker.PickerMode mode);
         List<Color> MyColors { get; set; }
     }
 
-    public class MyColorsMigrator : SharedManagedTypes.UserDataMigration.IUserDataMigrator
+    public partial class MyColorsMigrator : SharedManagedTypes.UserDataMigration.IUserDataMigrator
     {
         public MyColorsMigrator(SystemInterface.IO.IDirectory directory, SystemInterface.IO.IFile file, IMyColorsPathProvider pathProvider, WPFSharedFiles.Logging.IErrorLogger errorLogger, WPFCommonFiles.UserDataMigration.ShouldMigrateBasedOnLocationFunction shouldMigrate) { }
         public void Migrate() { }
@@ -211,12 +230,12 @@ namespace WPFCommonFiles.ColorPickers
 
 namespace WPFCommonFiles.FileAccessor
 {
-    public interface IFileAccessor<T>
+    public partial interface IFileAccessor<T>
     {
         T Read(string filePath, int version);
     }
 
-    public class FileAccessorException : Exception
+    public partial class FileAccessorException : Exception
     {
         public FileAccessorException(string message) : base(message) { }
     }
@@ -224,7 +243,7 @@ namespace WPFCommonFiles.FileAccessor
 
 namespace WPFCommonFiles.Zip
 {
-    public interface IUnzipper
+    public partial interface IUnzipper
     {
         void Unzip(string zipFilePath, string destinationFolder);
     }
@@ -232,12 +251,12 @@ namespace WPFCommonFiles.Zip
 
 namespace WPFCommonFiles.Exporter.Presets
 {
-    public interface IExporterPresetsService
+    public partial interface IExporterPresetsService
     {
         void InitializeExistingPresets();
     }
 
-    public static class ExporterPresetsService
+    public static partial class ExporterPresetsService
     {
         public static string GetPresetsRootPath()
             => System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Editor", "Presets");
@@ -248,16 +267,16 @@ namespace WPFCommonFiles.Exporter.Presets
 
 namespace WPFCommonFiles.Favorites
 {
-    public interface IFavoritesRepository { void Load(); }
-    public interface IFavoriteItemsFinder { }
+    public partial interface IFavoritesRepository { void Load(); }
+    public partial interface IFavoriteItemsFinder { }
 }
 
 namespace WPFCommonFiles.Notifications
 {
-    public interface IInProductMessageChecker { Task CheckForMessageAsync(); }
-    public interface INotificationListener { }
+    public partial interface IInProductMessageChecker { Task CheckForMessageAsync(); }
+    public partial interface INotificationListener { }
 
-    public class CamtasiaNotifications
+    public partial class CamtasiaNotifications
     {
         private readonly List<INotificationListener> _listeners = new List<INotificationListener>();
         public void AddNotificationListener(INotificationListener listener) => _listeners.Add(listener);
@@ -266,29 +285,29 @@ namespace WPFCommonFiles.Notifications
 
 namespace WPFCommonFiles.Library
 {
-    public interface ILibraryPathProvider { string FilePath { get; } }
+    public partial interface ILibraryPathProvider { string FilePath { get; } }
 }
 
 namespace WPFCommonFiles.Library.CloudTeamLibrary
 {
-    public interface ITeamLibraryRetriever { Task GetTeamLibraryAsync(); }
+    public partial interface ITeamLibraryRetriever { Task GetTeamLibraryAsync(); }
 }
 
 namespace WPFCommonFiles.Mediators
 {
-    public interface ILibzipMediator { void RequestLoadDefaultLibrary(); }
+    public partial interface ILibzipMediator { void RequestLoadDefaultLibrary(); }
 }
 
 namespace WPFCommonFiles.Wrappers
 {
-    public interface ICurrentApplicationWrapper { object FindResource(object resourceKey); }
+    public partial interface ICurrentApplicationWrapper { object FindResource(object resourceKey); }
 }
 
 namespace WPFCommonFiles.Protocol
 {
-    public interface IRegistryProtocolWriter { void CreateProtocolRegistryKeys(string protocolScheme); }
+    public partial interface IRegistryProtocolWriter { void CreateProtocolRegistryKeys(string protocolScheme); }
 
-    public static class CamtasiaProtocolConstants
+    public static partial class CamtasiaProtocolConstants
     {
         public const string ProtocolScheme = "editor";
     }
@@ -296,10 +315,10 @@ namespace WPFCommonFiles.Protocol
 
 namespace WPFCommonFiles.Shortcuts
 {
-    public interface IShortcutProvider { void Initialize(); }
-    public interface IShortcutRepository { void Initialize(); }
+    public partial interface IShortcutProvider { void Initialize(); }
+    public partial interface IShortcutRepository { void Initialize(); }
 
-    public static class ShortcutProviderAccess
+    public static partial class ShortcutProviderAccess
     {
         public static IShortcutProvider ShortcutProvider { get; set; }
     }
@@ -307,12 +326,12 @@ namespace WPFCommonFiles.Shortcuts
 
 namespace WPFCommonFiles.Tools
 {
-    public interface IToolOrderRepository { void Load(); }
+    public partial interface IToolOrderRepository { void Load(); }
 }
 
 namespace WPFCommonFiles.EditingState
 {
-    public interface IEditingStateSignaller
+    public partial interface IEditingStateSignaller
     {
         void SetIsParameterEditing(bool isParameterEditingAllowed, bool isParameterEditingEnabled, bool isGraphicEditingEnabled);
     }
@@ -320,18 +339,18 @@ namespace WPFCommonFiles.EditingState
 
 namespace WPFCommonFiles.Templates
 {
-    public interface ITemplatePopulator { void Populate(); }
-    public interface ITemplatePathProvider { string FilePath { get; } }
+    public partial interface ITemplatePopulator { void Populate(); }
+    public partial interface ITemplatePathProvider { string FilePath { get; } }
 }
 
 namespace WPFCommonFiles.Updater
 {
-    public interface ICamtasiaUpdateService { void Initialize(); }
+    public partial interface ICamtasiaUpdateService { void Initialize(); }
 }
 
 namespace WPFCommonFiles.Extensibility
 {
-    public class OAuthAuthenticationInfo { }
+    public partial class OAuthAuthenticationInfo { }
 }
 
 namespace WPFCommonFiles.UserDataMigration
@@ -341,7 +360,7 @@ namespace WPFCommonFiles.UserDataMigration
     public delegate bool ShouldMigrateBasedOnLocationFunction(string source, string destination);
 
     /// <summary>Data is migrated only from a folder that exists into one that does not yet.</summary>
-    public class MigrationLocationValidator
+    public partial class MigrationLocationValidator
     {
         private readonly IFile _file;
         private readonly IDirectory _directory;
@@ -359,7 +378,7 @@ namespace WPFCommonFiles.UserDataMigration
 
 namespace WPFCommonFiles.Cursor
 {
-    public class CustomCursorMigrator : SharedManagedTypes.UserDataMigration.IUserDataMigrator
+    public partial class CustomCursorMigrator : SharedManagedTypes.UserDataMigration.IUserDataMigrator
     {
         public CustomCursorMigrator(InteropDependencies.ApplicationInfo.IProgramInfoGate programInfoGate, SharedManagedTypes.UserDataMigration.IGenericMigrator genericMigrator, IEventAggregator eventAggregator) { }
         public void Migrate() { }
@@ -368,7 +387,7 @@ namespace WPFCommonFiles.Cursor
 
 namespace WPFCommonFiles.LUTs
 {
-    public class LUTsMigrator : SharedManagedTypes.UserDataMigration.IUserDataMigrator
+    public partial class LUTsMigrator : SharedManagedTypes.UserDataMigration.IUserDataMigrator
     {
         public LUTsMigrator(InteropDependencies.ApplicationInfo.IProgramInfoGate programInfoGate, SharedManagedTypes.UserDataMigration.IGenericMigrator genericMigrator, IEventAggregator eventAggregator) { }
         public void Migrate() { }
@@ -377,13 +396,13 @@ namespace WPFCommonFiles.LUTs
 
 namespace WPFCommonFiles.Protocol.ProtocolHandlers
 {
-    public interface IProtocolHandlerRegistry
+    public partial interface IProtocolHandlerRegistry
     {
         void Handle(string uri);
     }
 
     /// <summary>Handles no protocol: used where a command line is only parsed to be forwarded.</summary>
-    public class NoOpProtocolHandlerRegistry : IProtocolHandlerRegistry
+    public partial class NoOpProtocolHandlerRegistry : IProtocolHandlerRegistry
     {
         public void Handle(string uri) { }
     }

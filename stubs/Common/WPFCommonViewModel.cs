@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 
 namespace WPFCommonViewModel.ViewModel
 {
-    public abstract class ViewModelBase : INotifyPropertyChanged
+    public abstract partial class ViewModelBase : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
 

@@ -2,7 +2,7 @@
 // resource name the code uses.
 namespace WPFElementsRes.Properties
 {
-    public static class Resources
+    public static partial class Resources
     {
         public static string IDS_OK => "OK";
         public static string IDS_Condition_MismatchingSignaturePrompt => "{0} found files that are not signed like the program:\n{1}\n\nDo you want to continue?";
@@ -13,5 +13,98 @@ namespace WPFElementsRes.Properties
         public static string IDS_Unable_Communicate_FirstInstance => "{0} is already running, but it does not answer.";
         public static string IDS_Splash_Version => "Version {0}";
         public static string IDS_Splash_Copyright => "Copyright {0}";
+        public static string IDS_All_Fonts => "All fonts";
+        public static string IDS_Apply => "Apply";
+        public static string IDS_Asset_Copied_To_Library => "Asset copied to library";
+        public static string IDS_Asset_Linked_To_Library => "Asset linked to library";
+        public static string IDS_Asset_Move_Name_Already_Exists => "Asset move name already exists: {0}";
+        public static string IDS_Asset_Name_Already_Exists => "Asset name already exists";
+        public static string IDS_Asset_New_Folder => "Asset new folder";
+        public static string IDS_Behavior_Cat_All => "Behavior cat all";
+        public static string IDS_Behavior_Cat_Generic => "Behavior cat generic";
+        public static string IDS_Behavior_Cat_Text => "Behavior cat text";
+        public static string IDS_Behavior_Cat_User => "Behavior cat user";
+        public static string IDS_Cancel => "Cancel";
+        public static string IDS_Canvas_100Percent => "Canvas 100percent";
+        public static string IDS_Canvas_200Percent => "Canvas 200percent";
+        public static string IDS_Canvas_25Percent => "Canvas 25percent";
+        public static string IDS_Canvas_300Percent => "Canvas 300percent";
+        public static string IDS_Canvas_50Percent => "Canvas 50percent";
+        public static string IDS_Canvas_75Percent => "Canvas 75percent";
+        public static string IDS_Caption_ADAWarning_Alignment => "Caption adawarning alignment";
+        public static string IDS_Caption_ADAWarning_BackgroundColor => "Caption adawarning background color";
+        public static string IDS_Caption_ADAWarning_BackgroundOpacity => "Caption adawarning background opacity";
+        public static string IDS_Caption_ADAWarning_FontColor => "Caption adawarning font color";
+        public static string IDS_Caption_ADAWarning_FontSize => "Caption adawarning font size";
+        public static string IDS_Caption_ADAWarning_FontType => "Caption adawarning font type";
+        public static string IDS_Caption_Export_Error => "Caption export error";
+        public static string IDS_Caption_Import_Error => "Caption import error";
+        public static string IDS_Caption_Import_Filter => "Caption import filter";
+        public static string IDS_Caption_Import_Title => "Caption import title";
+        public static string IDS_Caption_Sync_Dialog_Beginning => "Caption sync dialog beginning";
+        public static string IDS_Caption_Sync_Dialog_Beginning_Instruction => "Caption sync dialog beginning instruction";
+        public static string IDS_Caption_Sync_Dialog_Caption => "Caption sync dialog caption";
+        public static string IDS_Caption_Sync_Dialog_Header => "Caption sync dialog header";
+        public static string IDS_Caption_Sync_Dialog_Playhead => "Caption sync dialog playhead";
+        public static string IDS_Caption_Sync_Dialog_Playhead_Instruction => "Caption sync dialog playhead instruction";
+        public static string IDS_Caption_Sync_Tip_Header => "Caption sync tip header";
+        public static string IDS_Continue => "Continue";
+        public static string IDS_Copy_To_Library => "Copy to library";
+        public static string IDS_Delete => "Delete";
+        public static string IDS_Details => "Details";
+        public static string IDS_Disable_Auto_Adjust => "Disable auto adjust";
+        public static string IDS_Editing_Dimensions_Header => "Editing dimensions header";
+        public static string IDS_Effect_Audio_NoiseRemoval => "Effect audio noise removal";
+        public static string IDS_Enable_Auto_Adjust => "Enable auto adjust";
+        public static string IDS_Folder_Name_Already_Exists => "Folder name already exists";
+        public static string IDS_GPU_Decoding => "GPU decoding";
+        public static string IDS_GPU_None => "GPU none";
+        public static string IDS_GPU_Scaling => "GPU scaling";
+        public static string IDS_HotkeyAdd => "Hotkey add";
+        public static string IDS_HotkeyPressAKeyText => "Hotkey press akey text";
+        public static string IDS_Import_Filter_Extended => "Import filter extended";
+        public static string IDS_Invalid_Filename_Characters => "Invalid filename characters";
+        public static string IDS_Jumplist_RecordPowerPoint_Description => "Jumplist record power point description";
+        public static string IDS_Jumplist_RecordPowerPoint_Title => "Jumplist record power point title";
+        public static string IDS_Jumplist_RecordScreen_Description => "Jumplist record screen description";
+        public static string IDS_Jumplist_RecordScreen_Title => "Jumplist record screen title";
+        public static string IDS_Link_To_Asset => "Link to asset";
+        public static string IDS_Loading => "Loading: {0}";
+        public static string IDS_Media_Properties_Dialog_Title => "Media properties dialog title: {0}";
+        public static string IDS_Name_Not_Allowed => "Name not allowed: {0}";
+        public static string IDS_No_Audio_Device => "No audio device";
+        public static string IDS_NoiseRemoval_GeneratingProfile => "Noise removal generating profile";
+        public static string IDS_Open_Explorer_Error => "Open explorer error";
+        public static string IDS_Placeholder_SubText => "Placeholder sub text";
+        public static string IDS_Preferences_Header => "Preferences header";
+        public static string IDS_Project_Dimension_Custom => "Project dimension custom";
+        public static string IDS_Project_Dimension_Fit_To_Visible => "Project dimension fit to visible";
+        public static string IDS_Project_Dimension_Original_Recording_Dimension => "Project dimension original recording dimension";
+        public static string IDS_Recommended_Fonts => "Recommended fonts";
+        public static string IDS_Recording_File_Missing => "Recording file missing: {0}";
+        public static string IDS_Recording_Not_Exist => "Recording not exist: {0}";
+        public static string IDS_Recording_Title_Previewing => "Recording title previewing: {0}";
+        public static string IDS_Remove_Item_From_Library => "Remove item from library";
+        public static string IDS_Restart => "Restart";
+        public static string IDS_Save => "Save";
+        public static string IDS_Speech2Text_Header => "Speech2Text header";
+        public static string IDS_Speech_Engine_UI_Not_Supported => "Speech engine UI not supported";
+        public static string IDS_Title_Camtasia => "Title camtasia";
+        public static string IDS_Tools_Annotations => "Tools annotations";
+        public static string IDS_Tools_AudioEffects => "Tools audio effects";
+        public static string IDS_Tools_Behaviors => "Tools behaviors";
+        public static string IDS_Tools_Captions => "Tools captions";
+        public static string IDS_Tools_CursorEffects => "Tools cursor effects";
+        public static string IDS_Tools_Interactivity => "Tools interactivity";
+        public static string IDS_Tools_MediaBin_Library => "Tools media bin library";
+        public static string IDS_Tools_Transitions => "Tools transitions";
+        public static string IDS_Tools_VisualEffects => "Tools visual effects";
+        public static string IDS_Tools_VoiceNarration => "Tools voice narration";
+        public static string IDS_Tools_ZoomNPan_Animations => "Tools zoom npan animations";
+        public static string IDS_Tooltip_Caption_AddNew => "Tooltip caption add new";
+        public static string IDS_Tooltip_Simple_Caption_AddNew => "Tooltip simple caption add new";
+        public static string IDS_Unknown_Play_Error => "Unknown play error";
+        public static string IDS_VoiceNarrationCancelDialog_HeaderText => "Voice narration cancel dialog header text";
+
     }
 }

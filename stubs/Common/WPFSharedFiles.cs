@@ -11,7 +11,7 @@ namespace WPFSharedFiles
 
 namespace WPFSharedFiles.Logging
 {
-    public interface IErrorLogger
+    public partial interface IErrorLogger
     {
         void LogException(Exception exception);
         void LogError(string message);
@@ -19,7 +19,7 @@ namespace WPFSharedFiles.Logging
         void LogVersion(string version);
     }
 
-    public class ErrorLogger : IErrorLogger
+    public partial class ErrorLogger : IErrorLogger
     {
         private static readonly Logger Logger = LogManager.GetLogger("Editor");
 
@@ -32,12 +32,12 @@ namespace WPFSharedFiles.Logging
 
 namespace WPFSharedFiles.SingleInstance
 {
-    public interface IMutexNameProvider
+    public partial interface IMutexNameProvider
     {
         string GetMutexName();
     }
 
-    public interface ISingleInstanceDialogDisplayer
+    public partial interface ISingleInstanceDialogDisplayer
     {
         void ShowUnableToCommunicateWithFirstInstanceMessage();
     }
@@ -45,7 +45,7 @@ namespace WPFSharedFiles.SingleInstance
 
 namespace WPFSharedFiles.Wrappers
 {
-    public interface IWindow
+    public partial interface IWindow
     {
         Dispatcher Dispatcher { get; }
         event EventHandler Closed;
@@ -56,7 +56,7 @@ namespace WPFSharedFiles.Wrappers
 
 namespace WPFSharedFiles.CrashReporting
 {
-    public interface IAppIconRetriever
+    public partial interface IAppIconRetriever
     {
         System.Windows.Media.Imaging.BitmapSource AppIcon { get; }
     }

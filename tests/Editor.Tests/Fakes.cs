@@ -38,12 +38,8 @@ namespace Editor.Tests
         public bool IsSignedIn() => SignedIn;
         public void ShowIdentityWindowAtStartUp() => IdentityWindowsShown++;
         public void RestoreUserProfileFromCache() { }
-    }
-
-    internal class FakeUrlLauncherGate : IUrlLauncherGate
-    {
-        public void LaunchOnlineHelp(HelpTopics helpTopic) { }
-        public string GetRedirectUrl(InteropDependencies.ExternalWebAccess.UrlLauncherTarget target) => target.ToString();
+        public void SignIn() { }
+        public string GetAccessToken() => null;
     }
 
     internal class FakeReusableDialogWrapper : IReusableDialogWrapper

@@ -3,6 +3,8 @@ using InteropDependencies.Registration;
 using Prism.Events;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Events;
+using Moq;
+using WPFCommonFiles.Interfaces;
 using Xunit;
 
 namespace Editor.Tests
@@ -78,7 +80,7 @@ namespace Editor.Tests
             var published = 0;
             eventAggregator.GetEvent<CloseMainWindowEvent>().Subscribe(() => published++);
             var dialogs = new FakeReusableDialogWrapper();
-            var handler = new CloseAppHandler(eventAggregator, new FakeUrlLauncherGate(), dialogs);
+            var handler = new CloseAppHandler(eventAggregator, Mock.Of<IUrlLauncherGate>(), dialogs);
 
             handler.CloseApp();
             handler.ShowExitDialogAndCloseApp(string.Empty);
@@ -95,7 +97,7 @@ namespace Editor.Tests
             eventAggregator.GetEvent<CloseMainWindowEvent>().Subscribe(() => published++);
             var dialogs = new FakeReusableDialogWrapper();
 
-            new CloseAppHandler(eventAggregator, new FakeUrlLauncherGate(), dialogs).ShowExitDialogAndCloseApp("expired");
+            new CloseAppHandler(eventAggregator, Mock.Of<IUrlLauncherGate>(), dialogs).ShowExitDialogAndCloseApp("expired");
 
             var dialog = Assert.IsType<CloseMainWindowDialogViewModel>(Assert.Single(dialogs.Shown));
             Assert.Equal(MessageBoxContentImage.Warning, dialogs.Image);

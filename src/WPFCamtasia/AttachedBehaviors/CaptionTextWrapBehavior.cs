@@ -171,7 +171,7 @@ namespace WPFCamtasia.AttachedBehaviors
             // Without a TextWrapper there are no soft wraps and no split.
             List<int> wrapIndexes = textWrapper == null
                 ? new List<int>()
-                : textWrapper.WordWrapIndexes(RichText, out splitIndex).WithoutHardWraps(docText).ToList();
+                : textWrapper.WordWrapIndexes(RichText, ref splitIndex).WithoutHardWraps(docText).ToList();
 
             Wrapper.ApplyWrapping(AssociatedObject.Document, wrapIndexes);
             _CachedWrapIndexes = wrapIndexes;

@@ -111,7 +111,7 @@ namespace WPFCamtasia.FlowDocumentUtil
         }
 
         // Get the TextPointer matching the char index, using a character for paragraph end.
-        public static TextPointer FromCharIndex(FlowDocument doc, int index) {
+        public static TextPointer FromCharIndex(this FlowDocument doc, int index) {
             var ptrs = FromCharIndex(doc, new List<int> { index });
             return ptrs.Count >= 1 ? ptrs[0] : null;
         }
@@ -150,7 +150,7 @@ namespace WPFCamtasia.FlowDocumentUtil
         /// distance back. Example: a run from 4 to 9 with the pointer two symbols before its end
         /// gives 7. Past the last run the result is -1.
         /// </summary>
-        public static int ToCharIndex(FlowDocument doc, TextPointer ptr) {
+        public static int ToCharIndex(this FlowDocument doc, TextPointer ptr) {
             foreach (var piece in DocTextPieces(doc)) {
                 if (piece.Type != TextPieceType.Run)
                     continue;

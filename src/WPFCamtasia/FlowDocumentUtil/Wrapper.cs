@@ -55,7 +55,7 @@ namespace WPFCamtasia.FlowDocumentUtil
         }
 
         // Do not force a line feed or carriage return at the previous character, or at the character in question.
-        public static IEnumerable<int> WithoutHardWraps(IEnumerable<int> wrapPoints, string text) {
+        public static IEnumerable<int> WithoutHardWraps(this IEnumerable<int> wrapPoints, string text) {
             // Example: for "ab\r\ncd", index 1 is kept while 2, 3 and 4 are dropped, as are 0 and
             // any index at or past the length.
             return wrapPoints.Where(idx => idx >= 1 && idx < text.Length && text[idx - 1] != '\n' && text[idx] != '\r' && text[idx] != '\n');

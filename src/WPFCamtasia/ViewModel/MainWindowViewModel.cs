@@ -14,7 +14,6 @@ using WPFCamtasia.Controls;
 using WPFCamtasia.Library;
 using WPFCamtasia.Manager;
 using WPFCamtasia.Services;
-using WPFCamtasia.Timeline;
 using WPFCamtasia.UI;
 using WPFCommonFiles;
 using WPFCommonFiles.AttachedBehaviors;
@@ -44,7 +43,7 @@ namespace WPFCamtasia.ViewModel
     /// EditorInterop. The canvas lives in the main window, in one undocked window or in one
     /// fullscreen window, tracked by UndockedCanvasWindowActive and FullscreenActive.
     /// </summary>
-    public class MainWindowViewModel : ViewModelBase, IWelcomeWindowViewModel, WPFCamtasia.ICommandLineExecutor, IManagedConfigProvider, IDragState, ITimelineContainer, IPropertiesState, IMainWindowCommandProvider, IAppContext
+    public class MainWindowViewModel : ViewModelBase, IMainWindowViewModel, IWelcomeWindowViewModel, WPFCamtasia.ICommandLineExecutor, IManagedConfigProvider, IDragState, ITimelineContainer, IPropertiesState, IMainWindowCommandProvider, IAppContext
     {
         #region Canvas Settings Properties
 
@@ -1339,7 +1338,7 @@ namespace WPFCamtasia.ViewModel
             get
             {
                 return _ToggleAnimationsCommand ?? (_ToggleAnimationsCommand =
-                           new RelayCommand<AnimationTab>(_ => ToggleAnimationTab(ToolManager.ToolPanelAnimationsManager.CurrentAnimationTab),
+                           new RelayCommand<AnimationTab>(_ => ToggleAnimationTab((AnimationTab)ToolManager.ToolPanelAnimationsManager.CurrentAnimationTab),
                                unused => true));
             }
         }

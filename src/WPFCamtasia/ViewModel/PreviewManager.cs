@@ -5,6 +5,7 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Threading;
 using System.Windows.Input;
+using WPFCamtasia.Preview;
 using WPFCamtasia.UI;
 using WPFCommonFiles.Helpers;
 using WPFCommonViewModel.Command;
