@@ -54,7 +54,8 @@ namespace WPFCommonFiles.DataTypes
     public enum FreezeType { ImmersiveCT }
     public enum EffectType { Blink, Bounce, ClickSoundsClassic, ClickSoundsNone, ClickSoundsRegular, Cursor, CursorBlue, CursorGreen, CursorYellow, DropIn, LeanBack, MouseTrail, Pan, Pivot, Rotate, Skew, Spotlight, Zoom }
     public enum CannedAnimationType { Attention, Emphasis, Entrance, EntranceD, EntranceMmm, EntranceP, Exit, Look, MotionP, None, SmartFocus }
-    public enum CaptionSyncState { NotSyncing, Paused, Playing, Stopped, Syncing }
+    /// <summary>Syncing and Playing, NotSyncing and Stopped are one state each, named by two versions of the program.</summary>
+    public enum CaptionSyncState { NotSyncing, Syncing, Paused, Playing = Syncing, Stopped = NotSyncing }
     public partial class CaptionSyncStateChangedEventArgs : System.EventArgs { }
     public partial class TimelinePlayStateEventArgs : System.EventArgs { }
     public partial class HotkeyManager { }
@@ -65,16 +66,26 @@ namespace WPFCommonFiles.DataTypes
     public partial class ForceLostFocusEventArgs : System.EventArgs { }
     public partial class CanvasDimensionOption { }
     public enum LibraryMediaBinTabMode { Library, MediaBin }
-    public enum AnimationTab { }
-    public enum ToolMode { AudioEffects, Behaviors, Callouts, Captions, CaptionsMode, CursorEffects, Interactivity, Invalid, MediaBin, ModeLibrary, Transitions, VisualEffects, VoiceNarration, ZoomNPan, kAnimations, kAnnotations, kBehaviors, kCursorEffects, kMediaBin, kNarration, kNotSet }
+    public enum AnimationTab { ZoomNPan, Animations }
+    /// <summary>The tool panels. The k-prefixed names and ModeLibrary, CaptionsMode are the same panels named by
+    /// another version of the program.</summary>
+    public enum ToolMode
+    {
+        Invalid, MediaBin, Callouts, Transitions, Behaviors, ZoomNPan, CursorEffects, VoiceNarration, AudioEffects, VisualEffects,
+        Interactivity, Captions,
+        kNotSet = Invalid, kMediaBin = MediaBin, ModeLibrary = MediaBin, kAnnotations = Callouts, kBehaviors = Behaviors,
+        kAnimations = ZoomNPan, kCursorEffects = CursorEffects, kNarration = VoiceNarration, CaptionsMode = Captions,
+    }
     public partial class FeatureUpdateEventArgs : System.EventArgs { }
     public partial class MediaBinViewModel { }
     public partial class ToolPanelContainer { }
     public partial interface ITranscodingService { }
     public partial interface ITranscodingServiceFactory { }
     public partial class BinItemOfflineStatus { }
-    public enum BinItemTypes { Audio, Image, Video, kAudio, kProject }
-    public enum CaptionMode { Disabled, Highlighting, Normal, Simple, Standard }
+    /// <summary>kAudio is Audio, named by another version of the program.</summary>
+    public enum BinItemTypes { Audio, Image, Video, kProject, kAudio = Audio }
+    /// <summary>Standard is Normal, named by another version of the program.</summary>
+    public enum CaptionMode { Normal, Simple, Disabled, Highlighting, Standard = Normal }
     public partial class ADAComplianceStatus { }
     public enum CaptionADAWarningType { BackgroundColorWarning, BackgroundOpacityWarning, FontColorWarning, FontSizeWarning, FontTypeWarning, TextAlignmentWarning }
     public enum FontAlignment { Center, Justified, Left, Right }
@@ -88,8 +99,8 @@ namespace WPFCommonFiles.DataTypes
     public enum SyncCaptionsStart { None, StartAtBeginning, StartAtPlayhead }
     public partial class CaptionAddedUIEventArgs : System.EventArgs { }
     public partial class LibraryAssetEventArgs : System.EventArgs { }
-    public enum AnnotationTab { }
-    public enum CursorTab { }
+    public enum AnnotationTab { Callouts, Arrows, Shapes, Blur, Sketch, Keystrokes }
+    public enum CursorTab { Cursor, LeftClick, RightClick }
     public partial class CanvasZoomEventArgs : System.EventArgs { }
     public enum QuizTabType { }
     public partial class IsPropertiesOpenEventArgs : System.EventArgs { }

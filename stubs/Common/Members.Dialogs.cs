@@ -62,9 +62,11 @@ namespace WPFCommonFiles.DataTypes
     public partial class CaptionGlobalPropertiesChangedUIEventArgs
     {
         public string FontFamily { get; set; }
-        public Color TextColor { get; set; }
+        // Colours are kept boxed so the type loads where WPF's media assembly is missing.
+        private object _textColor, _fillColor;
+        public Color TextColor { get => _textColor is Color c ? c : default; set => _textColor = value; }
         public int FontSize { get; set; }
-        public Color FillColor { get; set; }
+        public Color FillColor { get => _fillColor is Color c ? c : default; set => _fillColor = value; }
         public FontAlignment Alignment { get; set; }
         public ADAComplianceStatus ComplianceStatus { get; set; }
     }

@@ -66,8 +66,10 @@ namespace WPFCommonFiles.DataTypes
         public bool LoadProjectsModally { get; set; }
         public bool ShowAdvancedToolTips { get; set; }
         public bool ShowPropertiesPanel { get; set; } = true;
-        public GridLength ToolPanelWidth { get; set; } = new GridLength(1, GridUnitType.Star);
-        public GridLength TimelineHeight { get; set; } = new GridLength(1, GridUnitType.Star);
+        // Kept boxed so the settings load where WPF's framework assembly is missing; star size until set.
+        private object _toolPanelWidth, _timelineHeight;
+        public GridLength ToolPanelWidth { get => _toolPanelWidth is GridLength g ? g : new GridLength(1, GridUnitType.Star); set => _toolPanelWidth = value; }
+        public GridLength TimelineHeight { get => _timelineHeight is GridLength g ? g : new GridLength(1, GridUnitType.Star); set => _timelineHeight = value; }
         public bool MobileAppServerEnabled { get; set; }
         public bool ShowSyncCaptionsTip { get; set; } = true;
         public bool ShowImproveSpeechToTextTip { get; set; } = true;
@@ -98,7 +100,8 @@ namespace WPFCommonFiles.DataTypes
         public double Height { get; set; } = 720;
         public double Top { get; set; } = 100;
         public double Left { get; set; } = 100;
-        public WindowState WndState { get; set; } = WindowState.Normal;
+        private object _wndState;
+        public WindowState WndState { get => _wndState is WindowState w ? w : WindowState.Normal; set => _wndState = value; }
     }
 
     public partial class BehaviorsConfig

@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using System.Linq;
+using CamtasiaEditor.Initialization;
+using Moq;
+using WPFCamtasia.FlowDocumentUtil;
+using WPFCamtasia.Helpers;
+using WPFCamtasia.ViewModel;
+using WPFCommonFiles;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Interfaces;
+using WPFTimeline.ViewModel.TimelineViewModel;
+using Xunit;
+
+namespace Editor.Tests
+{
+    /// <summary>The main window's panels that run without WPF's presentation assemblies.</summary>
+    public class PanelsTests
+    {
+        [Fact]
+        public void Timings_keep_one_decimal_and_restore_the_engine_defaults_in_seconds()
+        {
+            var interop = new Mock<IEditorInterop>();
+            interop.Setup(i => i.GetNativeConfigDefaultIntValue(NativeConfigType.eTransitionDuration)).Returns(2500);
+            var timing = new PreferencesTimingViewModel(new TimingArgs { TransitionDuration = 1.04, ProductionPreviewDuration = 1.234 }, interop.Object);
+
+            Assert.Equal(1.0, timing.TransitionDuration);
+            Assert.Equal(1.23, timing.ProductionPreviewDuration);
+
+            timing.RestoreDefaultsCommand.Execute(null);
+            Assert.Equal(2.5, timing.TransitionDuration);
+        }
+
+        [Fact]
+        public void Project_load_progress_completes_at_the_maximum_or_on_cancel()
+        {
+            var progress = new ProjectLoadProgressViewModel { FileName = "/Projects/demo.tscproj" };
+            var completed = 0;
+            progress.ProgressComplete += (s, e) => completed++;
+
+            progress.OnProjectLoadProgressChanged(this, new ProjectLoadProgressEventArgs { Progress = 50 });
+            Assert.Equal(0, completed);
+            progress.OnProjectLoadProgressChanged(this, new ProjectLoadProgressEventArgs { Progress = 100 });
+            progress.OnProjectLoadErrorReaction(this, new ProjectLoadErrorReactionEventArgs { ErrorReactionType = ProjectLoadingErrorReactionType.Cancel });
+
+            Assert.Equal(2, completed);
+            Assert.Equal("demo.tscproj", progress.FileName);
+            Assert.Contains("demo.tscproj", progress.LoadingText);
+        }
+
+        [Fact]
+        public void The_behaviors_panel_lists_only_the_chosen_category()
+        {
+            var behaviors = new BehaviorManager(new TimelineViewModel(), Mock.Of<IEditorInterop>(), new EditorConfig(null));
+
+            behaviors.CurrentBehaviorCategoryItem = behaviors.AvailableCategories.First(c => c.Category == BehaviorCategory.Generic);
+            Assert.All(behaviors.BehaviorDisplayCollection, b => Assert.Equal(BehaviorCategory.Generic, b.Category));
+            Assert.NotEmpty(behaviors.BehaviorDisplayCollection);
+
+            behaviors.CurrentBehaviorCategoryItem = behaviors.AvailableCategories.First(c => c.Category == BehaviorCategory.All);
+            Assert.Equal(9, behaviors.BehaviorDisplayCollection.Count);
+        }
+
+        [Fact]
+        public void The_animations_menu_has_a_divider_after_its_first_entry_and_the_panel_none()
+        {
+            var timeline = new TimelineViewModel { HotkeyProvider = Mock.Of<IHotkeyProvider>(h => h.HotkeyAddAnimation == new Hotkey("Control+Alt+A")) };
+            var animations = new ToolPanelAnimationsManager(timeline, Mock.Of<IEditorInterop>());
+
+            Assert.True(animations.MenuAnimations[1].IsSeparator);
+            Assert.Equal(animations.MenuAnimations.Count - 1, animations.PanelAnimations.Count);
+            Assert.DoesNotContain(animations.PanelAnimations, a => a.IsSeparator);
+
+            animations.ShowAnimationTab(AnimationTab.Animations);
+            Assert.Equal((int)AnimationTab.Animations, animations.CurrentAnimationTab);
+        }
+
+        [Fact]
+        public void Zoom_n_pan_refuses_a_scale_below_one_and_sends_the_drag_value_when_it_ends()
+        {
+            var interop = new Mock<IEditorInterop>();
+            var zoomPan = new ZoomPanTabViewModel(interop.Object);
+
+            zoomPan.ZoomScale = 0;
+            Assert.Equal(0, zoomPan.ZoomScale);
+
+            zoomPan.SliderDragStartedCommand.Execute(null);
+            zoomPan.ZoomScale = 150;
+            interop.Verify(i => i.SetZoomScaleValue(150, true));
+            zoomPan.SliderDragEndedCommand.Execute(null);
+            interop.Verify(i => i.SetZoomScaleValue(150, false));
+        }
+
+        [Fact]
+        public void Ranges_are_shifted_back_over_the_wrap_characters_before_them()
+        {
+            var ranges = CSUtil.WithWrapCharsIgnored(new[] { new IntegerRange(1, 3), new IntegerRange(5, 8) }, new List<int> { 3 }).ToList();
+
+            Assert.Equal(new[] { (1, 3), (4, 7) }, ranges.Select(r => (r.Start, r.End)));
+        }
+    }
+}
