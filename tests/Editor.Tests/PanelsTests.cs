@@ -91,6 +91,19 @@ namespace Editor.Tests
         }
 
         [Fact]
+        public void The_narration_timer_shows_minutes_and_seconds_until_an_hour()
+        {
+            var narration = new NarrationViewModel(Mock.Of<IEditorInterop>(), Mock.Of<IEnabledState>(), Mock.Of<IPlayerProvider>());
+
+            narration.SecondsCounter = 65;
+            Assert.Equal("01:05", narration.TimerDisplay);
+            narration.SecondsCounter = 3599;
+            Assert.Equal("59:59", narration.TimerDisplay);
+            narration.SecondsCounter = 3600;
+            Assert.Equal("01:00:00", narration.TimerDisplay);
+        }
+
+        [Fact]
         public void Ranges_are_shifted_back_over_the_wrap_characters_before_them()
         {
             var ranges = CSUtil.WithWrapCharsIgnored(new[] { new IntegerRange(1, 3), new IntegerRange(5, 8) }, new List<int> { 3 }).ToList();
