@@ -21,6 +21,7 @@ using ObsaDex.WPFForms.ViewModels;
 using ObsaDex.WPFForms.EventHandlers;
 using WPFCommonFiles;
 using WPFCamtasia.Interfaces;
+using WPFCommonFiles.Extensibility;
 
 namespace CamtasiaEditor
 {

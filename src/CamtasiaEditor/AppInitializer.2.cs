@@ -53,6 +53,8 @@ using WPFCommonFiles.Services;
 using WPFCommonFiles.Zip;
 using WPFSharedFiles;
 using SharedManagedTypes;
+using WPFCommonFiles.Interfaces;
+using CamtasiaStudio;
 
 namespace CamtasiaEditor;
 

@@ -57,6 +57,10 @@
     using SystemInterface;
     using SystemInterface.IO;
     using SystemInterface.IO.Compression;
+    using WPFCommonFiles.DataTypes;
+    using SharedManagedTypes.ThirdPartyWrappers.NamedPipeServerStreamWrapper;
+    using ObsaDex.ExtensibilityFramework;
+    using CamtasiaStudio.SingleInstance;
     #endregion
     namespace CamtasiaEditor
     {

@@ -63,6 +63,8 @@ using WPFSharedFiles.Paths;
 using WPFSharedFiles.Processes;
 using WPFSharedFiles.Registry;
 using WPFTimeline.ExtendFrame;
+using WPFCamtasia.ViewModel;
+using WPFCamtasia.FileAccessor;
 
 namespace CamtasiaEditor
 {

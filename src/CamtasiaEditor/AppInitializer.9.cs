@@ -24,6 +24,8 @@ using WPFCommonFiles.Production;
 using WPFCommonFiles.Survey;
 using WPFCommonFiles.Templates;
 using WPFCommonFiles.UI;
+using WPFCommonFiles.DataTypes;
+using WPFCamtasia.FileAccessor;
 
 namespace CamtasiaEditor
 {

@@ -21,7 +21,7 @@ using WPFSharedFiles.Registry;
 using Prism.Events;
 using WPFCommonFiles.Logging;
 using FeatureSwitching;
-using FeatureSwitching.FeatureSwitch;
+using static FeatureSwitching.FeatureSwitch;
 using InteropDependencies.DevStageLive;
 using InteropDependencies.Logging;
 using SystemInterface.Microsoft.Win32;
@@ -64,6 +64,8 @@ using WPFCommonFiles.Dialog;
 using WPFCamtasia.DragState;
 using WPFCommonFiles.AgenticWorkflow;
 using WPFCommonFiles.Analytics;
+using CamtasiaStudio.StartupConditions;
+using CamtasiaStudio.CrashReporting;
 
 namespace CamtasiaEditor
 {

@@ -74,7 +74,6 @@ namespace WPFPropertiesPanel.DeviceFrames
 
 namespace WPFCamtasia.Favorites
 {
-    public partial interface IFavoritesViewModel { void AttachFinder(WPFCommonFiles.Favorites.IFavoriteItemsFinder finder); }
     public partial interface IFavoritesPathProvider { }
 
     public partial class FavoritesMigrator : IUserDataMigrator
@@ -115,7 +114,7 @@ namespace WPFCamtasia.Shortcuts
 {
     public partial class ShortcutsRoot { }
 
-    public partial class ShortcutSerializer : WPFCamtasia.FileAccessor.ISerializer<ShortcutsRoot>
+    public partial class ShortcutSerializer : WPFCommonFiles.Interfaces.ISerializer<ShortcutsRoot>
     {
         public event System.EventHandler DeserializePartiallyRead;
     }
@@ -131,7 +130,7 @@ namespace WPFCamtasia.Shortcuts
 
 namespace WPFCamtasia.FileAccessor
 {
-    public partial interface ISerializer<T> { }
+    internal static class NamespaceAnchor { }
 }
 
 namespace WPFCamtasia.ToolPanel.Annotations

@@ -15,6 +15,12 @@ namespace FeatureSwitching
         void ClearOverride(string featureName);
         bool IsEnabledStateOverridden(string featureName);
     }
+
+    /// <summary>The feature manager for code outside dependency injection; set at start-up.</summary>
+    public static class FeatureSwitch
+    {
+        public static ICamtasiaFeatureManager CamtasiaFeatureManager { get; set; }
+    }
 }
 
 namespace FeatureSwitchInterop

@@ -307,3 +307,5 @@ namespace WPFTimeline.Waveform { internal static class NamespaceAnchor { } }
 namespace YouTube.Interfaces { internal static class NamespaceAnchor { } }
 namespace InteropDependencies.Registry { internal static class NamespaceAnchor { } }
 namespace CamtasiaStudio { internal static class NamespaceAnchor { } }
+namespace Prism.Ioc { internal static class NamespaceAnchor { } }
+namespace Prism.Modularity { internal static class NamespaceAnchor { } }

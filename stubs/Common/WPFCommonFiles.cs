@@ -267,7 +267,6 @@ namespace WPFCommonFiles.Exporter.Presets
 
 namespace WPFCommonFiles.Favorites
 {
-    public partial interface IFavoritesRepository { void Load(); }
     public partial interface IFavoriteItemsFinder { }
 }
 

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Threading;
 using CamtasiaEditor.Initialization;
 using CamtasiaEditor.Views;
+using CamtasiaStudio.SingleInstance;
 using CamtasiaRedirects;
 using InteropDependencies;
 using InteropDependencies.Registration;
@@ -32,6 +33,8 @@ using WPFSharedFiles.DeploymentTool;
 using WPFSharedFiles.Interfaces.InstallationContents;
 using WPFSharedFiles.Services;
 using WPFSharedFiles.SingleInstance;
+using WPFCommonFiles.Services;
+using WPFCommonFiles.Interfaces;
 
 namespace CamtasiaEditor.Startup
 {
