@@ -125,7 +125,7 @@ namespace CamtasiaEditor
 
             _container.Register<WPFCommonFiles.Interfaces.IToolManager, WPFCamtasia.ViewModel.ToolManager>();
             _container.Register<WPFCamtasia.ToolPanel.ToolPanelContainer>();
-            _container.Register<WPFCamtasia.Library.ILibraryViewModel, WPFCamtasia.Library.LibraryViewModel>();
+            _container.Register<WPFCamtasia.Library.ILibraryViewModel, WPFCamtasia.ViewModel.LibraryViewModel>();
             // The delegate resolves ILibraryViewModel on every call rather than capturing one. It
             // therefore works even though the library view model is registered only one line
             // above, and each call uses whatever the container returns at that moment.

@@ -145,4 +145,13 @@ public partial class AppInitializer : IDisposable, IMainWindowResolver
         _container.Register<IDownloadManager, DownloadManager>();
         _container.Register<IDownloadedAssetsViewModel, DownloadedAssetsViewModel>();
     }
+
+    /// <summary>
+    /// Registered as AssetStoreDownloadFunction: hands the address of an asset from the asset
+    /// store to the download controller, resolved when a download is asked for.
+    /// </summary>
+    private void InstallAssetFromUrl(string url)
+    {
+        _container.Resolve<IAssetServiceDownloadController>().DownloadAsset(url);
+    }
 }

@@ -253,7 +253,7 @@ namespace WPFCommonFiles.DataTypes
     public enum EnabledStateElement { EditCaptionLock, Everything, RecordTabUI }
     public static partial class RecorderHelper { }
     public enum FeatureName { Captions, CaptionsAdded, CaptionsEditing, RemarkableLibrary }
-    public static partial class OpenProjectHelper { }
+    public partial class OpenProjectHelper { }
     public static partial class EffectTypeHelper { }
     public static partial class FontHelper { }
     public enum CaptionSelectionUpdateType { Normal, ControlMisfire }

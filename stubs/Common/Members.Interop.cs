@@ -149,7 +149,6 @@ namespace WPFCommonFiles.Interfaces
         string GetRecorderPath();
         string GetPowerPointPath();
         string GetGettingStartedProjectPath();
-        string GetMediaFolderForImages();
         string GetProjectFolder();
     }
 

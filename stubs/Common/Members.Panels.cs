@@ -698,7 +698,7 @@ namespace WPFCommonFiles.DataTypes
         }
     }
 
-    public static partial class OpenProjectHelper
+    public partial class OpenProjectHelper
     {
         private const string ProjectExtension = ".proj";
 

@@ -72,12 +72,7 @@ namespace SystemWrapper
 {
     public partial class CurrentApplicationWrapper
     {
-        public object FindResource(object resourceKey) => default;
-    }
-
-    public partial class ReusableDialogWrapper
-    {
-        public bool? ShowModal(WPFCommonFiles.DataTypes.MessageBoxContentImage image, object viewModel) => default;
+        public object FindResource(object resourceKey) => Application.Current?.TryFindResource(resourceKey);
     }
 }
 
@@ -86,15 +81,6 @@ namespace Theming.Model
     public partial class ActiveThemeViewModel
     {
         public Theming.Theme ActiveTheme { get; set; }
-    }
-}
-
-namespace Theming.ThemeActions
-{
-    public partial class ThemeProvider
-    {
-        public IEnumerable<Theme> GetAll() => default;
-        public void LoadThemesFromRepository() { }
     }
 }
 
@@ -151,11 +137,6 @@ namespace WPFCamtasia.Packaging
 
 namespace WPFCommonFiles
 {
-    public partial class PresetableToolDefaultGeneratorsFactory
-    {
-        public IEnumerable<IPresetableToolDefaultGenerator> CreateAll() => default;
-    }
-
     public partial class MarkerManager
     {
         public IList<ObjectId> MarkersOnUnhiddenMediaAndTimelineAtTime(long frame) => default;
@@ -179,11 +160,6 @@ namespace WPFCommonFiles
     public partial class Unzipper
     {
         public void Unzip(string zipFilePath, string destinationFolder) { }
-    }
-
-    public partial class MessageBoxAdapter
-    {
-        public MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon) => default;
     }
 
     public partial class MyColorsPathProvider

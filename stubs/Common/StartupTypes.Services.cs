@@ -57,7 +57,6 @@ namespace SharedManagedTypes.Zip
 namespace SystemWrapper
 {
     public partial class CurrentApplicationWrapper : WPFCommonFiles.Wrappers.ICurrentApplicationWrapper { }
-    public partial class ReusableDialogWrapper : WPFCommonFiles.Interfaces.IReusableDialogWrapper { }
     public partial class KeyboardWrapper : WPFCommonFiles.IKeyboard { }
     public partial class SystemEnvironmentWrapper : SystemWrapper.ISystemEnvironmentWrapper { }
     public partial class SelectDirectoryNativeDialogWrapper : SystemWrapper.ISelectDirectoryNativeDialogWrapper { }
@@ -254,7 +253,6 @@ namespace WPFCommonFiles
     public partial class DebugLocationAddOnLoader : WPFCommonFiles.IDebugLocationAddOnLoader { }
     public partial class TransitionAddOnLoader : WPFCommonFiles.IAddOnLoader<WPFCommonFiles.Transition> { }
     public partial class EffectAddOnLoader : WPFCommonFiles.IAddOnLoader<WPFCommonFiles.AddOnEffect> { }
-    public partial class AllowedInstancesManager : WPFCommonFiles.IAllowedInstancesManager { }
     public partial class DirectoryInfoFactory : WPFCommonFiles.IDirectoryInfoFactory { }
     public partial class StreamWriterFactory : WPFCommonFiles.IStreamWriterFactory { }
     public partial class StreamReaderWrapFactory : WPFCommonFiles.IStreamReaderFactory { }
@@ -262,7 +260,6 @@ namespace WPFCommonFiles
     public partial class PathWrap : WPFCommonFiles.IPath { }
     public partial class AssemblyProvider : WPFCommonFiles.IAssemblyProvider { }
     public partial class NotificationFactory : WPFCommonFiles.INotificationFactory { }
-    public partial class MessageBoxAdapter : WPFCommonFiles.Dialogs.IMessageBox { }
     public partial class LaunchFailureDialogDisplayer : WPFCommonFiles.ILaunchFailureDialogDisplayer { }
     public partial class UniqueNameCreator : WPFCommonFiles.IUniqueNameCreator { }
     public partial class BitmapService : WPFCommonFiles.IBitmapService { }
@@ -731,7 +728,7 @@ namespace WPFCommonFiles.Web
 {
     public partial class SnagxStepFactory : WPFCommonFiles.Web.ISnagxStepFactory { }
     public partial class NativeCrasher : WPFCommonFiles.Web.INativeCrasher { }
-    public partial class ErrorLoggerGate : IErrorLoggerGate { }
+    public partial class ErrorLoggerGate : InteropDependencies.Logging.IErrorLoggerGate { }
 }
 
 namespace WPFCommonFiles.WindowPlacement
@@ -966,7 +963,7 @@ namespace WPFSharedFiles.DpiAware
 namespace WPFSharedFiles.Registry
 {
     public partial class RegistryOperator : WPFSharedFiles.Registry.IRegistryOperator { }
-    public partial class RegistryWrap : WPFCommonFiles.IRegistry { }
+    public partial class RegistryWrap : SystemInterface.Microsoft.Win32.IRegistry { }
     public partial class RegistryManager : WPFSharedFiles.Registry.IRegistryManager { }
 }
 

@@ -20,7 +20,6 @@ namespace WPFCommonFiles.CamtasiaHome
 
 namespace WPFCommonFiles.CommandLine
 {
-    public partial class StartEditorWithCommandLineEventArgs : EventArgs { }
     public partial interface IEditorCommandLineArgHandler { }
 }
 
@@ -193,8 +192,8 @@ namespace InteropDependencies.Project
     public partial interface IProjectPathProvider { }
     public partial interface IProjectRatesGate { }
     public partial interface IProjectInfoGate { }
-    public delegate object GetProjectFolderFunction();
-    public delegate object IsEditingProjectBasedOnTemplateFunction();
+    public delegate string GetProjectFolderFunction();
+    public delegate bool IsEditingProjectBasedOnTemplateFunction();
 }
 
 namespace InteropDependencies.PropertiesPanel
@@ -225,8 +224,8 @@ namespace InteropDependencies.ReverseVideo
 
 namespace InteropDependencies.SpeechToText
 {
-    public delegate object ExtractToDirectoryFunction();
-    public delegate object StopTextEditingFunction();
+    public delegate void ExtractToDirectoryFunction(string source, string destination);
+    public delegate void StopTextEditingFunction();
 }
 
 namespace InteropDependencies.SpellCheck
@@ -241,12 +240,7 @@ namespace InteropDependencies.Thumbnail
 
 namespace ObsaDex.Luma.CSRenderLib
 {
-    public delegate object GetCSRenderLibRendererFunction();
-}
-
-namespace Parameters
-{
-    public enum Of { Type }
+    public delegate int GetCSRenderLibRendererFunction();
 }
 
 namespace SharedManagedTypes
@@ -284,7 +278,6 @@ namespace SystemInterface
 namespace SystemWrapper
 {
     public partial class CurrentApplicationWrapper { }
-    public partial class ReusableDialogWrapper { }
     public partial class KeyboardWrapper { }
     public partial interface ISystemEnvironmentWrapper { }
     public partial class SystemEnvironmentWrapper { }
@@ -307,7 +300,7 @@ namespace TSCUpdater
 namespace Theming.Logo
 {
     public partial class ThemeLogoValidator { }
-    public delegate object LogoValidatorFunction();
+    public delegate bool LogoValidatorFunction(string fileName);
     public partial interface ILogoImporter { }
     public partial class LogoImporter { }
 }
@@ -338,7 +331,7 @@ namespace Theming.ThemeActions
     public partial class ThemeProvider { }
     public partial interface IThemeManagerOwner { }
     public partial class ThemeManagerDialogOwner { }
-    public delegate object GetThemeManagerWindowFunction();
+    public delegate System.Windows.Window GetThemeManagerWindowFunction();
     public partial interface IThemeFactory { }
     public partial class ThemeFactory { }
     public partial interface IThemeExporter { }
@@ -352,14 +345,14 @@ namespace Theming.ThemeActions
     public partial class ThemeResolver { }
     public partial class ThemeImportMediator { }
     public partial class ThemeMenuItemsGenerator { }
-    public delegate object GenerateThemeMenuItemsFunction();
+    public delegate IList<System.Windows.Controls.MenuItem> GenerateThemeMenuItemsFunction(Action<Theming.Theme> selectionAction);
     public partial interface IThemeColorPaletteFactory { }
     public partial class ThemeColorPaletteFactory { }
     public partial interface IThemePickerVisibilityResolverFactory { }
     public partial class ThemePickerVisibilityResolverFactory { }
     public partial interface IThemePickerFactory { }
     public partial class ThemePickerFactory { }
-    public static partial class ApplicationThemeSwitcher { }
+    public partial class ApplicationThemeSwitcher { }
 }
 
 namespace WPFCamtasia
@@ -368,7 +361,6 @@ namespace WPFCamtasia
     public partial class CamtasiaVersionProvider { }
     public partial interface ICamtasiaLogPathProvider { }
     public partial class CamtasiaLogPathProvider { }
-    public partial class SplashScreenWindow { }
 }
 
 namespace WPFCamtasia.AppMainWindow
@@ -429,11 +421,6 @@ namespace WPFCamtasia.Favorites
     public partial class FavoritesViewModel { }
 }
 
-namespace WPFCamtasia.Helpers
-{
-    public partial interface ICaptionSyncer { }
-}
-
 namespace WPFCamtasia.ImportPowerPoint
 {
     public partial interface IPowerPointApplication { }
@@ -462,11 +449,6 @@ namespace WPFCamtasia.LeftSidePanel.MediaBin.ThumbnailProvider
     public partial class ThumbnailUpdater { }
 }
 
-namespace WPFCamtasia.Library
-{
-    public partial interface ILibraryViewModel { }
-    public partial class LibraryViewModel { }
-}
 
 namespace WPFCamtasia.MediaBin
 {
@@ -485,6 +467,7 @@ namespace WPFCamtasia.MessageHook
 
 namespace WPFCamtasia.Packaging
 {
+    public partial class PackageHelpLauncher { }
     public partial class PackageData { }
     public partial class PackageDialogContentFactory { }
     public partial interface IPackageDialogContentFactory { }
@@ -533,10 +516,8 @@ namespace WPFCamtasia.ViewModel
 {
     public partial interface IDebugMenuViewModel { }
     public partial class DebugMenuViewModel { }
-    public partial interface INarrationViewModel { }
     public partial interface IToolPanelMediaViewModel { }
     public partial class ToolPanelMediaViewModel { }
-    public partial interface ICaptionsViewModel { }
 }
 
 namespace WPFCamtasia.VoiceNarration
@@ -547,6 +528,7 @@ namespace WPFCamtasia.VoiceNarration
 
 namespace WPFCommonFiles
 {
+    public partial class ReusableDialogWrapper { }
     public partial interface IPresetPathProvider { }
     public partial class PresetPathProvider { }
     public partial class EffectPathProvider { }
@@ -554,22 +536,21 @@ namespace WPFCommonFiles
     public partial class DefaultToolsWriter { }
     public partial interface IDefaultToolsWriter { }
     public partial class PresetableToolDefaultGeneratorsFactory { }
-    public delegate object GetVisualEffectsDefaultGeneratorFunction();
-    public delegate object GetCursorEffectsDefaultGeneratorFunction();
-    public delegate object GetLeftClickCursorEffectsDefaultGeneratorFunction();
-    public delegate object GetRightClickCursorEffectsDefaultGeneratorFunction();
-    public delegate object GetAudioEffectsDefaultGeneratorFunction();
-    public delegate object GetBehaviorEffectsDefaultGeneratorFunction();
-    public delegate object GetDynamicCaptionsDefaultGeneratorFunction();
+    public delegate WPFCamtasia.Presets.IPresetableToolDefaultGenerator GetVisualEffectsDefaultGeneratorFunction();
+    public delegate WPFCamtasia.Presets.IPresetableToolDefaultGenerator GetCursorEffectsDefaultGeneratorFunction();
+    public delegate WPFCamtasia.Presets.IPresetableToolDefaultGenerator GetLeftClickCursorEffectsDefaultGeneratorFunction();
+    public delegate WPFCamtasia.Presets.IPresetableToolDefaultGenerator GetRightClickCursorEffectsDefaultGeneratorFunction();
+    public delegate WPFCamtasia.Presets.IPresetableToolDefaultGenerator GetAudioEffectsDefaultGeneratorFunction();
+    public delegate WPFCamtasia.Presets.IPresetableToolDefaultGenerator GetBehaviorEffectsDefaultGeneratorFunction();
+    public delegate WPFCamtasia.Presets.IPresetableToolDefaultGenerator GetDynamicCaptionsDefaultGeneratorFunction();
     public partial class PresetExporter { }
     public partial interface IPresetImporter { }
     public partial class PresetImporter { }
     public partial interface IPresetMediator { }
     public partial class PresetMediator { }
-    public delegate object GetMarkerManagerFunction();
-    public delegate object GetQuizManagerFunction();
+    public delegate WPFTimeline.Interfaces.IMarkerManager GetMarkerManagerFunction();
+    public delegate WPFTimeline.Interfaces.IQuizManager GetQuizManagerFunction();
     public partial class MultiSelectRectangleManager { }
-    public partial class ToolTipManager { }
     public partial interface IDragExtender { }
     public partial class DragExtender { }
     public partial interface IMarkerFactory { }
@@ -594,7 +575,7 @@ namespace WPFCommonFiles
     public partial class GhostTransitionManager { }
     public partial interface IVirtualizedViewportEvaluator { }
     public partial class VirtualizedViewportEvaluator { }
-    public delegate object CreateAssetFromFilesFunction();
+    public delegate void CreateAssetFromFilesFunction(List<string> fileNames);
     public partial class OutputPluginContext { }
     public partial class SignInAppContext { }
     public partial class ClientInfoContext { }
@@ -620,17 +601,16 @@ namespace WPFCommonFiles
     public partial interface IThemeGate { }
     public partial interface IDeactivateOfflineGate { }
     public partial interface IExporterGate { }
-    public delegate object GetMRUPackageFolderFunction();
-    public delegate object SetMRUPackageFolderFunction();
-    public delegate object LaunchSaveTemplateTipHelpFunction();
-    public delegate object SetLastUsedCalloutFunction();
-    public delegate object LaunchOnlineHelpFunction();
+    public delegate string GetMRUPackageFolderFunction();
+    public delegate void SetMRUPackageFolderFunction(string folder);
+    public delegate void LaunchSaveTemplateTipHelpFunction();
+    public delegate void SetLastUsedCalloutFunction(string filename, string fileType);
+    public delegate void LaunchOnlineHelpFunction(WPFCommonFiles.DataTypes.HelpTopics helpTopic);
     public partial class Unzipper { }
     public partial class NativeErrorLogger { }
     public partial class ResourceStringProvider { }
     public partial interface INativeStartupChecker { }
     public partial class NativeStartupChecker { }
-    public partial interface IErrorLoggerGate { }
     public partial interface IBadgeRepository { }
     public partial class BadgeRepository { }
     public partial interface IAssemblyResourceLoader { }
@@ -642,8 +622,6 @@ namespace WPFCommonFiles
     public partial class TransitionAddOnLoader { }
     public partial class AddOnEffect { }
     public partial class EffectAddOnLoader { }
-    public partial interface IAllowedInstancesManager { }
-    public partial class AllowedInstancesManager { }
     public partial interface IDirectoryInfoFactory { }
     public partial class DirectoryInfoFactory { }
     public partial interface IStreamWriterFactory { }
@@ -657,11 +635,10 @@ namespace WPFCommonFiles
     public partial class PathWrap { }
     public partial interface IAssemblyProvider { }
     public partial class AssemblyProvider { }
-    public delegate object SupportsWindowsToastsFunction();
+    public delegate bool SupportsWindowsToastsFunction();
     public partial interface INotificationFactory { }
     public partial class NotificationFactory { }
-    public delegate object GetVoiceNarrationCancelOptionsFunction();
-    public partial class MessageBoxAdapter { }
+    public delegate WPFCommonFiles.DataTypes.ReusableDialogButtonType GetVoiceNarrationCancelOptionsFunction();
     public partial interface ILaunchFailureDialogDisplayer { }
     public partial class LaunchFailureDialogDisplayer { }
     public partial interface IKeyboard { }
@@ -684,9 +661,9 @@ namespace WPFCommonFiles
     public partial class HardDriveStorage { }
     public partial interface IDirectoryCopier { }
     public partial class DirectoryCopier { }
-    public delegate object GetUseHardwareDecodingFunction();
-    public delegate object GetGpuNameFunction();
-    public delegate object GetLocalizedResourceProviderFunction();
+    public delegate bool GetUseHardwareDecodingFunction();
+    public delegate string GetGpuNameFunction();
+    public delegate LocalizedResourceProvider GetLocalizedResourceProviderFunction();
     public partial class PlaybackStopper { }
     public partial interface IVersionValidator<T> { }
     public partial class VersionValidator { }
@@ -712,7 +689,7 @@ namespace WPFCommonFiles
     public partial interface IShortcutMerger { }
     public partial class ShortcutMerger { }
     public partial interface IDefaultShortcutProvider { }
-    public static partial class DefaultShortcutProvider { }
+    public partial class DefaultShortcutProvider { }
     public partial class ShortcutRepository { }
     public partial class ShortcutProvider { }
     public partial interface IShortcutBroker { }
@@ -729,8 +706,7 @@ namespace WPFCommonFiles
     public partial interface ITransitionThumbnailLoader { }
     public partial class TransitionThumbnailLoader { }
     public partial class LastUsedTransitionProvider { }
-    public partial interface IRegistry { }
-    public delegate object GetManageThemesCommandFunction();
+    public delegate System.Windows.Input.ICommand GetManageThemesCommandFunction();
     public partial interface ISaveTemplateTipDlgWrapper { }
     public partial class SaveTemplateTipDlgWrapper { }
     public partial interface ISaveTemplateViewModel { }
@@ -800,7 +776,7 @@ namespace WPFCommonFiles.Analytics
     public partial class ObsaDexIDAnalyticsUpdater { }
     public partial interface IRecorderFlyOutAnalytics { }
     public partial class RecorderFlyOutAnalytics { }
-    public delegate object GetCrashAnalyticsFunction();
+    public delegate WPFCommonFiles.Analytics.ICrashAnalyticsService GetCrashAnalyticsFunction();
     public partial interface ICrashAnalyticsService { }
     public partial class CrashAnalyticsService { }
 }
@@ -821,8 +797,7 @@ namespace WPFCommonFiles.AssetService
     public partial interface IAssetServiceDownloadProtocolVerifier { }
     public partial class AssetServiceDownloadProtocolVerifier { }
     public partial class AssetStoreNotificationHandler { }
-    public delegate object AssetStoreDownloadFunction();
-    public partial class InstallAssetFromUrl { }
+    public delegate void AssetStoreDownloadFunction(string url);
     public partial interface IAssetServiceDownloaderFactory { }
     public partial class AssetServiceDownloaderFactory { }
     public partial interface IAssetServiceAccessValidator { }
@@ -924,7 +899,7 @@ namespace WPFCommonFiles.CamtasiaHome
     public partial class HomeWindowViewModelFactory { }
     public partial class CamtasiaHomeWindowOperator { }
     public partial class CamtasiaUpdateService { }
-    public partial class OpenTemplateFromHomeWindowEvent : Prism.Events.PubSubEvent { }
+    public partial class OpenTemplateFromHomeWindowEvent : Prism.Events.PubSubEvent<string> { }
 }
 
 namespace WPFCommonFiles.CamtasiaOnline
@@ -943,7 +918,6 @@ namespace WPFCommonFiles.CommandLine
 {
     public partial interface ICommandLineArgHandler { }
     public partial class CommandLineArgHandler { }
-    public partial class StartEditorWithCommandLineArgsFromHomeWindowEvent : Prism.Events.PubSubEvent { }
 }
 
 namespace WPFCommonFiles.CursorPath
@@ -977,7 +951,7 @@ namespace WPFCommonFiles.Dialog
     public partial class NativeDialogDisplayer { }
     public partial interface IReusableDialogFactory { }
     public partial class ReusableDialogFactory { }
-    public delegate object ReusableDialogContentCreatorFunc();
+    public delegate ReusableDialogContent ReusableDialogContentCreatorFunc(Type contentType);
 }
 
 namespace WPFCommonFiles.DownloadAssets
@@ -1029,7 +1003,7 @@ namespace WPFCommonFiles.Exporter.Watermark
     public partial class NoTrialWatermarkService { }
     public partial interface ITrialWatermarkService { }
     public partial class TrialWatermarkServiceProxy { }
-    public partial class TrialWatermarkServiceCreatorFunc { }
+    public delegate ITrialWatermarkService TrialWatermarkServiceCreatorFunc(Type trialWatermarkType);
     public partial interface ITrialWatermarkDialogDisplayer { }
     public partial class TrialWatermarkDialogDisplayer { }
     public partial interface IExportWatermarkDlgStringProvider { }
@@ -1182,7 +1156,7 @@ namespace WPFCommonFiles.Libzip
 
 namespace WPFCommonFiles.License
 {
-    public delegate object AllowMyAccountLicenseKeyActionsFunction();
+    public delegate bool AllowMyAccountLicenseKeyActionsFunction();
     public partial interface ILicenseStateViewModel { }
     public partial class PassiveLicenseStateViewModel { }
     public partial class LicenseStateViewModel { }
@@ -1245,11 +1219,11 @@ namespace WPFCommonFiles.Preview
 {
     public partial interface IMediaPreviewManager { }
     public partial class MediaPreviewWndGate { }
-    public delegate object GetPreviewWindowOwner();
-    public delegate object GetFullScreenPreviewWindowOwner();
+    public delegate PreviewWindowOwner GetPreviewWindowOwner();
+    public delegate PreviewWindowOwner GetFullScreenPreviewWindowOwner();
     public partial interface IPreviewWindowManager { }
     public partial class PreviewWindowManager { }
-    public delegate object GetStreamingPreviewWindowOwner();
+    public delegate PreviewWindowOwner GetStreamingPreviewWindowOwner();
     public partial interface IStreamingPreviewWindowManager { }
     public partial class StreamingPreviewWindowManager { }
 }
@@ -1271,14 +1245,14 @@ namespace WPFCommonFiles.Project
     public partial interface IOpenProjectHelper { }
     public partial interface IProjectRatesProvider { }
     public partial class ProjectRatesProvider { }
-    public delegate object HandleProjectCorruptedOnSaveFunction();
+    public delegate void HandleProjectCorruptedOnSaveFunction(string projectPath);
     public partial interface IProjectZipper { }
     public partial class ProjectZipper { }
     public partial interface IProjectExportManager { }
     public partial class ProjectExportManager { }
     public partial interface IProjectUnzipper { }
     public partial class ProjectUnzipper { }
-    public delegate object PromptOpenZippedProjectDialogFunction();
+    public delegate bool PromptOpenZippedProjectDialogFunction(object viewModel);
     public partial interface IProjectImporter { }
     public partial class ProjectImporter { }
     public partial interface IProjectExporter { }
@@ -1302,7 +1276,7 @@ namespace WPFCommonFiles.Project
     public partial interface ISourcePathModifiedProjectSaver { }
     public partial class SourcePathModifiedProjectSaver { }
     public partial class StartNewProjectFromHomeWindowEvent : Prism.Events.PubSubEvent { }
-    public partial class OpenProjectFromHomeWindowEvent : Prism.Events.PubSubEvent { }
+    public partial class OpenProjectFromHomeWindowEvent : Prism.Events.PubSubEvent<string> { }
 }
 
 namespace WPFCommonFiles.Protocol
@@ -1332,7 +1306,7 @@ namespace WPFCommonFiles.Recorder
 
 namespace WPFCommonFiles.Shortcuts
 {
-    public delegate object GetReservedShortcutsFunction();
+    public delegate IReadOnlyList<string> GetReservedShortcutsFunction();
 }
 
 namespace WPFCommonFiles.Snagit
@@ -1366,7 +1340,6 @@ namespace WPFCommonFiles.Survey
     public partial class SurveyService { }
     public partial interface ISurveyDialogDisplayer { }
     public partial class SurveyDialogDisplayer { }
-    public enum SurveyAnswered { NotAnswered }
 }
 
 namespace WPFCommonFiles.Template
@@ -1405,9 +1378,7 @@ namespace WPFCommonFiles.UserDataMigration
 
 namespace WPFCommonFiles.Web
 {
-    public enum AllowedInstances { AllowMultipleInstances }
     public partial class VerifyBinary { }
-    public partial class PackageHelpLauncher { }
     public partial class ReveneraEventCollector { }
     public partial interface ISnagxStepFactory { }
     public partial class SnagxStepFactory { }
@@ -1440,7 +1411,7 @@ namespace WPFCommonFiles.Zip
     public partial class ZipFileExtractorWithProgress { }
     public partial interface IZipSlipChecker { }
     public partial class ZipSlipChecker { }
-    public delegate object ValidateZipSlipVulnerabilityFunction();
+    public delegate bool ValidateZipSlipVulnerabilityFunction(string[] zipFiles);
 }
 
 namespace WPFPropertiesPanel.Annotations
@@ -1546,7 +1517,7 @@ namespace WPFSharedFiles.DpiAware
 
 namespace WPFSharedFiles.Paths
 {
-    public delegate object GetClientResourcePathsFunction();
+    public delegate ClientResourcePaths GetClientResourcePathsFunction();
 }
 
 namespace WPFSharedFiles.Performance
@@ -2024,4 +1995,48 @@ namespace WPFPropertiesPanel.LUTs
 {
     public partial class LUTViewModel { }
     public partial interface ILUTViewModel { }
+}
+
+namespace InteropDependencies.Logging
+{
+    public partial interface IErrorLoggerGate { }
+}
+
+namespace SystemInterface.Microsoft.Win32
+{
+    public partial interface IRegistry { }
+}
+
+namespace WPFSharedFiles.SingleInstance
+{
+    public partial class AllowedInstancesManager : IAllowedInstancesManager { }
+    public partial interface IAllowedInstancesManager { }
+}
+
+namespace WPFSharedFiles.Dialogs
+{
+    public partial class MessageBoxAdapter : WPFCommonFiles.Dialogs.IMessageBox { }
+}
+
+namespace WPFCamtasia.Analytics
+{
+    public partial class ToolTipManager { }
+}
+
+namespace WPFCamtasia.DynamicCaption
+{
+    public partial class TranscriptEditorViewModel { }
+    public partial interface IDynamicCaptionToolPanelViewModel { }
+    public partial class DynamicCaptionToolPanelViewModel : IDynamicCaptionToolPanelViewModel { }
+}
+
+namespace WPFPropertiesPanel.DynamicCaption
+{
+    public partial interface IDynamicCaptionViewModel { }
+    public partial class DynamicCaptionViewModel : IDynamicCaptionViewModel { }
+}
+
+namespace SystemWrapper.Diagnostics
+{
+    public partial class ProcessWrap : SystemInterface.Diagnostics.IProcess { }
 }

@@ -36,7 +36,7 @@ namespace WPFCommonFiles.DataTypes
         PromptToCheckForUpdates, SendUsageData, ShowWelcomeWindowOnLaunch, SmartFocusAutoApply, SmartFocusLockToMax,
         TemporaryDataStoreDirectory, TimelineSnappingAnimationEdges, TimelineSnappingMarkers, TimelineSnappingMediaEdges,
         TimelineSnappingPlayhead, TimelineSnappingQuizzes, TipsEnabled, TransitionDuration, TransitionOverlap, UseGPUDecoding,
-        UseGPUScaling,
+        UseGPUScaling, CSRendererType, UseHardwareDecoding, GpuName,
         CalloutKey, AnimationKey, CaptionKey, TransitionKey, MarkerKey, QuizKey, SplitMediaKey, ExtendFrameKey,
         HotkeysCallout = CalloutKey, HotkeysAnimation = AnimationKey, HotkeysCaption = CaptionKey, HotkeysTransition = TransitionKey,
         HotkeysMarker = MarkerKey, HotkeysQuiz = QuizKey, HotkeysSplit = SplitMediaKey, HotkeysExtendFrame = ExtendFrameKey,
@@ -168,14 +168,17 @@ namespace WPFCommonFiles.Identity
     }
 }
 
-namespace WPFCommonFiles.DevStageLive
+namespace InteropDependencies.DevStageLive
 {
     public partial interface IServerEnvironmentManager
     {
         ServerEnvironment ServerEnvironment { get; }
         string ServerEnvironmentName { get; }
     }
+}
 
+namespace WPFCommonFiles.DevStageLive
+{
     /// <summary>Keeps the server environment the program talks to; production unless the command
     /// line names another.</summary>
     public partial class ServerEnvironmentManager : IServerEnvironmentManager
@@ -256,7 +259,7 @@ namespace WPFCommonFiles.Exporter.Presets
         void InitializeExistingPresets();
     }
 
-    public static partial class ExporterPresetsService
+    public partial class ExporterPresetsService
     {
         public static string GetPresetsRootPath()
             => System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Editor", "Presets");

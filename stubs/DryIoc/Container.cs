@@ -331,3 +331,14 @@ namespace DryIoc
         }
     }
 }
+
+namespace Parameters
+{
+    /// <summary>Where a namespace named Parameters is in scope, <c>Parameters.Of</c> is read as
+    /// this class; it hands out the container's parameter selector.</summary>
+    public static class Of
+    {
+        public static DryIoc.ParameterSelector Type<T>(Func<DryIoc.IResolverContext, T> getValue)
+            => DryIoc.Parameters.Of.Type(getValue);
+    }
+}

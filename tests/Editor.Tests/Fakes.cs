@@ -40,6 +40,9 @@ namespace Editor.Tests
         public void RestoreUserProfileFromCache() { }
         public void SignIn() { }
         public string GetAccessToken() => null;
+        public void RefreshSignInControl() { }
+        public System.Threading.Tasks.Task RefreshSignInAsync() => System.Threading.Tasks.Task.CompletedTask;
+        public WPFCommonFiles.IProductUnlocker GetUnlocker() => null;
     }
 
     internal class FakeReusableDialogWrapper : IReusableDialogWrapper

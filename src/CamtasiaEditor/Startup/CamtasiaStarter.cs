@@ -35,6 +35,8 @@ using WPFSharedFiles.Services;
 using WPFSharedFiles.SingleInstance;
 using WPFCommonFiles.Services;
 using WPFCommonFiles.Interfaces;
+using StartEditorWithCommandLineEventArgs = WPFCommonFiles.CommandLine.StartEditorWithCommandLineEventArgs<WPFCamtasia.CommandLine.CommandLineArgs>;
+using StartEditorWithCommandLineArgsFromHomeWindowEvent = WPFCommonFiles.CommandLine.StartEditorWithCommandLineArgsFromHomeWindowEvent<WPFCamtasia.CommandLine.CommandLineArgs>;
 
 namespace CamtasiaEditor.Startup
 {
@@ -134,6 +136,7 @@ namespace CamtasiaEditor.Startup
 			
 			// Begins listening for later launches only after initialization, so anything those
 			// launches forward arrives once the services that handle it exist.
+			_firstInstance.SetCommandExecutor((ICommandLineExecutor)_mainWindowResolver.ResolveMainWindowViewModel());
 			_firstInstance.ListenForOtherInstances();
 			_agenticWorkflowFirstInstance.StartListening();
 
@@ -277,7 +280,7 @@ namespace CamtasiaEditor.Startup
 		private void StartupSplashScreen()
 		{
 			AutoResetEvent event2 = new AutoResetEvent(false);
-			Thread thread = new Thread(delegate
+			Thread thread = new Thread(delegate ()
 			{
 				SplashScreenHelper.SplashScreen = _splashScreenResolver.CreateSplashScreenWindow();
 				SplashScreenHelper.SplashScreen.Closed += delegate

@@ -10,7 +10,7 @@ namespace WPFCamtasia.Helpers
     /// Each command records a pending action and asks the player to change state; the play-state
     /// handler then sets the sync state and the enabled elements.
     /// </summary>
-    public class CaptionSyncer
+    public class CaptionSyncer : ICaptionSyncer
     {
         private enum CaptionSyncAction { None, Start, Pause, Resume, Stop }
 

@@ -29,7 +29,7 @@ using Size = System.Windows.Size;
 
 namespace WPFCamtasia.ViewModel
 {
-    public class CaptionsViewModel : ViewModelBase, IFocusReporter, ITextWrapper
+    public class CaptionsViewModel : ViewModelBase, IFocusReporter, ITextWrapper, ICaptionsViewModel
     {
         private CaptionsViewModel.LoopState _currentLoopState;
         private bool _suppressSelectedCaptionChange;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 namespace WPFCamtasia.ViewModel
@@ -14,6 +15,15 @@ namespace WPFCamtasia.ViewModel
         /// Shows the properties of the one selected asset; a linked asset can be copied into the
         /// library from there.
         /// </summary>
+        /// <summary>
+        /// Adds the files to the root of the library, as importing media with no folder chosen
+        /// does.
+        /// </summary>
+        public void CreateAssetFromFiles(List<string> fileNames)
+        {
+            _assetLibraryGate?.AddMediaToFolder(fileNames, "");
+        }
+
         private void ShowDetailsDialog()
         {
             SelectedItems.FirstOrDefault()?.ShowDetailsDialog(assetPath => _assetLibraryGate?.CopyAssetToLibrary(assetPath));

@@ -16,7 +16,7 @@ using WPFElementsRes.Properties;
 
 namespace WPFCamtasia.ViewModel
 {
-    public partial class LibraryViewModel : LibraryViewModelBase
+    public partial class LibraryViewModel : LibraryViewModelBase, WPFCamtasia.Library.ILibraryViewModel
     {
         readonly IAssetLibraryGate _assetLibraryGate;
         readonly IUrlLauncherGate _urlLauncherGate;

@@ -16,7 +16,7 @@ using WPFCommonViewModel.ViewModel;
 
 namespace WPFCamtasia.ViewModel
 {
-    public class NarrationViewModel : ViewModelBase
+    public class NarrationViewModel : ViewModelBase, INarrationViewModel
     {
         private readonly IVoiceNarrationGate _narrationGate;
         private readonly IUrlLauncherGate _urlLauncherGate;

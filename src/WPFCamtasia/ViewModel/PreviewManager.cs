@@ -19,7 +19,7 @@ namespace WPFCamtasia.ViewModel
 	/// Drives a small preview window and a maximised full preview over one shared playback service;
 	/// both windows bind to this instance, and the show and close commands switch between them.
 	/// </summary>
-	public class PreviewManager :ViewModelBase
+	public class PreviewManager :ViewModelBase, WPFCommonFiles.Interfaces.IPreviewManager
 	{
 		/// <summary>
 		/// One-shot timer. While it is enabled (for one second after new media is opened), incoming

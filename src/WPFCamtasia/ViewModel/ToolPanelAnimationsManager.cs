@@ -12,7 +12,7 @@ namespace WPFCamtasia.ViewModel
     /// instances, so state set on a menu entry, such as hotkey text, does not reach the panel entry
     /// of the same type.
     /// </summary>
-    public class ToolPanelAnimationsManager : ViewModelBase
+    public class ToolPanelAnimationsManager : ViewModelBase, WPFCommonFiles.IToolPanelAnimationsManager
     {
         #region private fields
         private ObservableCollection<ToolPanelAnimationControlViewModel> _MenuAnimations;

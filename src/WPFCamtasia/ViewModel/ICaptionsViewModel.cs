@@ -1,0 +1,7 @@
+namespace WPFCamtasia.ViewModel
+{
+    /// <summary>What the start-up registers CaptionsViewModel under.</summary>
+    public interface ICaptionsViewModel
+    {
+    }
+}

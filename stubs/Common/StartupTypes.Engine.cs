@@ -1,0 +1,422 @@
+// Stand-ins for the editor engine's start-up side: the engine factory, the native checks and the interop manager's gates.
+using System;
+using System.Collections.Generic;
+using EditorInterop;
+using FeatureSwitching;
+using InteropDependencies.Analytics;
+using InteropDependencies.ApplicationInfo;
+using InteropDependencies.AudiateIntegration;
+using InteropDependencies.AudioAnalyzer;
+using InteropDependencies.AudioSynchronizer;
+using InteropDependencies.AssetLibrary;
+using InteropDependencies.AssetService;
+using InteropDependencies.Bridge;
+using InteropDependencies.Captions;
+using InteropDependencies.CursorClick;
+using InteropDependencies.CursorElevation;
+using InteropDependencies.CursorImage;
+using InteropDependencies.DeploymentTool;
+using InteropDependencies.DynamicCaption;
+using InteropDependencies.Identity;
+using InteropDependencies.Logging;
+using InteropDependencies.LoudnessNormalization;
+using InteropDependencies.MediaBin;
+using InteropDependencies.Media;
+using InteropDependencies.Registration;
+using InteropDependencies.Notifications;
+using InteropDependencies.Onboarding;
+using InteropDependencies.PathEdit;
+using InteropDependencies.PlaceholderMedia;
+using InteropDependencies.Production;
+using InteropDependencies.Project;
+using InteropDependencies.PropertiesPanel;
+using InteropDependencies.QuickProperties;
+using InteropDependencies.Render;
+using InteropDependencies.ReverseVideo;
+using InteropDependencies.Model;
+using InteropDependencies.Proxy;
+using InteropDependencies.Resources;
+using InteropDependencies.SpellCheck;
+using InteropDependencies.SpeechToText;
+using InteropDependencies.Thumbnail;
+using InteropDependencies.Theming;
+using InteropDependencies.Timeline;
+using InteropDependencies.Timeline.Tracks;
+using InteropDependencies.VoiceNarration;
+using SharedManagedTypes;
+using WPFCommonFiles;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.Zip;
+
+namespace EditorInterop
+{
+    /// <summary>The engine instance the factory builds; it keeps what it was built with.</summary>
+    public partial class EditorMaster
+    {
+        public EditorMaster(FeatureSwitchStatusRetriever featureSwitchStatusRetriever, ServerEnvironmentGate serverEnvironmentRetriever,
+            NativeErrorLogger nativeErrorLogger, ResourceStringProvider resourcesProvider)
+        {
+            FeatureSwitchStatusRetriever = featureSwitchStatusRetriever;
+            ServerEnvironmentRetriever = serverEnvironmentRetriever;
+            NativeErrorLogger = nativeErrorLogger;
+            ResourcesProvider = resourcesProvider;
+        }
+
+        public FeatureSwitchStatusRetriever FeatureSwitchStatusRetriever { get; }
+        public ServerEnvironmentGate ServerEnvironmentRetriever { get; }
+        public NativeErrorLogger NativeErrorLogger { get; }
+        public ResourceStringProvider ResourcesProvider { get; }
+    }
+
+    public partial interface IEditorMasterFactory
+    {
+        EditorMaster CreateEditorMaster();
+    }
+
+    public partial class EditorMasterFactory : IEditorMasterFactory
+    {
+        private readonly FeatureSwitchStatusRetriever _featureSwitchStatusRetriever;
+        private readonly ServerEnvironmentGate _serverEnvironmentRetriever;
+        private readonly NativeErrorLogger _nativeErrorLogger;
+        private readonly ResourceStringProvider _resourcesProvider;
+
+        public EditorMasterFactory(FeatureSwitchStatusRetriever featureSwitchStatusRetriever, ServerEnvironmentGate serverEnvironmentRetriever,
+            NativeErrorLogger nativeErrorLogger, ResourceStringProvider resourcesProvider)
+        {
+            _featureSwitchStatusRetriever = featureSwitchStatusRetriever;
+            _serverEnvironmentRetriever = serverEnvironmentRetriever;
+            _nativeErrorLogger = nativeErrorLogger;
+            _resourcesProvider = resourcesProvider;
+        }
+
+        public EditorMaster CreateEditorMaster()
+            => new EditorMaster(_featureSwitchStatusRetriever, _serverEnvironmentRetriever, _nativeErrorLogger, _resourcesProvider);
+    }
+
+    public partial class ServerEnvironmentGate
+    {
+        /// <summary>The gate answers the engine's server-environment questions itself.</summary>
+        public ServerEnvironmentGate GetServerEnvironmentRetriever() => this;
+    }
+}
+
+namespace FeatureSwitching
+{
+    public partial interface IFeatureSwitchStatusRetrieverGate
+    {
+        FeatureSwitchStatusRetriever GetFeatureSwitchStatusRetriever();
+    }
+
+    public partial class FeatureSwitchStatusRetrieverGate
+    {
+        private readonly FeatureSwitchStatusRetriever _retriever;
+
+        public FeatureSwitchStatusRetrieverGate(FeatureSwitchStatusRetriever retriever)
+        {
+            _retriever = retriever ?? throw new ArgumentNullException(nameof(retriever));
+        }
+
+        public FeatureSwitchStatusRetriever GetFeatureSwitchStatusRetriever() => _retriever;
+    }
+}
+
+namespace InteropDependencies.Logging
+{
+    public partial interface IErrorLoggerGate
+    {
+        WPFCommonFiles.NativeErrorLogger GetNativeErrorLogger();
+    }
+}
+
+namespace WPFCommonFiles.Web
+{
+    public partial class ErrorLoggerGate
+    {
+        private readonly NativeErrorLogger _nativeErrorLogger;
+
+        public ErrorLoggerGate(NativeErrorLogger nativeErrorLogger)
+        {
+            _nativeErrorLogger = nativeErrorLogger ?? throw new ArgumentNullException(nameof(nativeErrorLogger));
+        }
+
+        public NativeErrorLogger GetNativeErrorLogger() => _nativeErrorLogger;
+    }
+}
+
+namespace InteropDependencies.Resources
+{
+    public partial interface IResourcesGate
+    {
+        WPFCommonFiles.ResourceStringProvider GetResourcesProvider();
+    }
+
+    public partial class ResourcesGate
+    {
+        private readonly WPFCommonFiles.ResourceStringProvider _resourcesProvider;
+
+        public ResourcesGate(WPFCommonFiles.ResourceStringProvider resourcesProvider)
+        {
+            _resourcesProvider = resourcesProvider ?? throw new ArgumentNullException(nameof(resourcesProvider));
+        }
+
+        public WPFCommonFiles.ResourceStringProvider GetResourcesProvider() => _resourcesProvider;
+    }
+}
+
+namespace WPFCommonFiles
+{
+    public partial interface INativeStartupChecker
+    {
+        bool DoNativeStartupChecks();
+    }
+
+    /// <summary>The engine runs on Windows only; that is the one check made here.</summary>
+    public partial class NativeStartupChecker : INativeStartupChecker
+    {
+        public bool DoNativeStartupChecks() => Environment.OSVersion.Platform == PlatformID.Win32NT;
+    }
+}
+
+namespace WPFCommonFiles.Interfaces
+{
+    public partial interface IProgramInfoInterop : InteropDependencies.ApplicationInfo.IProgramInfoGate { }
+
+    public partial interface IEditorInterop
+    {
+        void ExtractToDirectory(string source, string destination);
+        bool IsEditingProjectBasedOnTemplate();
+        void ChangeFirstRunStatus();
+        void DoStartupTasks();
+    }
+
+    public partial interface IUrlLauncherGate
+    {
+        void LaunchSaveTemplateTipHelp();
+    }
+
+    public partial interface ITimeline
+    {
+        void SetLastUsedCallout(string filename, string fileType);
+    }
+}
+
+namespace WPFCommonFiles.DataTypes
+{
+    /// <summary>The interop manager over the engine instance: it is initialized once it has an
+    /// engine; the gates are the engine's, and there is none here apart from the licence gate,
+    /// which always refuses.</summary>
+    public partial class EditorInteropManager : IEditorInterop, INativeConfigGate, IEditorState, IProjectPathProvider,
+        ISpellCheckGate, IAssetServiceGate, IInteropCrasher
+    {
+        private readonly EditorMaster _editorMaster;
+        private readonly IRegistrationGate _registrationGate = new RegistrationGate();
+
+        public EditorInteropManager(EditorMaster editorMaster)
+        {
+            _editorMaster = editorMaster;
+        }
+
+        public bool IsInitialized { get; private set; }
+
+        public bool Initialize()
+        {
+            IsInitialized = _editorMaster != null;
+            return IsInitialized;
+        }
+
+        public void StopTextEditing() { }
+
+        // The engine's settings, project data and recent files, kept here; everything else the
+        // engine does is the host's and does nothing.
+        private readonly Dictionary<NativeConfigType, int> _intValues = new Dictionary<NativeConfigType, int>();
+        private readonly Dictionary<NativeConfigType, string> _stringValues = new Dictionary<NativeConfigType, string>();
+        private readonly Dictionary<string, string> _projectMetaData = new Dictionary<string, string>();
+        private readonly List<string> _recentRecordings = new List<string>();
+        private bool _isFirstRun = true;
+
+        public IntPtr EditorWnd { get; private set; }
+
+        public void AddProjectMetaData(string key, string value) => _projectMetaData[key] = value;
+        public void AnimationDragFinished(bool dropped) { }
+        public void AnimationDragStarted() { }
+        public void AssetDragFinished(bool dropped) { }
+        public void AssetDragStarted() { }
+        public bool CanClose() => default;
+        public bool CanMoveToAnimation(bool forward) => default;
+        public bool CanMoveToMarker(bool forward, bool extendSelection) => default;
+        public bool CanMoveToQuiz(bool forward, bool extendSelection) => default;
+        public bool CanProduceSelection() => default;
+        public bool CanZoomCanvas() => default;
+        public void CancelNoiseProfileGeneration() { }
+        public void CanvasSetZoomLevel(double zoomLevel) { }
+        public void CanvasZoomIn() { }
+        public void CanvasZoomOut() { }
+        public void CanvasZoomToFit() { }
+        public event EventHandler<CanvasZoomEventArgs> CanvasZoomUpdated;
+        public void ChangeFirstRunStatus() => _isFirstRun = false;
+        public void CheckForUpdates(bool alwaysShow) { }
+        public bool CheckRegistration() => default;
+        public void CleanUp() { }
+        public void CleanupLibrary() { }
+        public void CreateCanvasObject(IntPtr hwndHost, int width, int height) { }
+        public void CreateZoomPanPreviewWndObject(IntPtr hwndHost, int width, int height) { }
+        public void DoStartupTasks() { }
+        public void DropFromExplorerToLibrary(List<string> filePaths, string destinationName) { }
+        public void DropProjectOrZipFromExplorer(string filePath) { }
+        public void EditingDimensions() { }
+        public void EffectDragFinished(bool dropped) { }
+        public void EffectDragStarted(EffectType effectType) { }
+        public event EventHandler ExplorerDropped;
+        public void ExportAsZip() { }
+        public void ExportAudio() { }
+        public void ExportForCollaboration() { }
+        public void ExportFrame() { }
+        public void ExtractToDirectory(string source, string destination) { }
+        public void FocusPlayerView() { }
+        public event EventHandler<ForceLostFocusEventArgs> ForceLostFocus;
+        public IAssetLibraryGate GetAssetLibraryGate() => default;
+        public IntPtr GetCanvasObject() => default;
+        public ICaptionsGate GetCaptionsGate() => default;
+        public IEditingDimensionsDlg GetEditingDimensionsDlgGate() => default;
+        public string GetImportZippedProjectPath() => default;
+        public IMediaBinGate GetMediaBinGate() => default;
+        public bool GetMobileSharingIsAllowed() => default;
+        public bool GetMobileSharingIsEnabled() => default;
+        public string GetMobileSharingServerStatus() => default;
+        public IVoiceNarrationGate GetNarrationGate() => default;
+        public int GetNativeConfigDefaultIntValue(NativeConfigType configType) => default;
+        public string GetNativeConfigDefaultStringValue(NativeConfigType configType) => default;
+        public int GetNativeConfigIntValue(NativeConfigType configType) => _intValues.TryGetValue(configType, out var value) ? value : GetNativeConfigDefaultIntValue(configType);
+        public string GetNativeConfigStringValue(NativeConfigType configType) => _stringValues.TryGetValue(configType, out var value) ? value : GetNativeConfigDefaultStringValue(configType);
+        public IProjectCompatibilityGate GetProjectCompatibilityGate() => default;
+        public IProjectGate GetProjectGate() => default;
+        public List<string> GetRecentRecordings() => new List<string>(_recentRecordings);
+        public ISpeechToTextGate GetSpeechToTextGate() => default;
+        public ITimeline GetTimelineGate() => default;
+        public ITrack GetTrackGate() => default;
+        public ITrackerbirdGate GetTrackerbirdGate() => default;
+        public IntPtr GetZoomPanPreviewWndObject() => default;
+        public bool HasGettingStartedProjectPlayed() => default;
+        public void HideZoomWnd() { }
+        public event EventHandler<IdentitySignInStateChangedEventArgs> IdentitySignInStateChanged;
+        public bool IsCheckForUpdatesEnabled() => default;
+        public event EventHandler<IsEditAllAnimationsEnabledEventArgs> IsEditAllAnimationsEnabled;
+        public bool IsEditingProjectBasedOnTemplate() => default;
+        public bool IsEditingText() => default;
+        public bool IsFirstRunAfterInstallOrUpgrade() => _isFirstRun;
+        public bool IsGettingStartedProjectLoaded() => default;
+        public bool IsLectoraMode() => default;
+        public bool IsMediaInSource(string filePath) => default;
+        public bool IsOneDriveAvailable() => default;
+        public event EventHandler<IsPropertiesOpenEventArgs> IsPropertiesOpen;
+        public bool IsSavedProject() => default;
+        public bool IsSteamMode() => default;
+        public bool IsTrackerbirdAllowed() => default;
+        public void MediaDragFinished(bool dropped) { }
+        public void MediaDragStarted() { }
+        public event EventHandler<MenuItemChangedEventArgs> MenuItemChangeUpdate;
+        public void MoveToAnimation(bool forward) { }
+        public void MoveToMarker(bool forward, bool extendSelection) { }
+        public void MoveToQuiz(bool forward, bool extendSelection) { }
+        public bool NewProject() => default;
+        public void NextMedia(bool extendSelection) { }
+        public event EventHandler<ProgressUpdateEventArgs> NoiseRemovalProgressUpdate;
+        public void OpenAbout() { }
+        public void OpenAutoSaveFolder() { }
+        public string OpenBrowseForFolder(IntPtr ownerHwnd, string initialFolder) => default;
+        public bool OpenProject(string fileName) => default;
+        public void OpenTechSupport() { }
+        public event EventHandler PopupClose;
+        public bool PrepareForProjectLoad(string fileName) => default;
+        public void PreviousMedia(bool extendSelection) { }
+        public void ProduceBatch() { }
+        public void ProduceFile(string fileName) { }
+        public void ProduceSelection() { }
+        public event EventHandler<ProjectFileNameChangedEventArgs> ProjectFileNameChanged;
+        public string ReadProjectMetaData(string key) => _projectMetaData.TryGetValue(key, out var value) ? value : null;
+        public void ResizeCanvasObject(int width, int height) { }
+        public void SaveProject() { }
+        public SaveProjectStatus SaveProjectAs() => default;
+        public void SeekToBeginning(bool extendSelection) { }
+        public void SeekToEnd(bool extendSelection) { }
+        public void SetCropEnabled(bool enabled) { }
+        public void SetEditorWnd(IntPtr editorHwnd) => EditorWnd = editorHwnd;
+        public void SetNativeConfigIntValue(NativeConfigType configType, int value) => _intValues[configType] = value;
+        public void SetNativeConfigStringValue(NativeConfigType configType, string value) => _stringValues[configType] = value;
+        public void SetPanEnabled(bool enabled) { }
+        public void SetPreviewColors(InteropDependencies.Preview.PreviewColors previewColors) { }
+        public void SetZoomScaleValue(int zoomScale, bool isDragging) { }
+        public event EventHandler<ShowContextMenuEventArgs> ShowContextMenu;
+        public event EventHandler<ShowMessageBoxEventArgs> ShowMessageBox;
+        public void ShowMobileConnectDialog() { }
+        public event EventHandler<ShowQuizPreviewWndEventArgs> ShowQuizPreviewWnd;
+        public bool ShowRegistrationWizard(bool enterKey, bool purchase) => default;
+        public void ShowZoomWnd() { }
+        public void SignIn() { }
+        public void StepBack() { }
+        public void StepForward() { }
+        public void ToggleAllowMobileSharing(bool allow) { }
+        public void ToggleCanvasFit(bool fitCanvasToWindow) { }
+        public void ToggleMaintainAspectRatio(bool maintainAspectRatio) { }
+        public event EventHandler ToggleProperties;
+        public bool UpdateRecentRecording(string recordingPath)
+        {
+            if (string.IsNullOrEmpty(recordingPath))
+                return false;
+            _recentRecordings.Remove(recordingPath);
+            _recentRecordings.Insert(0, recordingPath);
+            return true;
+        }
+        public event EventHandler<ZoomTabUpdateEventArgs> UpdateZoomTab;
+        public void UploadMediaToFtp() { }
+        public bool UsingRegisteredLicenseKey() => default;
+        public event EventHandler ZoomToFit;
+        public bool CanPlayPause() => default;
+        public void LoopSelection(long startFrame, long endFrame) { }
+        public void Pause() { }
+        public void Play() { }
+        public void PlayFromPreviousStartTime() { }
+        public void PlayIndefinitely() { }
+        public void PlaySelection(long startFrame, long endFrame, bool stopAtEnd) { }
+        public void Stop() { }
+
+        public IRegistrationGate GetRegistrationGate() => _registrationGate;
+
+        public IPropertiesPanel GetPropertiesGate() => null;
+        public IQuickProperties GetQuickPropertiesGate() => null;
+        public IPlaceholderMedia GetPlaceholderMediaGate() => null;
+        public IAssetMediaRetriever GetAssetMediaRetriever() => null;
+        public ITrialWatermarkGate GetTrialWatermarkGate() => null;
+        public ISelectionGate GetSelectionGate() => null;
+        public IMixer GetMixerGate() => null;
+        public IDynamicCaptionGate GetDynamicCaptionGate() => null;
+        public IAnalyticsGate GetAnalyticsGate() => null;
+        public IInProductMessageProviderGate GetInProductMessageProviderGate() => null;
+        public INativeErrorMessageDisplayerManaged GetDebugDialogProviderGate() => null;
+        public IControlCommandCombiner GetControlCommandCombiner() => null;
+        public IProjectRatesGate GetProjectRatesGate() => null;
+        public IThemeGate GetThemeGate() => null;
+        public ILoudnessNormalizationGate GetLoudnessNormalizationGate() => null;
+        public IDeactivateOfflineGate GetDeactivateOfflineGate() => null;
+        public IFileInfoProviderGate GetFileInfoProviderGate() => null;
+        public IDeploymentSwitchGate GetDeploymentSwitchGate() => null;
+        public IZipFileInspector GetZipFileInspector() => null;
+        public IAudioAnalyzerGate GetAudioAnalyzerGate() => null;
+        public IAudioSynchronizerGate GetAudioSynchronizerGate() => null;
+        public IProxySourceGate GetProxySourceGate() => null;
+        public IBridgeGate GetBridgeGate() => null;
+        public IReverseVideoGate GetReverseVideoGate() => null;
+        public IAddOnsLibraryGate GetAddOnsLibraryGate() => null;
+        public IThumbnailLoaderGate GetThumbnailLoaderGate() => null;
+        public IAudiateIntegrationGate GetAudiateIntegrationGate() => null;
+        public IPathEditGate GetPathEditGate() => null;
+        public ICursorImageGate GetCursorImageGate() => null;
+        public ICursorClickGate GetCursorClickGate() => null;
+        public IProjectInfoGate GetProjectInfoGate() => null;
+        public IPostProductionGate GetPostProductionGate() => null;
+        public IExporterGate GetExporterGate() => null;
+        public IIdentityGate GetIdentityGate() => null;
+        public IOnboardingGate GetOnboardingGate() => null;
+        public ICursorElevationGate GetCursorElevationGate() => null;
+    }
+}
