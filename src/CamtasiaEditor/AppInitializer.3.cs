@@ -57,6 +57,10 @@
     using SystemInterface;
     using SystemInterface.IO;
     using SystemInterface.IO.Compression;
+    using WPFCommonFiles.DataTypes;
+    using SharedManagedTypes.ThirdPartyWrappers.NamedPipeServerStreamWrapper;
+    using ObsaDex.ExtensibilityFramework;
+    using CamtasiaStudio.SingleInstance;
     #endregion
     namespace CamtasiaEditor
     {
@@ -198,7 +202,7 @@
                 // registered above, and builds a new cancel-recording dialog on every call. The
                 // dialog is only created when the delegate is invoked, not at registration.
                 _container.RegisterInstance<GetVoiceNarrationCancelOptionsFunction>
-                    (() => _container.Resolve<ReusableDialogWrapper>().ShowReusableDialog(new WPFCamtasia.VoiceNarration.VoiceNarrationCancelRecordingDialog()));
+                    (() => _container.Resolve<ReusableDialogWrapper>().ShowReusableDialog(new WPFCamtasia.UI.VoiceNarrationCancelRecordingDialog()));
                 _container.Register<IMessageBox, MessageBoxAdapter>(Reuse.Transient);
                 _container.Register<WPFCommonFiles.Extensibility.Dialogs.IDialogDisplayer, WPFCommonFiles.Extensibility.Dialogs.DialogDisplayer>(Reuse.Transient);
                 _container.Register<ILaunchFailureDialogDisplayer, LaunchFailureDialogDisplayer>(Reuse.Transient);

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Threading;
 using CamtasiaEditor.Initialization;
 using CamtasiaEditor.Views;
+using CamtasiaStudio.SingleInstance;
 using CamtasiaRedirects;
 using InteropDependencies;
 using InteropDependencies.Registration;
@@ -32,6 +33,10 @@ using WPFSharedFiles.DeploymentTool;
 using WPFSharedFiles.Interfaces.InstallationContents;
 using WPFSharedFiles.Services;
 using WPFSharedFiles.SingleInstance;
+using WPFCommonFiles.Services;
+using WPFCommonFiles.Interfaces;
+using StartEditorWithCommandLineEventArgs = WPFCommonFiles.CommandLine.StartEditorWithCommandLineEventArgs<WPFCamtasia.CommandLine.CommandLineArgs>;
+using StartEditorWithCommandLineArgsFromHomeWindowEvent = WPFCommonFiles.CommandLine.StartEditorWithCommandLineArgsFromHomeWindowEvent<WPFCamtasia.CommandLine.CommandLineArgs>;
 
 namespace CamtasiaEditor.Startup
 {
@@ -131,6 +136,7 @@ namespace CamtasiaEditor.Startup
 			
 			// Begins listening for later launches only after initialization, so anything those
 			// launches forward arrives once the services that handle it exist.
+			_firstInstance.SetCommandExecutor((ICommandLineExecutor)_mainWindowResolver.ResolveMainWindowViewModel());
 			_firstInstance.ListenForOtherInstances();
 			_agenticWorkflowFirstInstance.StartListening();
 
@@ -274,7 +280,7 @@ namespace CamtasiaEditor.Startup
 		private void StartupSplashScreen()
 		{
 			AutoResetEvent event2 = new AutoResetEvent(false);
-			Thread thread = new Thread(delegate
+			Thread thread = new Thread(delegate ()
 			{
 				SplashScreenHelper.SplashScreen = _splashScreenResolver.CreateSplashScreenWindow();
 				SplashScreenHelper.SplashScreen.Closed += delegate
