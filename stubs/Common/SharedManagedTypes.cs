@@ -5,10 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using SystemInterface.IO;
 
-namespace SharedManagedTypes
-{
-    internal static class NamespaceAnchor { }
-}
 
 namespace SharedManagedTypes.IOHelpers
 {

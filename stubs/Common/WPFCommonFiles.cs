@@ -74,10 +74,6 @@ namespace WPFCommonFiles.Signing
     }
 }
 
-namespace WPFCommonFiles.Web
-{
-    internal static class NamespaceAnchor { }
-}
 
 namespace WPFCommonFiles.Events
 {

@@ -4,10 +4,6 @@ using System;
 using System.Windows.Threading;
 using NLog;
 
-namespace WPFSharedFiles
-{
-    internal static class NamespaceAnchor { }
-}
 
 namespace WPFSharedFiles.Logging
 {
