@@ -256,9 +256,9 @@ namespace WPFCommonFiles.DataTypes
 
         public List<string> GetRecentProjects() => new List<string>(_recentProjects);
 
-        public IProgramInfoInterop GetProgramInfoGate() => null;
+        public IProgramInfoInterop GetProgramInfoGate() => ProgramInfoInteropStandIn.Instance;
 
-        public IUrlLauncherGate GetUrlLauncherGate() => null;
+        public IUrlLauncherGate GetUrlLauncherGate() => UrlLauncherGateStandIn.Instance;
     }
 
     public partial class LibraryAssetEventArgs

@@ -1,0 +1,589 @@
+// Stand-ins for the native editing engine's gates, which the interop manager hands out: each keeps
+// the state it is given and does no engine work; folders are the editor's own under local app data.
+using EditorInterop;
+using FeatureSwitching;
+using InteropDependencies.Analytics;
+using InteropDependencies.ApplicationInfo;
+using InteropDependencies.AssetLibrary;
+using InteropDependencies.AssetService;
+using InteropDependencies.AudiateIntegration;
+using InteropDependencies.AudioAnalyzer;
+using InteropDependencies.AudioSynchronizer;
+using InteropDependencies.Bridge;
+using InteropDependencies.Captions;
+using InteropDependencies.CursorClick;
+using InteropDependencies.CursorElevation;
+using InteropDependencies.CursorImage;
+using InteropDependencies.DeploymentTool;
+using InteropDependencies.DevStageLive;
+using InteropDependencies.DynamicCaption;
+using InteropDependencies.ExternalWebAccess;
+using InteropDependencies.Identity;
+using InteropDependencies.Logging;
+using InteropDependencies.LoudnessNormalization;
+using InteropDependencies.Media;
+using InteropDependencies.MediaBin;
+using InteropDependencies.Model;
+using InteropDependencies.Notifications;
+using InteropDependencies.Onboarding;
+using InteropDependencies.PathEdit;
+using InteropDependencies.PlaceholderMedia;
+using InteropDependencies.Preview;
+using InteropDependencies.Production;
+using InteropDependencies.Project;
+using InteropDependencies.PropertiesPanel;
+using InteropDependencies.Proxy;
+using InteropDependencies.QuickProperties;
+using InteropDependencies.Registration;
+using InteropDependencies.Render;
+using InteropDependencies.Resources;
+using InteropDependencies.ReverseVideo;
+using InteropDependencies.SpeechToText;
+using InteropDependencies.SpellCheck;
+using InteropDependencies.Theming;
+using InteropDependencies.Thumbnail;
+using InteropDependencies.Timeline;
+using InteropDependencies.Timeline.Tracks;
+using InteropDependencies.VoiceNarration;
+using Newtonsoft.Json;
+using Prism.Events;
+using SharedManagedTypes;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
+using System.Windows.Input;
+using System.Windows.Markup;
+using System.Windows.Media;
+using WPFCommonFiles;
+using WPFCommonFiles.CustomControls;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Dialogs;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.ViewModel;
+using WPFCommonFiles.Zip;
+using WPFCommonViewModel.ViewModel;
+
+namespace WPFCommonFiles.DataTypes
+{
+    internal static class EngineFolders
+    {
+        /// <summary>A folder of the editor's own under local app data, created on first use; a name
+        /// ending in "Path" is a file path there and is not created.</summary>
+        public static string Get(string name)
+        {
+            var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Editor", name);
+            if (!name.EndsWith("Path"))
+                Directory.CreateDirectory(path);
+            return path;
+        }
+    }
+
+    /// <summary>The engine's AssetLibraryGate: keeps what it is given, does no engine work.</summary>
+    public class AssetLibraryGateStandIn : IAssetLibraryGate
+    {
+        internal static readonly AssetLibraryGateStandIn Instance = new AssetLibraryGateStandIn();
+
+        public void CopyAssetToLibrary(string assetFullPath) { }
+        public event EventHandler<LibraryAssetEventArgs> UpdateAsset;
+        public void BeginLoadLibrary() { }
+        public void AddAssetsToTimeline(List<string> filePaths) { }
+        public void AddMediaToFolder(List<string> filePaths, string folderName) { }
+        public void CreateFolder(string folderName) { }
+        public void RenameAsset(string path, string oldDisplayName, string newDisplayName, bool isFolder) { }
+        public void MoveAssetsToFolder(List<string> filePaths, string folderName) { }
+        public void RemoveAssetsFromLibrary(List<string> filePaths, List<string> folderNames) { }
+        public void ExportAssetsToLibzip(List<string> filePaths) { }
+        public void ImportAssetsFromLibzip(string libzipPath) { }
+    }
+
+    /// <summary>The engine's CaptionsGate: keeps what it is given, does no engine work.</summary>
+    public class CaptionsGateStandIn : ICaptionsGate
+    {
+        internal static readonly CaptionsGateStandIn Instance = new CaptionsGateStandIn();
+
+        public bool IsReady { get; set; }
+        public event EventHandler GateReady;
+        public event EventHandler<CaptionAddedUIEventArgs> CaptionAdded;
+        public event EventHandler<CaptionUIEventArgs> CaptionRemoved;
+        public event EventHandler<CaptionTextChangedUIEventArgs> CaptionTextChanged;
+        public event EventHandler<CaptionTimeChangedUIEventArgs> CaptionTimeChanged;
+        public event EventHandler<CaptionIndexChangedUIEventArgs> CaptionIndexChanged;
+        public event EventHandler<CaptionSelectionChangedUIEventArgs> CaptionSelectionChanged;
+        public event EventHandler<CaptionLockedChangedUIEventArgs> CaptionLockedChanged;
+        public event EventHandler<CaptionUIEventArgs> CaptionAddAfterChanged;
+        public event EventHandler ClearAllCaptions;
+        public event EventHandler<TimelinePlayStateEventArgs> PlayStateChanged;
+        public event EventHandler<CaptionDimensionsChangedEventArgs> CaptionDimensionsChanged;
+        public event EventHandler<CaptionGlobalPropertiesChangedUIEventArgs> CaptionGlobalPropertiesChanged;
+        public void AddCaption() { }
+        public ObjectId GetSelectedCaptionId() => default;
+        public void SelectCaptionMedia(ObjectId captionableMediaId) { }
+        public void DeselectCaption(ObjectId captionableMediaId) { }
+        public void ChangeCaptionText(ObjectId captionableMediaId, ObjectId captionKeyframeId, RichText richText) { }
+        public void ChangeCaptionDuration(ObjectId captionableMediaId, ObjectId captionKeyframeId, long duration) { }
+        public bool CanMergeWithNextCaption(ObjectId captionableMediaId, ObjectId captionKeyframeId) => default;
+        public bool CanMergeWithPreviousCaption(ObjectId captionableMediaId, ObjectId captionKeyframeId) => default;
+        public void MergeCaptionWithNext(ObjectId captionableMediaId, ObjectId captionKeyframeId) { }
+        public void MergeCaptionWithPrevious(ObjectId captionableMediaId, ObjectId captionKeyframeId) { }
+        public void MovePlayheadToCaptionStart(ObjectId captionableMediaId, ObjectId captionKeyframeId) { }
+        public void MoveStartOfCaptionToPlayhead(ObjectId captionableMediaId, ObjectId captionKeyframeId) { }
+        public void SplitCaption(ObjectId captionableMediaId, ObjectId captionKeyframeId, RichText richText) { }
+        public void SplitText(ObjectId captionableMediaId, ObjectId captionKeyframeId, int splitIndex) { }
+        public void SplitTextAtPlayhead(ObjectId captionableMediaId, ObjectId captionKeyframeId, int splitIndex) { }
+        public int[] WordWrapIndexes(RichText richText, ref int splitIndex) => new int[0];
+        public bool AreThereCaptionsPastPlayhead() => default;
+        public void CombineAllCaptionsPastOption(SyncCaptionsStart startAt, bool isStartingSync) { }
+        public void DeleteAllCaptions() { }
+        public bool ExportCaptions(string filePath) => default;
+        public bool ImportCaptions(string filePath) => default;
+        public void EnablePlaybackStopper() { }
+        public void DisablePlaybackStopper() { }
+        public void SetShouldUpdateSelectionAndAddAfter(bool shouldUpdate) { }
+        public bool IsUIUpdating() => default;
+        public void StartControlEdit(FreezeType freezeType) { }
+        public void EndControlEdit(FreezeType freezeType, bool cancel) { }
+        public List<string> GetADAFontList() => new List<string>();
+        public string GetDefaultADAFont() => string.Empty;
+        public void MakeCompliant() { }
+        public void SetGlobalFontFamily(string fontFamily) { }
+        public void SetGlobalFontSize(int fontSize) { }
+        public void SetGlobalTextColor(Color color) { }
+        public void SetGlobalFillColor(Color color) { }
+        public void SetGlobalTextAlignment(FontAlignment alignment) { }
+    }
+
+    /// <summary>The engine's EditingDimensionsDlg: keeps what it is given, does no engine work.</summary>
+    public class EditingDimensionsDlgStandIn : IEditingDimensionsDlg
+    {
+        internal static readonly EditingDimensionsDlgStandIn Instance = new EditingDimensionsDlgStandIn();
+
+        public event EventHandler<EditingDimensionsDlgArgs> ShowEditingDimensionsDlg;
+        public void GetBackgroundColor(ref int r, ref int g, ref int b) { }
+        public void GetCurrentDimensions(ref int width, ref int height) { }
+        public bool GetCanvasMediaBounds(ref int width, ref int height) => default;
+        public void OnChangeDimensions(int width, int height) { }
+        public void OnChangeColor(int r, int g, int b) { }
+    }
+
+    /// <summary>The engine's MediaBinGate: keeps what it is given, does no engine work.</summary>
+    public class MediaBinGateStandIn : IMediaBinGate
+    {
+        internal static readonly MediaBinGateStandIn Instance = new MediaBinGateStandIn();
+
+        public void AddMediaToBin(string[] filePaths, bool fromRecorder) { }
+        public void AddMediaToTimeline(List<string> filePaths) { }
+    }
+
+    /// <summary>The engine's VoiceNarrationGate: keeps what it is given, does no engine work.</summary>
+    public class VoiceNarrationGateStandIn : IVoiceNarrationGate
+    {
+        internal static readonly VoiceNarrationGateStandIn Instance = new VoiceNarrationGateStandIn();
+
+        public event EventHandler<UpdateVolumeEventArgs> UpdateVolumeEvent;
+        public event EventHandler<UpdateVolumeSliderEventArgs> UpdateVolumeSliderEvent;
+        public event EventHandler UpdateDeviceEvent;
+        public event EventHandler<UpdateNarrationScriptEventArgs> UpdateScriptEvent;
+        public void LoadAudioDevices(IList<string> audioDevices) { }
+        public string GetSelectedAudioDevice() => string.Empty;
+        public void SetSelectedAudioDevice(string audioDevice) { }
+        public bool GetMuteDuringRecording() => default;
+        public void SetMuteDuringRecording(bool mute) { }
+        public int GetCurMicVolumeLevel() => default;
+        public int GetMaxMicVolumeLevel() => default;
+        public void SetMicVolumeLevel(int level) { }
+        public void SetAutoAdjustVolumeEnabled(bool enabled) { }
+        public void SetScriptText(string scriptText) { }
+        public void StartMonitorAudio() { }
+        public void StopMonitorAudio() { }
+        public void StartRecording() { }
+        public void StopRecordingBehavior() { }
+        public void StopRecordingEngine(bool autoDeleteRecording) { }
+    }
+
+    /// <summary>The engine's ProjectCompatibilityGate: keeps what it is given, does no engine work.</summary>
+    public class ProjectCompatibilityGateStandIn : IProjectCompatibilityGate
+    {
+        internal static readonly ProjectCompatibilityGateStandIn Instance = new ProjectCompatibilityGateStandIn();
+
+        public event EventHandler<IncompatibleFeaturesFoundEventArgs> IncompatibleFeaturesFoundOnExporting;
+        public event EventHandler<IncompatibleFeaturesFoundEventArgs> IncompatibleFeaturesFoundOnOpening;
+    }
+
+    /// <summary>The engine's ProjectGate: keeps what it is given, does no engine work.</summary>
+    public class ProjectGateStandIn : IProjectGate
+    {
+        internal static readonly ProjectGateStandIn Instance = new ProjectGateStandIn();
+
+        public event EventHandler<ProjectLoadRequestEventArgs> ProjectLoadRequest;
+        public void SetLoadProjectsModally(bool loadModally) { }
+    }
+
+    /// <summary>The engine's SpeechToTextGate: keeps what it is given, does no engine work.</summary>
+    public class SpeechToTextGateStandIn : ISpeechToTextGate
+    {
+        internal static readonly SpeechToTextGateStandIn Instance = new SpeechToTextGateStandIn();
+
+        public bool IsReady { get; set; }
+        public bool IsSpeechEngineReady() => default;
+        public bool CanApplySpeechToText() => default;
+        public bool HasSelectedAudioMedia() => default;
+        public void ApplySpeechToText(SpeechToTextOption option) { }
+        public bool CanShowImproveSpeechToText() => default;
+        public void ShowSpeechProperties() { }
+        public void AddWordToSpeechDictionary(string word) { }
+        public bool ShowProfileTrainingDialog() => default;
+        public bool ShowMicSetupDialog() => default;
+        public bool ShowAddRemoveWordsDialog() => default;
+    }
+
+    /// <summary>The engine's Timeline: keeps what it is given, does no engine work.</summary>
+    public class TimelineStandIn : ITimeline
+    {
+        internal static readonly TimelineStandIn Instance = new TimelineStandIn();
+
+        public bool CanAddSelectionToLibrary() => default;
+        public void AddSelectionToLibrary() { }
+        public bool CanAddQuizToSelectedMedia() => default;
+        public void AddQuizToSelectedMedia() { }
+        public void AddQuizToTimeline(long frame) { }
+        public void AddMarkerToTimeline(long frame) { }
+        public void AddLastUsedCalloutToTimeline() { }
+        public bool CanApplySmartFocus() => default;
+        public void ApplySmartFocus() { }
+        public void AddAnimationAtPlayhead(CannedAnimationType animationType) { }
+        public void SetLastUsedCallout(string filename, string fileType) { }
+    }
+
+    /// <summary>The engine's Track: keeps what it is given, does no engine work.</summary>
+    public class TrackStandIn : ITrack
+    {
+        internal static readonly TrackStandIn Instance = new TrackStandIn();
+
+        public int GetZoomScaleFactor() => default;
+        public void ApplyOneToOneScaling() { }
+        public void ExpandZoomTrackerToFitMedias(bool allMedia, bool selectedMedia) { }
+        public bool IsValidMediaForAddAnimation(ObjectId mediaId) => default;
+    }
+
+    /// <summary>The engine's TrackerbirdGate: keeps what it is given, does no engine work.</summary>
+    public class TrackerbirdGateStandIn : ITrackerbirdGate
+    {
+        internal static readonly TrackerbirdGateStandIn Instance = new TrackerbirdGateStandIn();
+
+        public void SignalTrackerbirdEvent(TrackerbirdEventTypes eventType) { }
+        public void SignalTrackerbirdEventWithValue(TrackerbirdEventTypes eventType, int value) { }
+    }
+
+    /// <summary>The engine's PropertiesPanel: keeps what it is given, does no engine work.</summary>
+    public class PropertiesPanelStandIn : IPropertiesPanel
+    {
+        internal static readonly PropertiesPanelStandIn Instance = new PropertiesPanelStandIn();
+
+    }
+
+    /// <summary>The engine's QuickProperties: keeps what it is given, does no engine work.</summary>
+    public class QuickPropertiesStandIn : IQuickProperties
+    {
+        internal static readonly QuickPropertiesStandIn Instance = new QuickPropertiesStandIn();
+
+    }
+
+    /// <summary>The engine's PlaceholderMedia: keeps what it is given, does no engine work.</summary>
+    public class PlaceholderMediaStandIn : IPlaceholderMedia
+    {
+        internal static readonly PlaceholderMediaStandIn Instance = new PlaceholderMediaStandIn();
+
+    }
+
+    /// <summary>The engine's AssetMediaRetriever: keeps what it is given, does no engine work.</summary>
+    public class AssetMediaRetrieverStandIn : IAssetMediaRetriever
+    {
+        internal static readonly AssetMediaRetrieverStandIn Instance = new AssetMediaRetrieverStandIn();
+
+    }
+
+    /// <summary>The engine's TrialWatermarkGate: keeps what it is given, does no engine work.</summary>
+    public class TrialWatermarkGateStandIn : ITrialWatermarkGate
+    {
+        internal static readonly TrialWatermarkGateStandIn Instance = new TrialWatermarkGateStandIn();
+
+    }
+
+    /// <summary>The engine's SelectionGate: keeps what it is given, does no engine work.</summary>
+    public class SelectionGateStandIn : ISelectionGate
+    {
+        internal static readonly SelectionGateStandIn Instance = new SelectionGateStandIn();
+
+    }
+
+    /// <summary>The engine's Mixer: keeps what it is given, does no engine work.</summary>
+    public class MixerStandIn : IMixer
+    {
+        internal static readonly MixerStandIn Instance = new MixerStandIn();
+
+    }
+
+    /// <summary>The engine's DynamicCaptionGate: keeps what it is given, does no engine work.</summary>
+    public class DynamicCaptionGateStandIn : IDynamicCaptionGate
+    {
+        internal static readonly DynamicCaptionGateStandIn Instance = new DynamicCaptionGateStandIn();
+
+    }
+
+    /// <summary>The engine's AnalyticsGate: keeps what it is given, does no engine work.</summary>
+    public class AnalyticsGateStandIn : IAnalyticsGate
+    {
+        internal static readonly AnalyticsGateStandIn Instance = new AnalyticsGateStandIn();
+
+    }
+
+    /// <summary>The engine's InProductMessageProviderGate: keeps what it is given, does no engine work.</summary>
+    public class InProductMessageProviderGateStandIn : IInProductMessageProviderGate
+    {
+        internal static readonly InProductMessageProviderGateStandIn Instance = new InProductMessageProviderGateStandIn();
+
+    }
+
+    /// <summary>The engine's NativeErrorMessageDisplayerManaged: keeps what it is given, does no engine work.</summary>
+    public class NativeErrorMessageDisplayerManagedStandIn : INativeErrorMessageDisplayerManaged
+    {
+        internal static readonly NativeErrorMessageDisplayerManagedStandIn Instance = new NativeErrorMessageDisplayerManagedStandIn();
+
+    }
+
+    /// <summary>The engine's ControlCommandCombiner: keeps what it is given, does no engine work.</summary>
+    public class ControlCommandCombinerStandIn : IControlCommandCombiner
+    {
+        internal static readonly ControlCommandCombinerStandIn Instance = new ControlCommandCombinerStandIn();
+
+    }
+
+    /// <summary>The engine's ProjectRatesGate: keeps what it is given, does no engine work.</summary>
+    public class ProjectRatesGateStandIn : IProjectRatesGate
+    {
+        internal static readonly ProjectRatesGateStandIn Instance = new ProjectRatesGateStandIn();
+
+    }
+
+    /// <summary>The engine's ThemeGate: keeps what it is given, does no engine work.</summary>
+    public class ThemeGateStandIn : IThemeGate
+    {
+        internal static readonly ThemeGateStandIn Instance = new ThemeGateStandIn();
+
+    }
+
+    /// <summary>The engine's LoudnessNormalizationGate: keeps what it is given, does no engine work.</summary>
+    public class LoudnessNormalizationGateStandIn : ILoudnessNormalizationGate
+    {
+        internal static readonly LoudnessNormalizationGateStandIn Instance = new LoudnessNormalizationGateStandIn();
+
+    }
+
+    /// <summary>The engine's DeactivateOfflineGate: keeps what it is given, does no engine work.</summary>
+    public class DeactivateOfflineGateStandIn : IDeactivateOfflineGate
+    {
+        internal static readonly DeactivateOfflineGateStandIn Instance = new DeactivateOfflineGateStandIn();
+
+    }
+
+    /// <summary>The engine's FileInfoProviderGate: keeps what it is given, does no engine work.</summary>
+    public class FileInfoProviderGateStandIn : IFileInfoProviderGate
+    {
+        internal static readonly FileInfoProviderGateStandIn Instance = new FileInfoProviderGateStandIn();
+
+    }
+
+    /// <summary>The engine's DeploymentSwitchGate: keeps what it is given, does no engine work.</summary>
+    public class DeploymentSwitchGateStandIn : IDeploymentSwitchGate
+    {
+        internal static readonly DeploymentSwitchGateStandIn Instance = new DeploymentSwitchGateStandIn();
+
+        public bool ShouldShowQuizzingFeatures() => default;
+        public bool ShouldShowRegisterOnlineDialog() => default;
+    }
+
+    /// <summary>The engine's ZipFileInspector: keeps what it is given, does no engine work.</summary>
+    public class ZipFileInspectorStandIn : IZipFileInspector
+    {
+        internal static readonly ZipFileInspectorStandIn Instance = new ZipFileInspectorStandIn();
+
+    }
+
+    /// <summary>The engine's AudioAnalyzerGate: keeps what it is given, does no engine work.</summary>
+    public class AudioAnalyzerGateStandIn : IAudioAnalyzerGate
+    {
+        internal static readonly AudioAnalyzerGateStandIn Instance = new AudioAnalyzerGateStandIn();
+
+    }
+
+    /// <summary>The engine's AudioSynchronizerGate: keeps what it is given, does no engine work.</summary>
+    public class AudioSynchronizerGateStandIn : IAudioSynchronizerGate
+    {
+        internal static readonly AudioSynchronizerGateStandIn Instance = new AudioSynchronizerGateStandIn();
+
+    }
+
+    /// <summary>The engine's ProxySourceGate: keeps what it is given, does no engine work.</summary>
+    public class ProxySourceGateStandIn : IProxySourceGate
+    {
+        internal static readonly ProxySourceGateStandIn Instance = new ProxySourceGateStandIn();
+
+    }
+
+    /// <summary>The engine's BridgeGate: keeps what it is given, does no engine work.</summary>
+    public class BridgeGateStandIn : IBridgeGate
+    {
+        internal static readonly BridgeGateStandIn Instance = new BridgeGateStandIn();
+
+        public void SetPreviewColors(PreviewColors previewColors) { }
+    }
+
+    /// <summary>The engine's ReverseVideoGate: keeps what it is given, does no engine work.</summary>
+    public class ReverseVideoGateStandIn : IReverseVideoGate
+    {
+        internal static readonly ReverseVideoGateStandIn Instance = new ReverseVideoGateStandIn();
+
+    }
+
+    /// <summary>The engine's AddOnsLibraryGate: keeps what it is given, does no engine work.</summary>
+    public class AddOnsLibraryGateStandIn : IAddOnsLibraryGate
+    {
+        internal static readonly AddOnsLibraryGateStandIn Instance = new AddOnsLibraryGateStandIn();
+
+    }
+
+    /// <summary>The engine's ThumbnailLoaderGate: keeps what it is given, does no engine work.</summary>
+    public class ThumbnailLoaderGateStandIn : IThumbnailLoaderGate
+    {
+        internal static readonly ThumbnailLoaderGateStandIn Instance = new ThumbnailLoaderGateStandIn();
+
+    }
+
+    /// <summary>The engine's AudiateIntegrationGate: keeps what it is given, does no engine work.</summary>
+    public class AudiateIntegrationGateStandIn : IAudiateIntegrationGate
+    {
+        internal static readonly AudiateIntegrationGateStandIn Instance = new AudiateIntegrationGateStandIn();
+
+    }
+
+    /// <summary>The engine's PathEditGate: keeps what it is given, does no engine work.</summary>
+    public class PathEditGateStandIn : IPathEditGate
+    {
+        internal static readonly PathEditGateStandIn Instance = new PathEditGateStandIn();
+
+    }
+
+    /// <summary>The engine's CursorImageGate: keeps what it is given, does no engine work.</summary>
+    public class CursorImageGateStandIn : ICursorImageGate
+    {
+        internal static readonly CursorImageGateStandIn Instance = new CursorImageGateStandIn();
+
+    }
+
+    /// <summary>The engine's CursorClickGate: keeps what it is given, does no engine work.</summary>
+    public class CursorClickGateStandIn : ICursorClickGate
+    {
+        internal static readonly CursorClickGateStandIn Instance = new CursorClickGateStandIn();
+
+    }
+
+    /// <summary>The engine's ProjectInfoGate: keeps what it is given, does no engine work.</summary>
+    public class ProjectInfoGateStandIn : IProjectInfoGate
+    {
+        internal static readonly ProjectInfoGateStandIn Instance = new ProjectInfoGateStandIn();
+
+    }
+
+    /// <summary>The engine's PostProductionGate: keeps what it is given, does no engine work.</summary>
+    public class PostProductionGateStandIn : IPostProductionGate
+    {
+        internal static readonly PostProductionGateStandIn Instance = new PostProductionGateStandIn();
+
+    }
+
+    /// <summary>The engine's ExporterGate: keeps what it is given, does no engine work.</summary>
+    public class ExporterGateStandIn : IExporterGate
+    {
+        internal static readonly ExporterGateStandIn Instance = new ExporterGateStandIn();
+
+    }
+
+    /// <summary>The engine's IdentityGate: keeps what it is given, does no engine work.</summary>
+    public class IdentityGateStandIn : IIdentityGate
+    {
+        internal static readonly IdentityGateStandIn Instance = new IdentityGateStandIn();
+
+        public event EventHandler SignInRequested;
+        public event EventHandler<WPFCommonFiles.Identity.IdentityIsSignedInEventArgs> IsSignedInRequested;
+        public event EventHandler<WPFCommonFiles.Identity.IdentityGetAccessTokenEventArgs> AccessTokenRequested;
+    }
+
+    /// <summary>The engine's OnboardingGate: keeps what it is given, does no engine work.</summary>
+    public class OnboardingGateStandIn : IOnboardingGate
+    {
+        internal static readonly OnboardingGateStandIn Instance = new OnboardingGateStandIn();
+
+    }
+
+    /// <summary>The engine's CursorElevationGate: keeps what it is given, does no engine work.</summary>
+    public class CursorElevationGateStandIn : ICursorElevationGate
+    {
+        internal static readonly CursorElevationGateStandIn Instance = new CursorElevationGateStandIn();
+
+    }
+
+    /// <summary>The engine's ProgramInfoInterop: keeps what it is given, does no engine work.</summary>
+    public class ProgramInfoInteropStandIn : IProgramInfoInterop
+    {
+        internal static readonly ProgramInfoInteropStandIn Instance = new ProgramInfoInteropStandIn();
+
+        public string GetRecorderPath() => EngineFolders.Get("RecorderPath");
+        public string GetPowerPointPath() => EngineFolders.Get("PowerPointPath");
+        public string GetGettingStartedProjectPath() => EngineFolders.Get("GettingStartedProjectPath");
+        public string GetProjectFolder() => EngineFolders.Get("ProjectFolder");
+        public string GetCustomCursorPacksFolder() => EngineFolders.Get("CustomCursorPacksFolder");
+        public string GetCamtasiaProgramDataPath() => EngineFolders.Get("CamtasiaProgramDataPath");
+        public string GetMediaFolderForImages() => string.Empty;
+        public string GetKeystrokesInformationFolder() => EngineFolders.Get("KeystrokesInformationFolder");
+        public string GetKeystrokesCommonImagesFolder() => EngineFolders.Get("KeystrokesCommonImagesFolder");
+        public string GetCursorSoundFxFolder() => EngineFolders.Get("CursorSoundFxFolder");
+        public string GetCursorImagesFolder() => EngineFolders.Get("CursorImagesFolder");
+        public string GetDeviceFrameFolder() => EngineFolders.Get("DeviceFrameFolder");
+        public string GetDownloadedDeviceFrameFolder() => EngineFolders.Get("DownloadedDeviceFrameFolder");
+        public string GetBackgroundRemovalOnnxModelFolder() => EngineFolders.Get("BackgroundRemovalOnnxModelFolder");
+        public string GetDownloadedBackgroundRemovalOnnxModelFolder() => EngineFolders.Get("DownloadedBackgroundRemovalOnnxModelFolder");
+        public string GetCamtasiaAddOnLUTsFolder() => EngineFolders.Get("CamtasiaAddOnLUTsFolder");
+        public string GetLUTsUserFolder() => EngineFolders.Get("LUTsUserFolder");
+    }
+
+    /// <summary>The engine's UrlLauncherGate: keeps what it is given, does no engine work.</summary>
+    public class UrlLauncherGateStandIn : IUrlLauncherGate
+    {
+        internal static readonly UrlLauncherGateStandIn Instance = new UrlLauncherGateStandIn();
+
+        public void LaunchOnlineHelp(WPFCommonFiles.DataTypes.HelpTopics helpTopic) { }
+        public string GetRedirectUrl(UrlLauncherTarget target) => string.Empty;
+        public void LaunchDownloadMoreAssets() { }
+        public void LaunchUsageDataMoreInfo() { }
+        public void LaunchTutorials() { }
+        public void LaunchFeedback() { }
+        public void LaunchRegister() { }
+        public void LaunchKeyLookup() { }
+        public void LaunchObsaDexHome() { }
+        public void LaunchCamtasiaHome() { }
+        public void LaunchObsaDexProducts() { }
+        public void LaunchTellAFriend() { }
+        public void LaunchHotkeys() { }
+        public void LaunchSaveTemplateTipHelp() { }
+    }
+}
