@@ -71,6 +71,8 @@
                 var applicationName = NeverTranslateNS.NeverTranslateClass.NeverTranslate("CamtasiaEditor");
                 _container.RegisterInstance<IFeatureSwitchInteropManager>(new FeatureSwitchInteropManager(applicationName));
                 _container.Register<ICamtasiaFeatureManager, CamtasiaFeatureManager>();
+                // The main window and its panels ask for the same feature manager under its older name.
+                _container.RegisterMapping<WPFCommonFiles.Interfaces.IFeatureManager, ICamtasiaFeatureManager>();
                 _container.RegisterInstance<IFeatureProvider>(FeatureProvider.Instance);
 
                 // These static holders are set from the container so that code outside dependency

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using FeatureSwitching;
 using NeverTranslateNS;
+using WPFCommonFiles.DataTypes;
 
 namespace WPFFeatureSwitching
 {
@@ -9,7 +10,7 @@ namespace WPFFeatureSwitching
     /// Overrides are checked before the cached switch values. Every access to either dictionary
     /// holds _syncRoot, because the update event can arrive on any thread.
     /// </summary>
-    public class CamtasiaFeatureManager : ICamtasiaFeatureManager
+    public class CamtasiaFeatureManager : ICamtasiaFeatureManager, WPFCommonFiles.Interfaces.IFeatureManager
     {
         private readonly IFeatureSwitchInteropManager _featureSwitchManager;
         private readonly Dictionary<string, bool> _overrides = new Dictionary<string, bool>();
@@ -78,7 +79,14 @@ namespace WPFFeatureSwitching
             {
                 _overrides[featureName] = enabled;
             }
+            UpdateFeature?.Invoke(this, new FeatureUpdateEventArgs { FeatureName = featureName, IsFeatureEnabled = enabled });
         }
+
+        /// <summary>Raised when an override turns a feature on or off.</summary>
+        public event EventHandler<FeatureUpdateEventArgs>? UpdateFeature;
+
+        /// <summary>The main window's name for registering a feature.</summary>
+        public void AddFeature(string featureName, bool enabled) => RegisterFeature(featureName, enabled);
 
         public void ClearOverride(string featureName)
         {

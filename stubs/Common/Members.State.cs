@@ -42,7 +42,7 @@ namespace WPFCommonFiles.DataTypes
     {
         private readonly IProgramInfoInterop _programInfo;
 
-        public EditorConfig(IProgramInfoInterop programInfo)
+        public EditorConfig(IProgramInfoInterop programInfo = null)
         {
             _programInfo = programInfo;
         }

@@ -1010,3 +1010,13 @@ namespace WPFCommonFiles.Libzip
         public string ServerEnvironmentName => _getServerEnvironmentName();
     }
 }
+
+namespace WPFCamtasia.Analytics
+{
+    public partial class ToolTipManager : WPFCommonFiles.Interfaces.IToolTipProvider
+    {
+        /// <summary>"Split (S)": the hotkey follows the tooltip in brackets when there is one.</summary>
+        public string CombineWithHotkey(string toolTip, string hotkey)
+            => string.IsNullOrEmpty(hotkey) ? toolTip : toolTip + " (" + hotkey + ")";
+    }
+}

@@ -1,10 +1,17 @@
 /* Stand-in for the maker's native feature-switch library (FeatureSwitch.dll), which is not in this
  * repository: a table of registered apps and features with their enabled state, update callbacks
- * and clean-up. Built with gcc as libFeatureSwitch.so for the tests. */
+ * and clean-up. Built with gcc as libFeatureSwitch.so for the tests; on Windows it builds as
+ * FeatureSwitch.dll (cl /LD FeatureSwitch.c). */
 #include <stdbool.h>
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
+
+#ifdef _WIN32
+#define EXPORT __declspec(dllexport)
+#else
+#define EXPORT
+#endif
 
 typedef void (*FeatureSwitchesUpdatedCallback)(void);
 
@@ -50,7 +57,7 @@ static void notify_observers(void)
         observer->callback();
 }
 
-void FeatureSwitch_RegisterApp(const char *appName)
+EXPORT void FeatureSwitch_RegisterApp(const char *appName)
 {
     for (App *app = apps; app; app = app->next)
         if (strcmp(app->name, appName) == 0)
@@ -62,7 +69,7 @@ void FeatureSwitch_RegisterApp(const char *appName)
 }
 
 /* A feature registered again keeps its first state; a new one tells the observers. */
-void FeatureSwitch_RegisterFeature(const char *featureName, bool defaultEnabled)
+EXPORT void FeatureSwitch_RegisterFeature(const char *featureName, bool defaultEnabled)
 {
     if (find_feature(featureName))
         return;
@@ -74,13 +81,13 @@ void FeatureSwitch_RegisterFeature(const char *featureName, bool defaultEnabled)
     notify_observers();
 }
 
-bool FeatureSwitch_IsFeatureEnabled(const char *featureName)
+EXPORT bool FeatureSwitch_IsFeatureEnabled(const char *featureName)
 {
     Feature *feature = find_feature(featureName);
     return feature && feature->enabled;
 }
 
-void *FeatureSwitch_RegisterForUpdates(FeatureSwitchesUpdatedCallback callback)
+EXPORT void *FeatureSwitch_RegisterForUpdates(FeatureSwitchesUpdatedCallback callback)
 {
     Observer *observer = malloc(sizeof *observer);
     observer->callback = callback;
@@ -89,7 +96,7 @@ void *FeatureSwitch_RegisterForUpdates(FeatureSwitchesUpdatedCallback callback)
     return observer;
 }
 
-void FeatureSwitch_UnregisterForUpdates(void *observerHandle)
+EXPORT void FeatureSwitch_UnregisterForUpdates(void *observerHandle)
 {
     for (Observer **link = &observers; *link; link = &(*link)->next) {
         if (*link == observerHandle) {
@@ -101,7 +108,7 @@ void FeatureSwitch_UnregisterForUpdates(void *observerHandle)
     }
 }
 
-void FeatureSwitch_Cleanup(void)
+EXPORT void FeatureSwitch_Cleanup(void)
 {
     while (features) {
         Feature *next = features->next;
