@@ -50,6 +50,23 @@ namespace Editor.Tests
         }
 
         [Fact]
+        public void The_main_windows_feature_manager_is_told_when_an_override_changes_a_feature()
+        {
+            using (var interop = new FeatureSwitchInteropManager("EditorTests"))
+            {
+                WPFCommonFiles.Interfaces.IFeatureManager manager = new CamtasiaFeatureManager(interop);
+                var updates = new System.Collections.Generic.List<string>();
+                manager.UpdateFeature += (s, e) => updates.Add(e.FeatureName + "=" + e.IsFeatureEnabled);
+
+                manager.AddFeature("Captions", true);
+                ((CamtasiaFeatureManager)manager).OverrideEnabledState("Captions", false);
+
+                Assert.Equal(new[] { "Captions=False" }, updates);
+                Assert.False(manager.IsFeatureEnabled("Captions"));
+            }
+        }
+
+        [Fact]
         public void A_disposed_interop_manager_refuses_calls()
         {
             var interop = new FeatureSwitchInteropManager("EditorTests");
