@@ -52,7 +52,6 @@ using WPFCommonFiles.Tools.IdealTools;
 using WPFCommonFiles.UserDataMigration;
 using WPFElements.UserControls.SoundLevelMiniWindow;
 using WPFMarkers.Commands;
-using WPFCamtasia.FileAccessor;
 
 namespace CamtasiaEditor;
 

@@ -64,7 +64,6 @@ using WPFSharedFiles.Processes;
 using WPFSharedFiles.Registry;
 using WPFTimeline.ExtendFrame;
 using WPFCamtasia.ViewModel;
-using WPFCamtasia.FileAccessor;
 
 namespace CamtasiaEditor
 {

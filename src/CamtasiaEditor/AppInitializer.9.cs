@@ -25,7 +25,6 @@ using WPFCommonFiles.Survey;
 using WPFCommonFiles.Templates;
 using WPFCommonFiles.UI;
 using WPFCommonFiles.DataTypes;
-using WPFCamtasia.FileAccessor;
 
 namespace CamtasiaEditor
 {
