@@ -57,4 +57,16 @@ namespace Editor.Tests
             return true;
         }
     }
+
+    internal class FakeEditingDimensionsDlg : IEditingDimensionsDlg
+    {
+        public int Width, Height;
+        public event EventHandler<EditingDimensionsDlgArgs> ShowEditingDimensionsDlg { add { } remove { } }
+
+        public void GetBackgroundColor(ref int r, ref int g, ref int b) { }
+        public void GetCurrentDimensions(ref int width, ref int height) { width = Width; height = Height; }
+        public bool GetCanvasMediaBounds(ref int width, ref int height) => false;
+        public void OnChangeDimensions(int width, int height) { }
+        public void OnChangeColor(int r, int g, int b) { }
+    }
 }

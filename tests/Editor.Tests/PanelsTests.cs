@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using CamtasiaEditor.Initialization;
 using Moq;
 using WPFCamtasia.FlowDocumentUtil;
@@ -110,5 +112,24 @@ namespace Editor.Tests
 
             Assert.Equal(new[] { (1, 3), (4, 7) }, ranges.Select(r => (r.Start, r.End)));
         }
-    }
+    
+        [Fact]
+        public void Editing_dimensions_pick_the_listed_size_or_custom_with_the_current_size()
+        {
+            // The constructor builds a WPF Color, so the base constructor alone runs here; it fills the list.
+            var editing = (EditingDimensionsViewModel)FormatterServices.GetUninitializedObject(typeof(EditingDimensionsViewModel));
+            typeof(WPFCommonFiles.ViewModel.CanvasDimensionViewModel).GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance)[0].Invoke(editing, new object[] { true, true, false, true });
+            var dialog = new FakeEditingDimensionsDlg { Width = 1280, Height = 720 };
+            typeof(EditingDimensionsViewModel).GetField("_editingDimensions", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editing, dialog);
+
+            Assert.DoesNotContain(editing.CanvasDimensionOptions, option => option.enumVal == ProjectDimensionType.VisBoundary);
+            editing.SetDefaultCanvasDimensions();
+            Assert.Equal((ProjectDimensionType.HD, 1280, 720), (editing.CanvasDimensionChoice.enumVal, editing.CanvasDimensionChoice.Width, editing.CanvasDimensionChoice.Height));
+
+            dialog.Width = 1000;
+            editing.SetDefaultCanvasDimensions();
+            Assert.Equal(ProjectDimensionType.Custom, editing.CanvasDimensionChoice.enumVal);
+            Assert.Equal((1000, 720), (editing.CanvasWidth, editing.CanvasHeight));
+        }
+}
 }
