@@ -5,7 +5,6 @@ using InteropDependencies.Registration;
 
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Identity;
-using WPFCommonFiles.Interfaces;
 using WPFSharedFiles.Logging;
 
 namespace Editor.Tests
