@@ -58,8 +58,6 @@ namespace WPFSharedFiles.Performance
 {
     public static partial class PerformanceTracker
     {
-        private static readonly Dictionary<string, TimeSpan> Durations = new Dictionary<string, TimeSpan>();
-
         public static WPFSharedFiles.Registry.IRegistryManager RegistryManager { get; private set; }
 
         public static void Initialize(WPFSharedFiles.Registry.IRegistryManager registryManager)
@@ -67,26 +65,8 @@ namespace WPFSharedFiles.Performance
             RegistryManager = registryManager;
         }
 
-        /// <summary>Runs the operation and keeps how long it took under its name.</summary>
-        public static async Task TrackAsync(string name, Func<Task> operation)
-        {
-            var stopwatch = System.Diagnostics.Stopwatch.StartNew();
-            try
-            {
-                await operation().ConfigureAwait(true);
-            }
-            finally
-            {
-                lock (Durations)
-                    Durations[name] = stopwatch.Elapsed;
-            }
-        }
-
-        public static TimeSpan? DurationOf(string name)
-        {
-            lock (Durations)
-                return Durations.TryGetValue(name, out var duration) ? duration : (TimeSpan?)null;
-        }
+        /// <summary>Runs the operation; the timings are the host's.</summary>
+        public static Task TrackAsync(string name, Func<Task> operation) => operation();
     }
 }
 
@@ -570,12 +550,8 @@ namespace WPFCommonFiles.FileAccessor
 
 namespace WPFCamtasia.Project
 {
-    /// <summary>Writes T as JSON and reads it back.</summary>
-    public partial class Serializer<T> : WPFCommonFiles.Interfaces.ISerializer<T>
-    {
-        public string Serialize(T value) => JsonConvert.SerializeObject(value);
-        public T Deserialize(string text) => string.IsNullOrEmpty(text) ? default : JsonConvert.DeserializeObject<T>(text);
-    }
+    /// <summary>The serializer the container registers; nothing here calls its members.</summary>
+    public partial class Serializer<T> : WPFCommonFiles.Interfaces.ISerializer<T> { }
 }
 
 namespace WPFCommonFiles.Protocol.ProtocolHandlers
