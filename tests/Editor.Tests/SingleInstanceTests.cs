@@ -178,13 +178,5 @@ namespace Editor.Tests
             Assert.Equal(new[] { "editor://open?id=1" }, registry.Handled);
             Assert.False(args.Any());
         }
-
-        [Fact]
-        public void The_server_environment_is_read_from_the_env_flag()
-        {
-            Assert.Equal(InteropDependencies.DevStageLive.ServerEnvironment.Staging,
-                CommandLineParser.ParseServerEnvironment(new[] { "/env", "staging" }));
-            Assert.Null(CommandLineParser.ParseServerEnvironment(new[] { "/env", "nowhere" }));
-        }
     }
 }

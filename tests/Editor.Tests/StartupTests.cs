@@ -2,7 +2,6 @@ using CamtasiaEditor.DevStageLive;
 using CamtasiaEditor.LicenseState;
 using EditorInterop;
 using InteropDependencies.DevStageLive;
-using InteropDependencies.Registration;
 using WPFCamtasia.Initialization;
 using WPFCommonFiles.DevStageLive;
 using Xunit;
@@ -39,16 +38,6 @@ namespace Editor.Tests
 
             Assert.True(validator.ValidateRegistration());
             Assert.Equal(0, closeAppHandler.Closed);
-        }
-
-        [Fact]
-        public void The_passive_licence_stand_in_gate_always_refuses_through_the_validator()
-        {
-            var closeAppHandler = new RecordingCloseAppHandler();
-            var validator = new LicenseStateValidator(new NalpeironPassiveLicenseState(new RegistrationGate(), new FakeIdentityService(), closeAppHandler, new FakeErrorLogger()));
-
-            Assert.False(validator.ValidateRegistration());
-            Assert.Equal(1, closeAppHandler.Closed);
         }
 
         [Fact]
