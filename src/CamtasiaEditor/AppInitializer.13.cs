@@ -179,6 +179,18 @@ public partial class AppInitializer : IDisposable, IMainWindowResolver
         }
     }
 
+    /// <summary>
+    /// Closes the main window, whose own close handling runs; with no main window yet (the home
+    /// path) the application ends.
+    /// </summary>
+    private void CloseMainWindow()
+    {
+        if (Application.Current.MainWindow != null)
+            Application.Current.MainWindow.Close();
+        else
+            Application.Current.Shutdown();
+    }
+
     public void OnExit()
     {
         // Subscribers to the exit event save their state here; it runs on normal exit, separate

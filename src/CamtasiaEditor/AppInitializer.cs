@@ -272,9 +272,6 @@ namespace CamtasiaEditor
             {
                 RegisterEditionConstantsDependencies();
                 RegisterCrashReportingDependencies();
-                // Crash reporting is registered and initialized first, so failures in the later
-                // steps can be reported.
-                InitializeCrashReporting();
                 RegisterFeatureSwitchingDependencies();
                 // Feature switches are initialized before RegisterAgenticDependencies checks the
                 // AgenticWorkflow switch.
@@ -286,6 +283,9 @@ namespace CamtasiaEditor
                 RegisterServerEnvironmentDependencies();
                 InitializeServerEnvironment(args);
                 InitializeNativeCode();
+                // Crash reporting is initialized once the native code has registered the URL
+                // launcher gate its reporter needs; failures in the later steps can be reported.
+                InitializeCrashReporting();
                 InitializeReveneraEventCollector();
                 InitializeDeploymentSwitches();
                 InitializeBadging();
@@ -335,6 +335,8 @@ namespace CamtasiaEditor
                 _container.Resolve<ApplicationPreInputHandler>();
                 _container.Resolve<NativeDialogDisplayer>();
                 _container.Resolve<ObsaDexIDAnalyticsUpdater>();
+                // A refused licence publishes CloseMainWindowEvent, and the editor closes.
+                _container.Resolve<IEventAggregator>().GetEvent<WPFCommonFiles.Events.CloseMainWindowEvent>().Subscribe(CloseMainWindow);
 
                 // The editor starts only after every registration and subscription above is
                 // complete. Passing this lets the starter resolve the main window through

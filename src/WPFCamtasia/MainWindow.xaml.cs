@@ -357,7 +357,7 @@ namespace WPFCamtasia
 
         /// <summary>
         /// SetMinWidth needs the title controls' ActualWidth, so this runs once the window has been
-        /// laid out.
+        /// laid out; the view model's start-up tasks end here.
         /// </summary>
         public void AdjustWindowPropertiesOnFirstShow()
         {
@@ -365,6 +365,7 @@ namespace WPFCamtasia
             ViewModel.AdjustMainWindowForDPI();
             ViewModel.CheckForDefaultWindowPosition();
             ResizeCanvasAterStartupTasks();
+            ViewModel.DoStartupTasksAfterEditorWndInit();
         }
 
         /// <summary>

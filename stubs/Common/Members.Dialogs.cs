@@ -554,7 +554,16 @@ namespace WPFCommonFiles.Dialogs
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
             var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
-            if (dialogViewModel == null)
+            if (ViewModel is WPFCommonFiles.ViewModel.MessageBoxWithHelpViewModel messageBox)
+            {
+                // The primary button runs the view model's handler; with the close button hidden,
+                // the dialog closes only through its button.
+                Title = messageBox.HeaderText ?? string.Empty;
+                content = new TextBlock { Text = messageBox.MessageText, TextWrapping = TextWrapping.Wrap, MaxWidth = 420 };
+                buttons.Children.Add(ActionButton(messageBox.PrimaryButtonText, ReusableDialogButtonType.Accept, true, messageBox.PrimaryButtonCommand));
+                Closing += (sender, e) => e.Cancel = !messageBox.ShowWindowCloseButton && ButtonClicked == ReusableDialogButtonType.Cancel;
+            }
+            else if (dialogViewModel == null)
                 buttons.Children.Add(ActionButton(WPFElementsRes.Properties.Resources.IDS_OK, ReusableDialogButtonType.OK, true));
             else
             {
@@ -587,13 +596,14 @@ namespace WPFCommonFiles.Dialogs
             return dialog.ShowDialog() == true;
         }
 
-        private Button ActionButton(string text, ReusableDialogButtonType type, bool result)
+        private Button ActionButton(string text, ReusableDialogButtonType type, bool result, ICommand command = null)
         {
             var button = new Button { Content = text, MinWidth = 80, Margin = new Thickness(8, 12, 0, 0) };
             button.Click += (sender, e) =>
             {
                 ButtonClicked = type;
                 DialogResult = result;
+                command?.Execute(null);
             };
             return button;
         }

@@ -345,9 +345,22 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 
         public EditorConfig Config { get; set; }
         public TransitionManager TransitionManager { get; set; }
-        public IHotkeyProvider HotkeyProvider { get; set; }
-        public IToolTipProvider ToolTipProvider { get; set; }
-        public IMediaProvider MediaProvider { get; set; }
+        private readonly Lazy<IHotkeyProvider> _hotkeyProvider;
+        private readonly Lazy<IToolTipProvider> _toolTipProvider;
+        private readonly Lazy<IMediaProvider> _mediaProvider;
+
+        /// <summary>The providers are the container's, taken when first read: the hotkey and tooltip
+        /// providers are registered after this view model is built.</summary>
+        public TimelineViewModel(Lazy<IHotkeyProvider> hotkeyProvider, Lazy<IToolTipProvider> toolTipProvider, Lazy<IMediaProvider> mediaProvider)
+        {
+            _hotkeyProvider = hotkeyProvider;
+            _toolTipProvider = toolTipProvider;
+            _mediaProvider = mediaProvider;
+        }
+
+        public IHotkeyProvider HotkeyProvider => _hotkeyProvider.Value;
+        public IToolTipProvider ToolTipProvider => _toolTipProvider.Value;
+        public IMediaProvider MediaProvider => _mediaProvider.Value;
         public IEffectManager EffectManager { get; set; }
         public IQuizManager QuizManager { get; set; }
         public IMarkerManager MarkerManager { get; set; }

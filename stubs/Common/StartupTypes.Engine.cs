@@ -241,7 +241,10 @@ namespace WPFCommonFiles.DataTypes
         public void AnimationDragStarted() { }
         public void AssetDragFinished(bool dropped) { }
         public void AssetDragStarted() { }
-        public bool CanClose() => default;
+        /// <summary>Whether the open project has changes that are not saved.</summary>
+        public bool HasUnsavedChanges { get; private set; }
+        /// <summary>The editor may close when nothing is left unsaved.</summary>
+        public bool CanClose() => !HasUnsavedChanges;
         public bool CanMoveToAnimation(bool forward) => default;
         public bool CanMoveToMarker(bool forward, bool extendSelection) => default;
         public bool CanMoveToQuiz(bool forward, bool extendSelection) => default;

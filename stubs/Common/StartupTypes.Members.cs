@@ -791,9 +791,14 @@ namespace WPFSharedFiles
 
 namespace SystemWrapper.Microsoft.Win32
 {
+    /// <summary>The application's main window.</summary>
     public partial class ApplicationMainWindowWrapper
     {
-        public Window Window { get; set; }
+        public Window Window
+        {
+            get => Application.Current?.MainWindow;
+            set => Application.Current.MainWindow = value;
+        }
     }
 }
 

@@ -1006,7 +1006,7 @@ namespace WPFTimeline.Media
 {
     public partial class MediaTimeCalculationService : WPFTimeline.Media.IMediaTimeCalculationService { }
     public partial class MediaTrackPropertyService : WPFTimeline.Media.IMediaTrackPropertyService { }
-    public partial class MediaManager : WPFTimeline.Media.IMediaManager { }
+    public partial class MediaManager : WPFTimeline.Media.IMediaManager, WPFTimeline.Media.IMediaSelector { }
     public partial class MediaEdgeModifyRule : WPFTimeline.Media.IMediaEdgeModifyRule { }
     public partial class MediaDragger : WPFTimeline.Media.IMediaDragger { }
     public partial class MediaGhostMarkerLogic : WPFTimeline.Media.IMediaGhostMarkerLogic { }

@@ -149,6 +149,8 @@ namespace WPFCommonFiles.ViewModel
         public bool? DialogResult { get; set; }
 
         protected virtual void PrimaryButtonHandler() => DialogResult = true;
+        /// <summary>What the dialog's primary button runs.</summary>
+        public System.Windows.Input.ICommand PrimaryButtonCommand => new WPFCommonViewModel.Command.RelayCommand(PrimaryButtonHandler);
         protected void HelpButtonHandler() => _urlLauncherGate.LaunchOnlineHelp(_helpTopic);
     }
 }

@@ -90,7 +90,7 @@ namespace Editor.Tests
         }
 
         [Fact]
-        public void An_exit_message_is_shown_in_a_warning_dialog_that_closes_the_main_window()
+        public void An_exit_message_is_shown_in_a_warning_dialog_whose_button_closes_the_main_window()
         {
             var eventAggregator = new EventAggregator();
             var published = 0;
@@ -103,6 +103,8 @@ namespace Editor.Tests
             Assert.Equal(MessageBoxContentImage.Warning, dialogs.Image);
             Assert.Equal("expired", dialog.MessageText);
             Assert.Equal(0, published);
+            dialog.PrimaryButtonCommand.Execute(null);
+            Assert.Equal(1, published);
         }
     }
 }

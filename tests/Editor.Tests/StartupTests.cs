@@ -4,40 +4,42 @@ using EditorInterop;
 using InteropDependencies.DevStageLive;
 using WPFCamtasia.Initialization;
 using WPFCommonFiles.DevStageLive;
+using Moq;
+using Prism.Events;
+using WPFCommonFiles.Events;
+using WPFCommonFiles.Interfaces;
 using Xunit;
 
 namespace Editor.Tests
 {
     public class StartupTests
     {
-        private class RecordingCloseAppHandler : ICloseAppHandler
-        {
-            public int Closed { get; private set; }
-            public void CloseApp() => Closed++;
-            public void ShowExitDialogAndCloseApp(string message) => Closed++;
-        }
+        private static LicenseStateValidator Validator(FakeRegistrationGate registrationGate, FakeIdentityService identity, EventAggregator eventAggregator)
+            => new LicenseStateValidator(new NalpeironLicenseState(registrationGate, identity,
+                new CloseAppHandler(eventAggregator, Mock.Of<IUrlLauncherGate>(), new FakeReusableDialogWrapper()), new FakeErrorLogger()));
 
         [Fact]
-        public void A_refused_licence_closes_the_editor_after_the_sign_in_offer()
+        public void A_refused_licence_closes_the_main_window_after_the_sign_in_offer()
         {
             var identity = new FakeIdentityService();
-            var closeAppHandler = new RecordingCloseAppHandler();
-            var validator = new LicenseStateValidator(new NalpeironLicenseState(new FakeRegistrationGate(), identity, closeAppHandler, new FakeErrorLogger()));
+            var eventAggregator = new EventAggregator();
+            var closes = 0;
+            eventAggregator.GetEvent<CloseMainWindowEvent>().Subscribe(() => closes++);
 
-            Assert.False(validator.ValidateRegistration());
+            Assert.False(Validator(new FakeRegistrationGate(), identity, eventAggregator).ValidateRegistration());
             Assert.Equal(1, identity.IdentityWindowsShown);
-            Assert.Equal(1, closeAppHandler.Closed);
+            Assert.Equal(1, closes);
         }
 
         [Fact]
         public void A_valid_licence_lets_the_editor_run()
         {
-            var closeAppHandler = new RecordingCloseAppHandler();
-            var validator = new LicenseStateValidator(new NalpeironLicenseState(new FakeRegistrationGate { Valid = true },
-                new FakeIdentityService(), closeAppHandler, new FakeErrorLogger()));
+            var eventAggregator = new EventAggregator();
+            var closes = 0;
+            eventAggregator.GetEvent<CloseMainWindowEvent>().Subscribe(() => closes++);
 
-            Assert.True(validator.ValidateRegistration());
-            Assert.Equal(0, closeAppHandler.Closed);
+            Assert.True(Validator(new FakeRegistrationGate { Valid = true }, new FakeIdentityService(), eventAggregator).ValidateRegistration());
+            Assert.Equal(0, closes);
         }
 
         [Fact]

@@ -2997,8 +2997,9 @@ namespace WPFCamtasia.ViewModel
         /// Only stores the dependencies. Initialize must run before the commands and handlers are
         /// used.
         /// </summary>
-        public MainWindowViewModel(IEditorInterop editorInterop, TimelineViewModel timelineVM, PropertiesPanelViewModel propertiesPanelVM, IFeatureManager featureManager, CommandLineParser cmdLineParser, IEnabledState enabledState, HotkeyManager hotkeyManager, IDispatcherService dispatcherService)
+        public MainWindowViewModel(IEditorInterop editorInterop, TimelineViewModel timelineVM, PropertiesPanelViewModel propertiesPanelVM, IFeatureManager featureManager, CommandLineParser cmdLineParser, IEnabledState enabledState, HotkeyManager hotkeyManager, IDispatcherService dispatcherService, Lazy<IToolManager> toolManager)
         {
+            _containerToolManager = toolManager;
             EditorInterop = editorInterop;
             TimelineVM = timelineVM;
             PropertiesVM = propertiesPanelVM;
@@ -3020,9 +3021,9 @@ namespace WPFCamtasia.ViewModel
             Config = new EditorConfig(ProgramInfoInterop);
 
             SplashScreenHelper.ShowText(SplashMessage.LoadingToolManager);
-            ToolManager = new ToolManager(this, this, this, EditorInterop, Config, FeatureManager, EnabledState, HotkeyManager, TimelineVM.ToolTipProvider);
+            // The container's tool manager, built on this view model and initialized by ToolsInitializer.
+            ToolManager = (ToolManager)_containerToolManager.Value;
             SplashScreenHelper.ShowText(SplashMessage.InitializingToolManager);
-            ToolManager.Initialize();
 
             TimelineVM.SetToolManager(ToolManager);
             TimelineVM.SetDragState(this);
@@ -3111,6 +3112,14 @@ namespace WPFCamtasia.ViewModel
             {
                 EditorInterop.SetNativeConfigStringValue(NativeConfigType.LectoraDefaultDirectory, StartUpCommands.m_strLectoraDefaultDir);
             }
+        }
+
+        /// <summary>
+        /// Runs once the editor window is shown: the panels learn that start-up is over.
+        /// </summary>
+        public void DoStartupTasksAfterEditorWndInit()
+        {
+            ToolManager.StartupComplete();
         }
 
         public TimelineViewModel GetTimelineViewModel()
@@ -3248,6 +3257,7 @@ namespace WPFCamtasia.ViewModel
 
         public ShareManager ShareManager { get; private set; }
         
+        private readonly Lazy<IToolManager> _containerToolManager;
         public ToolManager ToolManager { get; private set; }
 
         public IEnabledState EnabledState { get; private set; }
