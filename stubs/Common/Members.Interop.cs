@@ -220,6 +220,8 @@ namespace WPFCommonFiles.Interfaces
     {
         void AddMediaToBin(string[] filePaths, bool fromRecorder);
         void AddMediaToTimeline(List<string> filePaths);
+        /// <summary>Raised for each medium the project's bin gains or loses.</summary>
+        event EventHandler<WPFCommonFiles.DataTypes.MediaBinItemEventArgs> UpdateBinItem;
     }
 
     /// <summary>The engine's project loading.</summary>
@@ -259,6 +261,12 @@ namespace WPFCommonFiles.DataTypes
         public IProgramInfoInterop GetProgramInfoGate() => ProgramInfoInteropStandIn.Instance;
 
         public IUrlLauncherGate GetUrlLauncherGate() => UrlLauncherGateStandIn.Instance;
+    }
+
+    public partial class MediaBinItemEventArgs : EventArgs
+    {
+        public BinItemUpdateType UpdateType { get; set; }
+        public string Path { get; set; }
     }
 
     public partial class LibraryAssetEventArgs

@@ -175,13 +175,40 @@ namespace WPFCommonFiles.DataTypes
         public void OnChangeColor(int r, int g, int b) { }
     }
 
-    /// <summary>The engine's MediaBinGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>The engine's MediaBinGate: the project's media are the existing files it is handed;
+    /// media added to the timeline join the bin too.</summary>
     public class MediaBinGateStandIn : IMediaBinGate
     {
         internal static readonly MediaBinGateStandIn Instance = new MediaBinGateStandIn();
 
-        public void AddMediaToBin(string[] filePaths, bool fromRecorder) { }
-        public void AddMediaToTimeline(List<string> filePaths) { }
+        private readonly List<string> _media = new List<string>();
+
+        public event EventHandler<MediaBinItemEventArgs> UpdateBinItem;
+
+        public IReadOnlyList<string> Media => _media;
+
+        public void AddMediaToBin(string[] filePaths, bool fromRecorder)
+        {
+            foreach (var path in filePaths ?? new string[0])
+            {
+                if (!File.Exists(path) || _media.Contains(path, StringComparer.OrdinalIgnoreCase))
+                    continue;
+                _media.Add(path);
+                UpdateBinItem?.Invoke(this, new MediaBinItemEventArgs { UpdateType = BinItemUpdateType.Add, Path = path });
+            }
+        }
+
+        public void AddMediaToTimeline(List<string> filePaths) => AddMediaToBin(filePaths?.ToArray(), false);
+
+        /// <summary>Empties the bin, as a new or another project does.</summary>
+        public void Clear()
+        {
+            foreach (var path in _media.ToList())
+            {
+                _media.Remove(path);
+                UpdateBinItem?.Invoke(this, new MediaBinItemEventArgs { UpdateType = BinItemUpdateType.Remove, Path = path });
+            }
+        }
     }
 
     /// <summary>The engine's VoiceNarrationGate: keeps what it is given, does no engine work.</summary>
