@@ -152,9 +152,10 @@ namespace CamtasiaEditor
             // services they are composed from. Since these are plain registrations, nothing is
             // built until the window is resolved.
             _container.Register<IMainWindowViewModel, MainWindowViewModel>();
-            // The tool manager's timeline container and command provider are the main window's view
-            // model; one hotkey manager and one tooltip manager serve the whole editor.
+            // The tool manager's timeline container, drag state and command provider are the main
+            // window's view model; one hotkey manager and one tooltip manager serve the whole editor.
             _container.RegisterMapping<WPFCommonFiles.Interfaces.ITimelineContainer, IMainWindowViewModel>();
+            _container.RegisterMapping<WPFCommonFiles.Interfaces.IDragState, IMainWindowViewModel>();
             _container.RegisterMapping<WPFCommonFiles.Interfaces.IMainWindowCommandProvider, IMainWindowViewModel>();
             _container.Register<WPFCommonFiles.DataTypes.HotkeyManager>();
             _container.RegisterMapping<WPFCommonFiles.Interfaces.IHotkeyProvider, WPFCommonFiles.DataTypes.HotkeyManager>();

@@ -77,8 +77,6 @@ namespace WPFCommonFiles.DataTypes
         kAnimations = ZoomNPan, kCursorEffects = CursorEffects, kNarration = VoiceNarration, CaptionsMode = Captions,
     }
     public partial class FeatureUpdateEventArgs : System.EventArgs { }
-    public partial class MediaBinViewModel { }
-    public partial class ToolPanelContainer { }
     public partial interface ITranscodingService { }
     public partial interface ITranscodingServiceFactory { }
     public partial class BinItemOfflineStatus { }
@@ -126,7 +124,6 @@ namespace WPFCommonFiles.DataTypes
     public partial class EditorInteropManager { }
     public partial class CalloutManager { }
     public partial class TransitionManager { }
-    public partial class ToolPanelEffectsManager { }
     public partial class ToolViewModel { }
     public enum TrackerbirdEventTypes { DeactivateSplitTrackHotkey, Import, Tracker_Click_Sound_Classic, Tracker_Click_Sound_None, Tracker_Click_Sound_Regular, Tracker_Cursor_Blue, Tracker_Cursor_Green, Tracker_Cursor_Red, Tracker_Cursor_Yellow, Tracker_Mouse_Trail, Tracker_Spotlight }
 }
@@ -218,7 +215,6 @@ namespace WPFCommonFiles.Helpers
 namespace WPFCamtasia
 {
     /// <summary>Stand-in for the host of the engine's native window.</summary>
-    public partial class Win32WndHost { }
 }
 
 namespace WPFTimeline.TimelineUI
@@ -336,7 +332,3 @@ namespace WPFTimeline
     public static partial class Util { }
 }
 
-namespace WPFCamtasia.UI
-{
-    public static partial class FocusController { }
-}

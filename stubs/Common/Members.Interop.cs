@@ -220,6 +220,7 @@ namespace WPFCommonFiles.Interfaces
     {
         void AddMediaToBin(string[] filePaths, bool fromRecorder);
         void AddMediaToTimeline(List<string> filePaths);
+        void RemoveMediaFromBin(string[] filePaths);
         /// <summary>Raised for each medium the project's bin gains or loses.</summary>
         event EventHandler<WPFCommonFiles.DataTypes.MediaBinItemEventArgs> UpdateBinItem;
     }

@@ -52,13 +52,6 @@ namespace StubsPanels
         [DllImport("user32.dll")]
         internal static extern bool GetMonitorInfo(IntPtr monitor, ref MONITORINFO info);
 
-        [DllImport("user32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-        internal static extern IntPtr CreateWindowEx(int exStyle, string className, string windowName, int style,
-            int x, int y, int width, int height, IntPtr parent, IntPtr menu, IntPtr instance, IntPtr param);
-
-        [DllImport("user32.dll")]
-        internal static extern bool DestroyWindow(IntPtr hwnd);
-
         [DllImport("gdi32.dll")]
         internal static extern bool DeleteObject(IntPtr hObject);
 
@@ -217,63 +210,6 @@ namespace ObsaDex.Win32
     }
 }
 
-namespace WPFCamtasia
-{
-    /// <summary>
-    /// Hosts a plain child window (hwndHost) into which the engine creates its own window
-    /// (HwndControl). Sizes are in device pixels, height first.
-    /// </summary>
-    public partial class Win32WndHost : HwndHost
-    {
-        private const int WS_CHILD = 0x40000000;
-        private const int WS_VISIBLE = 0x10000000;
-        private const int WS_CLIPCHILDREN = 0x02000000;
-
-        private readonly int _height;
-        private readonly int _width;
-
-        public Win32WndHost(int height, int width)
-        {
-            _height = height;
-            _width = width;
-        }
-
-        public IntPtr hwndHost { get; private set; }
-
-        public IntPtr HwndControl { get; set; }
-
-        protected override HandleRef BuildWindowCore(HandleRef hwndParent)
-        {
-            hwndHost = StubsPanels.PanelsNativeMethods.CreateWindowEx(0, "static", string.Empty,
-                WS_CHILD | WS_VISIBLE | WS_CLIPCHILDREN, 0, 0, _width, _height,
-                hwndParent.Handle, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
-            return new HandleRef(this, hwndHost);
-        }
-
-        protected override void DestroyWindowCore(HandleRef hwnd)
-        {
-            StubsPanels.PanelsNativeMethods.DestroyWindow(hwnd.Handle);
-            hwndHost = IntPtr.Zero;
-        }
-    }
-}
-
-namespace WPFCamtasia.UI
-{
-    public static partial class FocusController
-    {
-        /// <summary>True when focus sits in a focus scope of its own (a menu, tool bar or popup),
-        /// not in the window's scope that the canvas shares.</summary>
-        public static bool HasHigherFocusScopeThanCanvas(IInputElement focusedElement)
-        {
-            if (!(focusedElement is DependencyObject element))
-                return false;
-            var scope = FocusManager.GetFocusScope(element);
-            return scope != null && !(scope is Window);
-        }
-    }
-}
-
 namespace WPFTimeline
 {
     public static partial class Util
@@ -298,6 +234,7 @@ namespace WPFTimeline.Interfaces
     public partial interface ITimelineMedia
     {
         ObjectId MediaId { get; }
+        bool IsSelected { get; }
         bool EffectBeingAdded { get; set; }
         void ShowEffectAddedPopup(bool show);
     }
@@ -602,17 +539,6 @@ namespace WPFCommonFiles.DataTypes
         public void CleanUp() => _lastAppliedTransition = null;
     }
 
-    public partial class ToolPanelEffectsManager
-    {
-        public ToolPanelEffectsManager(global::WPFTimeline.ViewModel.TimelineViewModel.TimelineViewModel timelineViewModel, IEditorInterop editorInterop)
-        {
-        }
-
-        public int CurrentCursorTab { get; private set; }
-
-        public void ShowCursorTab(CursorTab tab) => CurrentCursorTab = (int)tab;
-    }
-
     /// <summary>A button of the tool panel.</summary>
     public partial class ToolViewModel : ViewModelBase
     {
@@ -635,18 +561,6 @@ namespace WPFCommonFiles.DataTypes
 
         /// <summary>Refreshes the overflow ("More") button showing this tool.</summary>
         public void OverflowButtonContentsChanged() => OnPropertyChanged(string.Empty);
-    }
-
-    public partial class MediaBinViewModel
-    {
-        public MediaBinViewModel(IEditorInterop editorInterop, IDragState dragState, IToolManager toolManager, EditorConfig config,
-            IMainWindowCommandProvider mainWindowCommandProvider, IEnabledState enabledState)
-        {
-        }
-
-        public void CleanUp()
-        {
-        }
     }
 
     public partial class ShareManager

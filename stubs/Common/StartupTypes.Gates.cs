@@ -200,15 +200,17 @@ namespace WPFCommonFiles.DataTypes
 
         public void AddMediaToTimeline(List<string> filePaths) => AddMediaToBin(filePaths?.ToArray(), false);
 
-        /// <summary>Empties the bin, as a new or another project does.</summary>
-        public void Clear()
+        public void RemoveMediaFromBin(string[] filePaths)
         {
-            foreach (var path in _media.ToList())
+            foreach (var path in _media.Where(media => filePaths.Contains(media, StringComparer.OrdinalIgnoreCase)).ToList())
             {
                 _media.Remove(path);
                 UpdateBinItem?.Invoke(this, new MediaBinItemEventArgs { UpdateType = BinItemUpdateType.Remove, Path = path });
             }
         }
+
+        /// <summary>Empties the bin, as a new or another project does.</summary>
+        public void Clear() => RemoveMediaFromBin(_media.ToArray());
     }
 
     /// <summary>The engine's VoiceNarrationGate: keeps what it is given, does no engine work.</summary>

@@ -86,16 +86,6 @@ namespace Theming.Model
 
 namespace WPFCamtasia.DragState
 {
-    public partial class EnabledStateManager
-    {
-        public bool ArePlaybackControlsEnabled { get; set; }
-        public void Disable(EnabledStateElement element) { }
-        public void Enable(EnabledStateElement element) { }
-        public event EventHandler EnabledStateChanged;
-        public bool IsDragDropEnabled { get; set; }
-        public bool MainWindowKeyBindingsEnabled { get; set; }
-    }
-
     public partial class DragStateViewModel
     {
         public bool IsAssetDragging { get; set; }
@@ -115,15 +105,6 @@ namespace WPFCamtasia.Favorites
     public partial class FavoritesViewModel
     {
         public void AttachFinder(WPFCommonFiles.Favorites.IFavoriteItemsFinder finder) { }
-    }
-}
-
-namespace WPFCamtasia.LeftSidePanel.MediaBin.ThumbnailProvider
-{
-    public partial class MediaProvider
-    {
-        public ITimelineMedia MediaFromId(ObjectId mediaId) => default;
-        public IList<ITimelineMedia> SelectedMedia() => default;
     }
 }
 

@@ -992,12 +992,3 @@ namespace WPFCommonFiles.Libzip
     }
 }
 
-namespace WPFCamtasia.Analytics
-{
-    public partial class ToolTipManager : WPFCommonFiles.Interfaces.IToolTipProvider
-    {
-        /// <summary>"Split (S)": the hotkey follows the tooltip in brackets when there is one.</summary>
-        public string CombineWithHotkey(string toolTip, string hotkey)
-            => string.IsNullOrEmpty(hotkey) ? toolTip : toolTip + " (" + hotkey + ")";
-    }
-}

@@ -139,7 +139,6 @@ namespace WPFCamtasia.DebugMenu
 namespace WPFCamtasia.DragState
 {
     public partial class DroppedContentHandler : WPFCamtasia.DragState.IDroppedContentHandler { }
-    public partial class EnabledStateManager : WPFCommonFiles.Interfaces.IEnabledState { }
     public partial class DragStateViewModel : WPFCommonFiles.Interfaces.IDragState { }
 }
 
@@ -168,7 +167,6 @@ namespace WPFCamtasia.ImportPowerPoint
 
 namespace WPFCamtasia.LeftSidePanel.MediaBin.ThumbnailProvider
 {
-    public partial class MediaProvider : WPFTimeline.Interfaces.IMediaProvider { }
     public partial class ViewportInfoProvider : WPFCamtasia.LeftSidePanel.MediaBin.ThumbnailProvider.IViewportInfoProvider { }
     public partial class TransitionProvider : WPFCamtasia.LeftSidePanel.MediaBin.ThumbnailProvider.ITransitionProvider { }
     public partial class ThumbnailUpdater : WPFCamtasia.LeftSidePanel.MediaBin.ThumbnailProvider.IThumbnailUpdater { }
@@ -176,7 +174,6 @@ namespace WPFCamtasia.LeftSidePanel.MediaBin.ThumbnailProvider
 
 namespace WPFCamtasia.MediaBin
 {
-    public partial class MediaBinViewModel : WPFCamtasia.MediaBin.IMediaBinViewModel { }
     public partial class MediaBinConfig : WPFCamtasia.MediaBin.IMediaBinConfig { }
 }
 

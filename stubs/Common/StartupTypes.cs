@@ -392,7 +392,6 @@ namespace WPFCamtasia.DebugMenu
 
 namespace WPFCamtasia.DragState
 {
-    public partial class EnabledStateManager { }
     public partial class DragStateViewModel { }
     public partial class DragNotifier { }
     public partial interface IPropertiesPanelVisualState { }
@@ -440,7 +439,6 @@ namespace WPFCamtasia.Input
 
 namespace WPFCamtasia.LeftSidePanel.MediaBin.ThumbnailProvider
 {
-    public partial class MediaProvider { }
     public partial interface IViewportInfoProvider { }
     public partial class ViewportInfoProvider { }
     public partial interface ITransitionProvider { }
@@ -454,8 +452,6 @@ namespace WPFCamtasia.MediaBin
 {
     public partial interface IMediaBinConfig { }
     public partial class MediaBinConfig { }
-    public partial interface IMediaBinViewModel { }
-    public partial class MediaBinViewModel { }
 }
 
 namespace WPFCamtasia.MessageHook
@@ -500,7 +496,6 @@ namespace WPFCamtasia.ReverseVideos
 
 namespace WPFCamtasia.ToolPanel
 {
-    public partial class ToolPanelContainer { }
     public partial interface IToolItemsRepository { }
     public partial class ToolItemsRepository { }
     public partial class ToolPanelCaptionsViewModel { }
@@ -2016,11 +2011,6 @@ namespace WPFSharedFiles.SingleInstance
 namespace WPFSharedFiles.Dialogs
 {
     public partial class MessageBoxAdapter : WPFCommonFiles.Dialogs.IMessageBox { }
-}
-
-namespace WPFCamtasia.Analytics
-{
-    public partial class ToolTipManager { }
 }
 
 namespace WPFCamtasia.DynamicCaption

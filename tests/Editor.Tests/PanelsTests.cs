@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using CamtasiaEditor.Initialization;
 using Moq;
+using WPFCamtasia.DragState;
 using WPFCamtasia.FlowDocumentUtil;
 using WPFCamtasia.Helpers;
 using WPFCamtasia.ViewModel;
@@ -74,6 +75,26 @@ namespace Editor.Tests
 
             animations.ShowAnimationTab(AnimationTab.Animations);
             Assert.Equal((int)AnimationTab.Animations, animations.CurrentAnimationTab);
+        }
+
+        [Fact]
+        public void A_sync_or_a_recording_turns_off_playback_drops_and_key_bindings_until_both_end()
+        {
+            var state = new EnabledStateManager();
+            var changes = 0;
+            state.EnabledStateChanged += (s, e) => changes++;
+
+            state.Disable(EnabledStateElement.EditCaptionLock);
+            Assert.True(state.ArePlaybackControlsEnabled && state.IsDragDropEnabled && state.MainWindowKeyBindingsEnabled);
+            state.Disable(EnabledStateElement.RecordTabUI);
+            state.Disable(EnabledStateElement.RecordTabUI);
+            Assert.False(state.ArePlaybackControlsEnabled || state.IsDragDropEnabled || state.MainWindowKeyBindingsEnabled);
+            state.Disable(EnabledStateElement.Everything);
+            state.Enable(EnabledStateElement.RecordTabUI);
+            Assert.False(state.ArePlaybackControlsEnabled);
+            state.Enable(EnabledStateElement.Everything);
+            Assert.True(state.ArePlaybackControlsEnabled);
+            Assert.Equal(5, changes);
         }
 
         [Fact]

@@ -25,6 +25,7 @@ using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Services;
 using WPFCamtasia.CommandLine;
+using WPFCamtasia.MediaBin;
 using WPFCommonFiles.ViewModel;
 using WPFCommonControls.AttachedBehaviors;
 using WPFCommonViewModel.Command;

@@ -15,6 +15,7 @@ using WPFTimeline.Interfaces;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Input;
+using WPFCamtasia.MediaBin;
 
 namespace WPFCamtasia.ViewModel
 {
