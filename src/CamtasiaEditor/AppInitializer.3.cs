@@ -204,7 +204,7 @@
                 // registered above, and builds a new cancel-recording dialog on every call. The
                 // dialog is only created when the delegate is invoked, not at registration.
                 _container.RegisterInstance<GetVoiceNarrationCancelOptionsFunction>
-                    (() => _container.Resolve<ReusableDialogWrapper>().ShowReusableDialog(new WPFCamtasia.UI.VoiceNarrationCancelRecordingDialog()));
+                    (() => _container.Resolve<ReusableDialogWrapper>().ShowReusableDialog(new WPFCamtasia.VoiceNarration.VoiceNarrationCancelRecordingDialog()));
                 _container.Register<IMessageBox, MessageBoxAdapter>(Reuse.Transient);
                 _container.Register<WPFCommonFiles.Extensibility.Dialogs.IDialogDisplayer, WPFCommonFiles.Extensibility.Dialogs.DialogDisplayer>(Reuse.Transient);
                 _container.Register<ILaunchFailureDialogDisplayer, LaunchFailureDialogDisplayer>(Reuse.Transient);

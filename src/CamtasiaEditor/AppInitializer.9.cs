@@ -41,6 +41,7 @@ namespace CamtasiaEditor
             _container.Register<IIdentityCache, IdentityCache>();
             _container.Register<ISurveyAnalyticsEventTracker, SurveyAnalyticsEventTracker>();
             _container.Register<IIdentityService, IdentityServiceIntegration>();
+            _container.Register<WPFCamtasia.IdentityEventAggregator>();
             // The gate is resolved each time the delegate runs, not when it is registered, so
             // IDeploymentSwitchGate only needs to be registered by the time the delegate is first
             // called.

@@ -335,6 +335,7 @@ namespace CamtasiaEditor
                 _container.Resolve<ApplicationPreInputHandler>();
                 _container.Resolve<NativeDialogDisplayer>();
                 _container.Resolve<ObsaDexIDAnalyticsUpdater>();
+                _container.Resolve<IdentityEventAggregator>().Subscribe();
                 // A refused licence publishes CloseMainWindowEvent, and the editor closes.
                 _container.Resolve<IEventAggregator>().GetEvent<WPFCommonFiles.Events.CloseMainWindowEvent>().Subscribe(CloseMainWindow);
 

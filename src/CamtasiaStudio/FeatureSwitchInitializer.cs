@@ -1,6 +1,6 @@
 using EditionConstantsCS;
 using ObsaDex.ExtensibilityFramework.Camtasia;
-using WPFCommonFiles.Features;
+using FeatureSwitching;
 
 namespace CamtasiaStudio
 {

@@ -1,6 +1,7 @@
 using System;
 using InteropDependencies.Registration;
 using WPFCommonFiles.Identity;
+using WPFCommonFiles.Interfaces;
 
 namespace CamtasiaStudio
 {

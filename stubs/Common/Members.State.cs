@@ -47,12 +47,18 @@ namespace WPFCommonFiles.DataTypes
             _programInfo = programInfo;
         }
 
-        public GeneralConfig GeneralConfig { get; } = new GeneralConfig();
-        public WindowPositionConfig WindowPositionConfig { get; } = new WindowPositionConfig();
-        public BehaviorsConfig BehaviorsConfig { get; } = new BehaviorsConfig();
-        public ImproveSpeechConfig ImproveSpeechConfig { get; } = new ImproveSpeechConfig();
+        // Every EditorConfig reads and writes the one store of the user's settings.
+        private static readonly GeneralConfig SharedGeneralConfig = new GeneralConfig();
+        private static readonly WindowPositionConfig SharedWindowPositionConfig = new WindowPositionConfig();
+        private static readonly BehaviorsConfig SharedBehaviorsConfig = new BehaviorsConfig();
+        private static readonly ImproveSpeechConfig SharedImproveSpeechConfig = new ImproveSpeechConfig();
 
-        /// <summary>The settings are kept in memory here; writing them to disk is the library's.</summary>
+        public GeneralConfig GeneralConfig => SharedGeneralConfig;
+        public WindowPositionConfig WindowPositionConfig => SharedWindowPositionConfig;
+        public BehaviorsConfig BehaviorsConfig => SharedBehaviorsConfig;
+        public ImproveSpeechConfig ImproveSpeechConfig => SharedImproveSpeechConfig;
+
+        /// <summary>The settings are kept in memory for the process; writing them to disk is the library's.</summary>
         public void Save()
         {
         }

@@ -41,6 +41,9 @@ namespace FeatureSwitching
         public const string AgenticWorkflow = nameof(AgenticWorkflow);
         public const string EnableWebGPU = nameof(EnableWebGPU);
         public const string TeamLibrary = nameof(TeamLibrary);
+
+        /// <summary>Every name above.</summary>
+        public static List<string> List => FeatureListProvider.FeatureNames(typeof(FeatureSwitchNames));
     }
 
     public static partial class FeatureListProvider

@@ -891,6 +891,7 @@ namespace WPFCommonFiles.CamtasiaHome
     public partial interface ICamtasiaHomeWindowFactory { }
     public partial class CamtasiaHomeWindowFactory { }
     public partial interface IHomeWindowViewModelFactory { }
+    public partial interface IHomeWindowViewModel { }
     public partial class HomeWindowViewModelFactory { }
     public partial class CamtasiaHomeWindowOperator { }
     public partial class CamtasiaUpdateService { }
@@ -1361,7 +1362,7 @@ namespace WPFCommonFiles.Updater
     public partial class UpdaterBannerViewModel { }
     public partial interface IUpdaterAnalyticsTracker { }
     public partial class UpdaterAnalyticsTracker { }
-    public partial class UpdaterConfig { }
+    public partial class UpdaterConfig : IUpdaterConfig { }
     public partial interface IUpdaterConfig { }
 }
 

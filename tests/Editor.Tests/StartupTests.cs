@@ -55,5 +55,16 @@ namespace Editor.Tests
             Assert.Equal(ServerEnvironment.Staging, staging.ServerEnvironment);
             Assert.Equal(ServerEnvironment.Production, production.ServerEnvironment);
         }
+
+        [Theory]
+        [InlineData("42")]
+        [InlineData("Staging,Local")]
+        public void A_server_environment_that_is_no_defined_name_falls_back_to_production(string environment)
+        {
+            var manager = new ServerEnvironmentManager();
+            new ServerEnvironmentInitializer(new ServerEnvironmentGate(), manager).Initialize(new[] { "--env", environment });
+
+            Assert.Equal(ServerEnvironment.Production, manager.ServerEnvironment);
+        }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using InteropDependencies.ExternalWebAccess;
 using WPFCommonFiles.ViewModel;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Interfaces;
 
 namespace CamtasiaStudio.LicenseState
 {

@@ -50,8 +50,10 @@ namespace WPFCamtasia.CommandLine
 
         public static ServerEnvironment? ParseServerEnvironment(string[] args)
         {
+            // Only a defined name is taken: a number or a list of names is unknown.
             var value = FlagValue(args, "env");
-            return value != null && Enum.TryParse(value, true, out ServerEnvironment environment) ? environment : (ServerEnvironment?)null;
+            var name = Enum.GetNames(typeof(ServerEnvironment)).FirstOrDefault(n => string.Equals(n, value, StringComparison.OrdinalIgnoreCase));
+            return name != null ? (ServerEnvironment)Enum.Parse(typeof(ServerEnvironment), name) : (ServerEnvironment?)null;
         }
 
         public CommandLineArgs ParseArgs(string[] args)

@@ -12,10 +12,6 @@ namespace WPFCamtasia.ViewModel
         public bool IsAssetDragDrop => _dragState.IsAssetDragging || _dragState.IsExplorerDragOverWindow;
 
         /// <summary>
-        /// Shows the properties of the one selected asset; a linked asset can be copied into the
-        /// library from there.
-        /// </summary>
-        /// <summary>
         /// Adds the files to the root of the library, as importing media with no folder chosen
         /// does.
         /// </summary>

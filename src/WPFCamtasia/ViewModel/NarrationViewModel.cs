@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
 using WPFCamtasia.UI;
+using WPFCamtasia.VoiceNarration;
 using WPFCommonFiles;
 using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.DataTypes;
