@@ -333,7 +333,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
     using WPFCommonViewModel.Command;
     using WPFTimeline.Interfaces;
 
-    public partial class TimelineViewModel
+    public partial class TimelineViewModel : WPFCommonViewModel.ViewModel.ViewModelBase
     {
         private IToolManager _toolManager;
         private IDragState _dragState;
@@ -367,12 +367,18 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         public IList<ITimelineTrack> Tracks { get; } = new List<ITimelineTrack>();
         public IPropertiesState PropertiesState { get; private set; }
 
-        public long CurrentFrame { get; set; }
-        public long Duration { get; set; }
+        private long _currentFrame;
+        private long _duration;
+        private bool _isRecoveryFile;
+        private string _projectFileName;
+
+        // The main window binds these: the scrub bar the playhead and duration, the title the file.
+        public long CurrentFrame { get => _currentFrame; set => SetProperty(ref _currentFrame, value); }
+        public long Duration { get => _duration; set => SetProperty(ref _duration, value); }
         public bool IsPlaying { get; set; }
         public bool DrawDoubleSidedWaveforms { get; set; }
-        public bool IsRecoveryFile { get; set; }
-        public string ProjectFileName { get; set; }
+        public bool IsRecoveryFile { get => _isRecoveryFile; set => SetProperty(ref _isRecoveryFile, value); }
+        public string ProjectFileName { get => _projectFileName; set => SetProperty(ref _projectFileName, value); }
         public bool IsMarkerEditing { get; private set; }
         public bool IsQuizEditing { get; private set; }
 
