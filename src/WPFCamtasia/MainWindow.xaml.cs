@@ -353,6 +353,22 @@ namespace WPFCamtasia
             System.Windows.Interop.WindowInteropHelper wndHelper = new System.Windows.Interop.WindowInteropHelper(this);
 
             ViewModel.SetEditorWnd(wndHelper.Handle);
+            // The canvas is first created in the canvas border; the view model keeps this host to
+            // attach the canvas there again after it was detached.
+            ViewModel.SetMainWindowCanvasHost(CanvasHostHelper.CreateIn(CanvasBorder, ViewModel));
+        }
+
+        /// <summary>
+        /// The host size is kept for the next attach; the canvas follows the border only while it
+        /// is shown in the main window.
+        /// </summary>
+        private void CanvasBorder_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
+            ViewModel.SetMainWindowCanvasHostSize((int)Math.Ceiling(CanvasBorder.ActualWidth), (int)Math.Ceiling(CanvasBorder.ActualHeight));
+            if (CanvasBorder.Child != null && ViewModel.ShowCanvasInMainWindow)
+            {
+                CanvasHostHelper.Resize(CanvasBorder, ViewModel);
+            }
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System.Windows;
+using WPFCamtasia.ViewModel;
 
 namespace WPFCamtasia.UI
 {
@@ -8,6 +9,22 @@ namespace WPFCamtasia.UI
         public FullscreenCanvasWindow()
         {
             InitializeComponent();
+        }
+
+        private MainWindowViewModel ViewModel => DataContext as MainWindowViewModel;
+
+        /// <summary>The canvas moves here once the window is shown; the view model then maximizes it.</summary>
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            CanvasHostHelper.CreateIn(CanvasHost, ViewModel);
+        }
+
+        private void CanvasHost_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
+            if (CanvasHost.Child != null)
+            {
+                CanvasHostHelper.Resize(CanvasHost, ViewModel);
+            }
         }
     }
 }
