@@ -3,6 +3,9 @@
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 
+// The XAML namespace the views name the behaviours by.
+[assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.microsoft.com/expression/2010/interactivity", "System.Windows.Interactivity")]
+
 namespace System.Windows.Interactivity
 {
     public abstract class Behavior : DependencyObject
