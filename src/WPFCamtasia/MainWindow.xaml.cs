@@ -335,6 +335,29 @@ namespace WPFCamtasia
         }
 
         /// <summary>
+        /// Files dragged in from the desktop are over the window from when they enter it until they
+        /// are dropped or leave it; the panels then show where they can be dropped.
+        /// </summary>
+        private void OnPreviewDragEnter(object sender, DragEventArgs e)
+        {
+            ViewModel.IsExplorerDragOverWindow = e.Data.GetDataPresent(DataFormats.FileDrop);
+        }
+
+        /// <summary>Leaving one element of the window for another is no leaving of the window.</summary>
+        private void OnPreviewDragLeave(object sender, DragEventArgs e)
+        {
+            var position = e.GetPosition(this);
+            if (position.X < 0 || position.Y < 0 || position.X >= ActualWidth || position.Y >= ActualHeight)
+                ViewModel.IsExplorerDragOverWindow = false;
+        }
+
+        /// <summary>The drop targets check the drag when the drop reaches them, so the drag ends after.</summary>
+        private void OnPreviewDrop(object sender, DragEventArgs e)
+        {
+            Dispatcher.BeginInvoke(new Action(() => ViewModel.IsExplorerDragOverWindow = false));
+        }
+
+        /// <summary>
         /// Runs once the window has been laid out. The starter then calls SetEditorWnd and
         /// AdjustWindowPropertiesOnFirstShow, and runs the start-up tasks that need the editor window.
         /// </summary>
