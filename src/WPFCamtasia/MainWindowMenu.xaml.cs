@@ -1,4 +1,6 @@
+using System.Windows;
 using System.Windows.Controls;
+using WPFCamtasia.ViewModel;
 
 namespace WPFCamtasia
 {
@@ -8,6 +10,12 @@ namespace WPFCamtasia
         public MainWindowMenu()
         {
             InitializeComponent();
+        }
+
+        /// <summary>The view model offers the registration check as a method, not a command.</summary>
+        private void CheckRegistration_Click(object sender, RoutedEventArgs e)
+        {
+            ((MainWindowViewModel)DataContext).CheckRegistration();
         }
     }
 }
