@@ -430,12 +430,15 @@ namespace WPFCommonFiles.DataTypes
 
     }
 
-    /// <summary>The engine's DeploymentSwitchGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>The engine's DeploymentSwitchGate: the switches an administrator's deployment sets;
+    /// quizzing is shown unless turned off. The register-online dialog is the licence's and stays off.</summary>
     public class DeploymentSwitchGateStandIn : IDeploymentSwitchGate
     {
         internal static readonly DeploymentSwitchGateStandIn Instance = new DeploymentSwitchGateStandIn();
 
-        public bool ShouldShowQuizzingFeatures() => default;
+        public bool ShowQuizzingFeatures { get; set; } = true;
+
+        public bool ShouldShowQuizzingFeatures() => ShowQuizzingFeatures;
         public bool ShouldShowRegisterOnlineDialog() => default;
     }
 

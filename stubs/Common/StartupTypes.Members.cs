@@ -97,10 +97,23 @@ namespace WPFCommonFiles.Web
     /// <summary>Whether a second launch opens another editor or goes to the running one.</summary>
     public enum AllowedInstances { AllowSingleInstance, AllowMultipleInstances }
 
-    /// <summary>The signer is the host's to verify; nothing is verified here.</summary>
+    /// <summary>The signer named in the file's Authenticode signature.</summary>
     public partial class VerifyBinary : WPFCommonFiles.Signing.IVerifyBinary
     {
-        public string GetVerifiedSigner(string filePath) => null;
+        public string GetVerifiedSigner(string filePath)
+        {
+            try
+            {
+                var certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(
+                    System.Security.Cryptography.X509Certificates.X509Certificate.CreateFromSignedFile(filePath));
+                return certificate.GetNameInfo(System.Security.Cryptography.X509Certificates.X509NameType.SimpleName, false);
+            }
+            catch (System.Security.Cryptography.CryptographicException)
+            {
+                // The file carries no signature.
+                return null;
+            }
+        }
     }
 
     public partial class ReveneraEventCollector
@@ -809,10 +822,25 @@ namespace WPFCommonFiles.Recorder
         bool LaunchRecorder(string arguments);
     }
 
-    /// <summary>The recorder is a program of the host's; it is never launched here.</summary>
+    /// <summary>Starts the recorder program where the engine says it is installed; false when it
+    /// is missing or fails to start.</summary>
     public partial class RecorderLauncher
     {
-        public bool LaunchRecorder(string arguments) => false;
+        public bool LaunchRecorder(string arguments)
+        {
+            var recorderPath = ProgramInfoInteropStandIn.Instance.GetRecorderPath();
+            if (!File.Exists(recorderPath))
+                return false;
+            try
+            {
+                System.Diagnostics.Process.Start(recorderPath, arguments ?? string.Empty);
+                return true;
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                return false;
+            }
+        }
     }
 }
 
