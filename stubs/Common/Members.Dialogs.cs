@@ -403,22 +403,51 @@ namespace WPFCommonFiles.ViewModel
             set => SetProperty(ref _canvasDimensionOptions, value);
         }
 
+        /// <summary>A listed size becomes the canvas size, fit to visible takes the media's bounds,
+        /// and custom keeps the size typed; each size is handed to the model.</summary>
         public CanvasDimensionOption CanvasDimensionChoice
         {
             get => _canvasDimensionChoice;
-            set => SetProperty(ref _canvasDimensionChoice, value);
+            set
+            {
+                if (!SetProperty(ref _canvasDimensionChoice, value) || value == null || value.IsHeader || value.IsSeparator)
+                    return;
+                int width = value.Width, height = value.Height;
+                if (value.enumVal == ProjectDimensionType.VisBoundary && !GetCanvasMediaBounds(ref width, ref height))
+                    return;
+                if (width > 0 && height > 0)
+                {
+                    SetProperty(ref _canvasWidth, width, nameof(CanvasWidth));
+                    SetProperty(ref _canvasHeight, height, nameof(CanvasHeight));
+                }
+                SendCanvasSize();
+            }
         }
 
         public int CanvasWidth
         {
             get => _canvasWidth;
-            set => SetProperty(ref _canvasWidth, value);
+            set
+            {
+                if (SetProperty(ref _canvasWidth, value))
+                    SendCanvasSize();
+            }
         }
 
         public int CanvasHeight
         {
             get => _canvasHeight;
-            set => SetProperty(ref _canvasHeight, value);
+            set
+            {
+                if (SetProperty(ref _canvasHeight, value))
+                    SendCanvasSize();
+            }
+        }
+
+        private void SendCanvasSize()
+        {
+            if (CanvasWidth > 0 && CanvasHeight > 0)
+                SendDimensionsToModel(CanvasWidth, CanvasHeight);
         }
 
         public Color BackgroundColor
@@ -431,6 +460,7 @@ namespace WPFCommonFiles.ViewModel
                     return;
                 _backgroundArgb = argb;
                 OnPropertyChanged();
+                ChangeColor(value.R, value.G, value.B);
             }
         }
     }
