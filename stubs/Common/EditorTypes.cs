@@ -277,7 +277,7 @@ namespace WPFCommonFiles.DataTypes
     public static partial class MessageBoxTypeHelper { }
     public enum ContextMenuType { kPlayerView, kMedia }
     public enum CalloutStyle { kNone }
-    public enum SaveProjectStatus { kOK }
+    public enum SaveProjectStatus { kOK, kCancel, kFailed }
     public enum ReusableDialogButtonType { Accept, Cancel, OK, Reject }
     public partial class DimensionInfo { }
 }

@@ -551,8 +551,11 @@ namespace WPFCommonFiles
     /// <summary>Loads a project modally, raising LoadStarted before and LoadComplete after.</summary>
     public partial class ProjectLoadCoordinator
     {
+        private readonly IEditorInterop _editorInterop;
+
         public ProjectLoadCoordinator(IEditorInterop editorInterop)
         {
+            _editorInterop = editorInterop;
         }
 
         public event EventHandler LoadStarted;
@@ -561,6 +564,7 @@ namespace WPFCommonFiles
         public void LoadFromFile(string fileName)
         {
             LoadStarted?.Invoke(this, EventArgs.Empty);
+            _editorInterop.OpenProject(fileName);
             LoadComplete?.Invoke(this, EventArgs.Empty);
         }
     }

@@ -367,9 +367,10 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         public IList<ITimelineTrack> Tracks { get; } = new List<ITimelineTrack>();
         public IPropertiesState PropertiesState { get; private set; }
 
-        public long CurrentFrame { get; set; }
-        public long Duration { get; set; }
-        public bool IsPlaying { get; set; }
+        // The playhead, the length and playback are the engine's.
+        public long CurrentFrame => TimelineStandIn.Instance.CurrentFrame;
+        public long Duration => TimelineStandIn.Instance.Duration;
+        public bool IsPlaying => TimelineStandIn.Instance.IsPlaying;
         public bool DrawDoubleSidedWaveforms { get; set; }
         public bool IsRecoveryFile { get; set; }
         public string ProjectFileName { get; set; }

@@ -214,6 +214,7 @@ namespace WPFCommonFiles.DataTypes
         public EditorInteropManager(EditorMaster editorMaster)
         {
             _editorMaster = editorMaster;
+            AttachProject();
         }
 
         public bool IsInitialized { get; private set; }
@@ -243,45 +244,33 @@ namespace WPFCommonFiles.DataTypes
         public void AssetDragStarted() { }
         /// <summary>Whether the open project has changes that are not saved.</summary>
         public bool HasUnsavedChanges { get; private set; }
-        /// <summary>The editor may close when nothing is left unsaved.</summary>
-        public bool CanClose() => !HasUnsavedChanges;
+        /// <summary>The editor may close when nothing is left unsaved, or the user saves or gives up the changes.</summary>
+        public bool CanClose() => ConfirmDiscardChanges();
         public bool CanMoveToAnimation(bool forward) => default;
         public bool CanMoveToMarker(bool forward, bool extendSelection) => default;
         public bool CanMoveToQuiz(bool forward, bool extendSelection) => default;
         public bool CanProduceSelection() => default;
-        public bool CanZoomCanvas() => default;
         public void CancelNoiseProfileGeneration() { }
-        public void CanvasSetZoomLevel(double zoomLevel) { }
-        public void CanvasZoomIn() { }
-        public void CanvasZoomOut() { }
-        public void CanvasZoomToFit() { }
         public event EventHandler<CanvasZoomEventArgs> CanvasZoomUpdated;
         public void ChangeFirstRunStatus() => _isFirstRun = false;
         public void CheckForUpdates(bool alwaysShow) { }
         public bool CheckRegistration() => default;
         public void CleanUp() { }
         public void CleanupLibrary() { }
-        public void CreateCanvasObject(IntPtr hwndHost, int width, int height) { }
         public void CreateZoomPanPreviewWndObject(IntPtr hwndHost, int width, int height) { }
         public void DoStartupTasks() { }
         public void DropFromExplorerToLibrary(List<string> filePaths, string destinationName) { }
-        public void DropProjectOrZipFromExplorer(string filePath) { }
-        public void EditingDimensions() { }
         public void EffectDragFinished(bool dropped) { }
         public void EffectDragStarted(EffectType effectType) { }
         public event EventHandler ExplorerDropped;
-        public void ExportAsZip() { }
         public void ExportAudio() { }
         public void ExportForCollaboration() { }
         public void ExportFrame() { }
-        public void ExtractToDirectory(string source, string destination) { }
         public void FocusPlayerView() { }
         public event EventHandler<ForceLostFocusEventArgs> ForceLostFocus;
         public IAssetLibraryGate GetAssetLibraryGate() => AssetLibraryGateStandIn.Instance;
-        public IntPtr GetCanvasObject() => default;
         public ICaptionsGate GetCaptionsGate() => CaptionsGateStandIn.Instance;
         public IEditingDimensionsDlg GetEditingDimensionsDlgGate() => EditingDimensionsDlgStandIn.Instance;
-        public string GetImportZippedProjectPath() => default;
         public IMediaBinGate GetMediaBinGate() => MediaBinGateStandIn.Instance;
         public bool GetMobileSharingIsAllowed() => default;
         public bool GetMobileSharingIsEnabled() => default;
@@ -293,7 +282,6 @@ namespace WPFCommonFiles.DataTypes
         public string GetNativeConfigStringValue(NativeConfigType configType) => _stringValues.TryGetValue(configType, out var value) ? value : GetNativeConfigDefaultStringValue(configType);
         public IProjectCompatibilityGate GetProjectCompatibilityGate() => ProjectCompatibilityGateStandIn.Instance;
         public IProjectGate GetProjectGate() => ProjectGateStandIn.Instance;
-        public List<string> GetRecentRecordings() => new List<string>(_recentRecordings);
         public ISpeechToTextGate GetSpeechToTextGate() => SpeechToTextGateStandIn.Instance;
         public ITimeline GetTimelineGate() => TimelineStandIn.Instance;
         public ITrack GetTrackGate() => TrackStandIn.Instance;
@@ -312,7 +300,6 @@ namespace WPFCommonFiles.DataTypes
         public bool IsMediaInSource(string filePath) => default;
         public bool IsOneDriveAvailable() => default;
         public event EventHandler<IsPropertiesOpenEventArgs> IsPropertiesOpen;
-        public bool IsSavedProject() => default;
         public bool IsSteamMode() => default;
         public bool IsTrackerbirdAllowed() => default;
         public void MediaDragFinished(bool dropped) { }
@@ -321,27 +308,19 @@ namespace WPFCommonFiles.DataTypes
         public void MoveToAnimation(bool forward) { }
         public void MoveToMarker(bool forward, bool extendSelection) { }
         public void MoveToQuiz(bool forward, bool extendSelection) { }
-        public bool NewProject() => default;
         public void NextMedia(bool extendSelection) { }
         public event EventHandler<ProgressUpdateEventArgs> NoiseRemovalProgressUpdate;
         public void OpenAbout() { }
         public void OpenAutoSaveFolder() { }
         public string OpenBrowseForFolder(IntPtr ownerHwnd, string initialFolder) => default;
-        public bool OpenProject(string fileName) => default;
         public void OpenTechSupport() { }
         public event EventHandler PopupClose;
-        public bool PrepareForProjectLoad(string fileName) => default;
         public void PreviousMedia(bool extendSelection) { }
         public void ProduceBatch() { }
         public void ProduceFile(string fileName) { }
         public void ProduceSelection() { }
         public event EventHandler<ProjectFileNameChangedEventArgs> ProjectFileNameChanged;
         public string ReadProjectMetaData(string key) => _projectMetaData.TryGetValue(key, out var value) ? value : null;
-        public void ResizeCanvasObject(int width, int height) { }
-        public void SaveProject() { }
-        public SaveProjectStatus SaveProjectAs() => default;
-        public void SeekToBeginning(bool extendSelection) { }
-        public void SeekToEnd(bool extendSelection) { }
         public void SetCropEnabled(bool enabled) { }
         public void SetEditorWnd(IntPtr editorHwnd) => EditorWnd = editorHwnd;
         public void SetNativeConfigIntValue(NativeConfigType configType, int value) => _intValues[configType] = value;
@@ -356,32 +335,13 @@ namespace WPFCommonFiles.DataTypes
         public bool ShowRegistrationWizard(bool enterKey, bool purchase) => default;
         public void ShowZoomWnd() { }
         public void SignIn() { }
-        public void StepBack() { }
-        public void StepForward() { }
         public void ToggleAllowMobileSharing(bool allow) { }
-        public void ToggleCanvasFit(bool fitCanvasToWindow) { }
         public void ToggleMaintainAspectRatio(bool maintainAspectRatio) { }
         public event EventHandler ToggleProperties;
-        public bool UpdateRecentRecording(string recordingPath)
-        {
-            if (string.IsNullOrEmpty(recordingPath))
-                return false;
-            _recentRecordings.Remove(recordingPath);
-            _recentRecordings.Insert(0, recordingPath);
-            return true;
-        }
         public event EventHandler<ZoomTabUpdateEventArgs> UpdateZoomTab;
         public void UploadMediaToFtp() { }
         public bool UsingRegisteredLicenseKey() => default;
         public event EventHandler ZoomToFit;
-        public bool CanPlayPause() => default;
-        public void LoopSelection(long startFrame, long endFrame) { }
-        public void Pause() { }
-        public void Play() { }
-        public void PlayFromPreviousStartTime() { }
-        public void PlayIndefinitely() { }
-        public void PlaySelection(long startFrame, long endFrame, bool stopAtEnd) { }
-        public void Stop() { }
 
         public IRegistrationGate GetRegistrationGate() => _registrationGate;
 

@@ -106,73 +106,63 @@ namespace WPFCommonFiles.DataTypes
         public void ImportAssetsFromLibzip(string libzipPath) { }
     }
 
-    /// <summary>The engine's CaptionsGate: keeps what it is given, does no engine work.</summary>
-    public class CaptionsGateStandIn : ICaptionsGate
-    {
-        internal static readonly CaptionsGateStandIn Instance = new CaptionsGateStandIn();
-
-        public bool IsReady { get; set; }
-        public event EventHandler GateReady;
-        public event EventHandler<CaptionAddedUIEventArgs> CaptionAdded;
-        public event EventHandler<CaptionUIEventArgs> CaptionRemoved;
-        public event EventHandler<CaptionTextChangedUIEventArgs> CaptionTextChanged;
-        public event EventHandler<CaptionTimeChangedUIEventArgs> CaptionTimeChanged;
-        public event EventHandler<CaptionIndexChangedUIEventArgs> CaptionIndexChanged;
-        public event EventHandler<CaptionSelectionChangedUIEventArgs> CaptionSelectionChanged;
-        public event EventHandler<CaptionLockedChangedUIEventArgs> CaptionLockedChanged;
-        public event EventHandler<CaptionUIEventArgs> CaptionAddAfterChanged;
-        public event EventHandler ClearAllCaptions;
-        public event EventHandler<TimelinePlayStateEventArgs> PlayStateChanged;
-        public event EventHandler<CaptionDimensionsChangedEventArgs> CaptionDimensionsChanged;
-        public event EventHandler<CaptionGlobalPropertiesChangedUIEventArgs> CaptionGlobalPropertiesChanged;
-        public void AddCaption() { }
-        public ObjectId GetSelectedCaptionId() => default;
-        public void SelectCaptionMedia(ObjectId captionableMediaId) { }
-        public void DeselectCaption(ObjectId captionableMediaId) { }
-        public void ChangeCaptionText(ObjectId captionableMediaId, ObjectId captionKeyframeId, RichText richText) { }
-        public void ChangeCaptionDuration(ObjectId captionableMediaId, ObjectId captionKeyframeId, long duration) { }
-        public bool CanMergeWithNextCaption(ObjectId captionableMediaId, ObjectId captionKeyframeId) => default;
-        public bool CanMergeWithPreviousCaption(ObjectId captionableMediaId, ObjectId captionKeyframeId) => default;
-        public void MergeCaptionWithNext(ObjectId captionableMediaId, ObjectId captionKeyframeId) { }
-        public void MergeCaptionWithPrevious(ObjectId captionableMediaId, ObjectId captionKeyframeId) { }
-        public void MovePlayheadToCaptionStart(ObjectId captionableMediaId, ObjectId captionKeyframeId) { }
-        public void MoveStartOfCaptionToPlayhead(ObjectId captionableMediaId, ObjectId captionKeyframeId) { }
-        public void SplitCaption(ObjectId captionableMediaId, ObjectId captionKeyframeId, RichText richText) { }
-        public void SplitText(ObjectId captionableMediaId, ObjectId captionKeyframeId, int splitIndex) { }
-        public void SplitTextAtPlayhead(ObjectId captionableMediaId, ObjectId captionKeyframeId, int splitIndex) { }
-        public int[] WordWrapIndexes(RichText richText, ref int splitIndex) => new int[0];
-        public bool AreThereCaptionsPastPlayhead() => default;
-        public void CombineAllCaptionsPastOption(SyncCaptionsStart startAt, bool isStartingSync) { }
-        public void DeleteAllCaptions() { }
-        public bool ExportCaptions(string filePath) => default;
-        public bool ImportCaptions(string filePath) => default;
-        public void EnablePlaybackStopper() { }
-        public void DisablePlaybackStopper() { }
-        public void SetShouldUpdateSelectionAndAddAfter(bool shouldUpdate) { }
-        public bool IsUIUpdating() => default;
-        public void StartControlEdit(FreezeType freezeType) { }
-        public void EndControlEdit(FreezeType freezeType, bool cancel) { }
-        public List<string> GetADAFontList() => new List<string>();
-        public string GetDefaultADAFont() => string.Empty;
-        public void MakeCompliant() { }
-        public void SetGlobalFontFamily(string fontFamily) { }
-        public void SetGlobalFontSize(int fontSize) { }
-        public void SetGlobalTextColor(Color color) { }
-        public void SetGlobalFillColor(Color color) { }
-        public void SetGlobalTextAlignment(FontAlignment alignment) { }
-    }
-
-    /// <summary>The engine's EditingDimensionsDlg: keeps what it is given, does no engine work.</summary>
+    /// <summary>The engine's EditingDimensionsDlg: the project's canvas size and background colour.
+    /// The dialog hands its choices over while it is open; they are kept when it is accepted.</summary>
     public class EditingDimensionsDlgStandIn : IEditingDimensionsDlg
     {
         internal static readonly EditingDimensionsDlgStandIn Instance = new EditingDimensionsDlgStandIn();
 
+        internal int Width = 1920, Height = 1080, Red, Green, Blue;
+        private int _newWidth, _newHeight, _newRed, _newGreen, _newBlue;
+        private bool _maintainAspectRatio = true;
+
         public event EventHandler<EditingDimensionsDlgArgs> ShowEditingDimensionsDlg;
-        public void GetBackgroundColor(ref int r, ref int g, ref int b) { }
-        public void GetCurrentDimensions(ref int width, ref int height) { }
-        public bool GetCanvasMediaBounds(ref int width, ref int height) => default;
-        public void OnChangeDimensions(int width, int height) { }
-        public void OnChangeColor(int r, int g, int b) { }
+        public void GetBackgroundColor(ref int r, ref int g, ref int b) { r = Red; g = Green; b = Blue; }
+        public void GetCurrentDimensions(ref int width, ref int height) { width = Width; height = Height; }
+
+        /// <summary>The largest width and height among the project's pictures.</summary>
+        public bool GetCanvasMediaBounds(ref int width, ref int height)
+        {
+            var sizes = MediaBinGateStandIn.Instance.Media.Select(PictureSize).Where(size => size.Width > 0).ToList();
+            if (sizes.Count == 0)
+                return false;
+            width = sizes.Max(size => size.Width);
+            height = sizes.Max(size => size.Height);
+            return true;
+        }
+
+        public void OnChangeDimensions(int width, int height) { _newWidth = width; _newHeight = height; }
+        public void OnChangeColor(int r, int g, int b) { _newRed = r; _newGreen = g; _newBlue = b; }
+
+        /// <summary>Shows the dialog; true when its choices were accepted and are now the project's.</summary>
+        internal bool Show(bool isTimelineEmpty)
+        {
+            (_newWidth, _newHeight, _newRed, _newGreen, _newBlue) = (Width, Height, Red, Green, Blue);
+            var args = new EditingDimensionsDlgArgs { MaintainAspectRatio = _maintainAspectRatio, IsTimelineEmpty = isTimelineEmpty };
+            ShowEditingDimensionsDlg?.Invoke(this, args);
+            _maintainAspectRatio = args.MaintainAspectRatio;
+            if (args.AcceptedChanges)
+                (Width, Height, Red, Green, Blue) = (_newWidth, _newHeight, _newRed, _newGreen, _newBlue);
+            return args.AcceptedChanges;
+        }
+
+        private static readonly string[] PictureExtensions = { ".png", ".jpg", ".jpeg", ".bmp", ".gif", ".tif", ".tiff" };
+
+        private static System.Drawing.Size PictureSize(string path)
+        {
+            if (!PictureExtensions.Contains(Path.GetExtension(path).ToLowerInvariant()))
+                return System.Drawing.Size.Empty;
+            try
+            {
+                using (var stream = File.OpenRead(path))
+                using (var image = System.Drawing.Image.FromStream(stream, false, false))
+                    return image.Size;
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException)
+            {
+                return System.Drawing.Size.Empty;
+            }
+        }
     }
 
     /// <summary>The engine's MediaBinGate: the project's media are the existing files it is handed;
@@ -211,32 +201,6 @@ namespace WPFCommonFiles.DataTypes
         }
     }
 
-    /// <summary>The engine's VoiceNarrationGate: keeps what it is given, does no engine work.</summary>
-    public class VoiceNarrationGateStandIn : IVoiceNarrationGate
-    {
-        internal static readonly VoiceNarrationGateStandIn Instance = new VoiceNarrationGateStandIn();
-
-        public event EventHandler<UpdateVolumeEventArgs> UpdateVolumeEvent;
-        public event EventHandler<UpdateVolumeSliderEventArgs> UpdateVolumeSliderEvent;
-        public event EventHandler UpdateDeviceEvent;
-        public event EventHandler<UpdateNarrationScriptEventArgs> UpdateScriptEvent;
-        public void LoadAudioDevices(IList<string> audioDevices) { }
-        public string GetSelectedAudioDevice() => string.Empty;
-        public void SetSelectedAudioDevice(string audioDevice) { }
-        public bool GetMuteDuringRecording() => default;
-        public void SetMuteDuringRecording(bool mute) { }
-        public int GetCurMicVolumeLevel() => default;
-        public int GetMaxMicVolumeLevel() => default;
-        public void SetMicVolumeLevel(int level) { }
-        public void SetAutoAdjustVolumeEnabled(bool enabled) { }
-        public void SetScriptText(string scriptText) { }
-        public void StartMonitorAudio() { }
-        public void StopMonitorAudio() { }
-        public void StartRecording() { }
-        public void StopRecordingBehavior() { }
-        public void StopRecordingEngine(bool autoDeleteRecording) { }
-    }
-
     /// <summary>The engine's ProjectCompatibilityGate: keeps what it is given, does no engine work.</summary>
     public class ProjectCompatibilityGateStandIn : IProjectCompatibilityGate
     {
@@ -253,42 +217,7 @@ namespace WPFCommonFiles.DataTypes
 
         public event EventHandler<ProjectLoadRequestEventArgs> ProjectLoadRequest;
         public void SetLoadProjectsModally(bool loadModally) { }
-    }
-
-    /// <summary>The engine's SpeechToTextGate: keeps what it is given, does no engine work.</summary>
-    public class SpeechToTextGateStandIn : ISpeechToTextGate
-    {
-        internal static readonly SpeechToTextGateStandIn Instance = new SpeechToTextGateStandIn();
-
-        public bool IsReady { get; set; }
-        public bool IsSpeechEngineReady() => default;
-        public bool CanApplySpeechToText() => default;
-        public bool HasSelectedAudioMedia() => default;
-        public void ApplySpeechToText(SpeechToTextOption option) { }
-        public bool CanShowImproveSpeechToText() => default;
-        public void ShowSpeechProperties() { }
-        public void AddWordToSpeechDictionary(string word) { }
-        public bool ShowProfileTrainingDialog() => default;
-        public bool ShowMicSetupDialog() => default;
-        public bool ShowAddRemoveWordsDialog() => default;
-    }
-
-    /// <summary>The engine's Timeline: keeps what it is given, does no engine work.</summary>
-    public class TimelineStandIn : ITimeline
-    {
-        internal static readonly TimelineStandIn Instance = new TimelineStandIn();
-
-        public bool CanAddSelectionToLibrary() => default;
-        public void AddSelectionToLibrary() { }
-        public bool CanAddQuizToSelectedMedia() => default;
-        public void AddQuizToSelectedMedia() { }
-        public void AddQuizToTimeline(long frame) { }
-        public void AddMarkerToTimeline(long frame) { }
-        public void AddLastUsedCalloutToTimeline() { }
-        public bool CanApplySmartFocus() => default;
-        public void ApplySmartFocus() { }
-        public void AddAnimationAtPlayhead(CannedAnimationType animationType) { }
-        public void SetLastUsedCallout(string filename, string fileType) { }
+        internal void RequestLoad(string path) => ProjectLoadRequest?.Invoke(this, new ProjectLoadRequestEventArgs { ProjectFullPathToLoad = path });
     }
 
     /// <summary>The engine's Track: keeps what it is given, does no engine work.</summary>

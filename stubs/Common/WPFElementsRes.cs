@@ -39,7 +39,7 @@ namespace WPFElementsRes.Properties
         public static string IDS_Caption_ADAWarning_FontType => "Caption adawarning font type";
         public static string IDS_Caption_Export_Error => "Caption export error";
         public static string IDS_Caption_Import_Error => "Caption import error";
-        public static string IDS_Caption_Import_Filter => "Caption import filter";
+        public static string IDS_Caption_Import_Filter => "Captions (*.srt;*.smi;*.sami)|*.srt;*.smi;*.sami";
         public static string IDS_Caption_Import_Title => "Caption import title";
         public static string IDS_Caption_Sync_Dialog_Beginning => "Caption sync dialog beginning";
         public static string IDS_Caption_Sync_Dialog_Beginning_Instruction => "Caption sync dialog beginning instruction";
@@ -62,7 +62,7 @@ namespace WPFElementsRes.Properties
         public static string IDS_GPU_Scaling => "GPU scaling";
         public static string IDS_HotkeyAdd => "Hotkey add";
         public static string IDS_HotkeyPressAKeyText => "Hotkey press akey text";
-        public static string IDS_Import_Filter_Extended => "Import filter extended";
+        public static string IDS_Import_Filter_Extended => "Media files|*.trec;*.mp4;*.mov;*.avi;*.wmv;*.m4v;*.mpg;*.mpeg;*.gif;*.mp3;*.wav;*.m4a;*.wma;*.png;*.jpg;*.jpeg;*.bmp;*.tif;*.tiff|All files (*.*)|*.*";
         public static string IDS_Invalid_Filename_Characters => "Invalid filename characters";
         public static string IDS_Jumplist_RecordPowerPoint_Description => "Jumplist record power point description";
         public static string IDS_Jumplist_RecordPowerPoint_Title => "Jumplist record power point title";

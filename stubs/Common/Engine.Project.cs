@@ -1,0 +1,394 @@
+// Stand-in for the editing engine's project, canvas and playback: the project is a small JSON file
+// of its media, captions, canvas size and metadata; the recent lists are kept in the editor's folder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using Newtonsoft.Json;
+using WPFCommonFiles.Interfaces;
+
+namespace WPFCommonFiles.Interfaces
+{
+    public partial interface IEditorInterop
+    {
+        /// <summary>Saves the project to the file given, which becomes the project's file.</summary>
+        WPFCommonFiles.DataTypes.SaveProjectStatus SaveProjectAs(string fileName);
+    }
+}
+
+namespace WPFCommonFiles.DataTypes
+{
+    public partial class EditorInteropManager
+    {
+        private const string ProjectFilter = "Project (*.proj)|*.proj", ZipFilter = "Zipped project (*.zip)|*.zip";
+        private const int MaxRecent = 10;
+        private static readonly double[] ZoomSteps = { 0.25, 0.5, 0.75, 1, 2, 3 };
+
+        /// <summary>What a project file holds; media paths are relative to the file where they can be.</summary>
+        internal class ProjectFile
+        {
+            public List<string> Media = new List<string>();
+            public List<CaptionsGateStandIn.SavedCaption> Captions = new List<CaptionsGateStandIn.SavedCaption>();
+            public int Width = 1920, Height = 1080, Red, Green, Blue;
+            public long Length;
+            public Dictionary<string, string> MetaData = new Dictionary<string, string>();
+        }
+
+        private string _projectPath;
+        private string _saveError;
+        private bool _loading;
+        private bool _canvasCreated;
+        private IntPtr _canvasHost;
+        private int _canvasWidth, _canvasHeight;
+        private double _zoomLevel = 1;
+        private bool _fitCanvas;
+
+        private static TimelineStandIn Timeline => TimelineStandIn.Instance;
+
+        /// <summary>The recent lists are read from the editor's folder; media and captions handed to
+        /// the engine's gates are changes to the project.</summary>
+        private void AttachProject()
+        {
+            _recentProjects.AddRange(ReadList("RecentProjectsPath"));
+            _recentRecordings.AddRange(ReadList("RecentRecordingsPath"));
+            MediaBinGateStandIn.Instance.UpdateBinItem += (sender, e) => ProjectChanged();
+            CaptionsGateStandIn.Instance.Changed += (sender, e) => ProjectChanged();
+            CaptionsGateStandIn.Instance.DefaultDurationMilliseconds = () => GetNativeConfigIntValue(NativeConfigType.CaptionsDuration);
+        }
+
+        private void ProjectChanged()
+        {
+            if (!_loading)
+                HasUnsavedChanges = true;
+        }
+
+        public bool IsSavedProject() => !string.IsNullOrEmpty(_projectPath);
+
+        public bool NewProject()
+        {
+            if (!ConfirmDiscardChanges())
+                return false;
+            var project = new ProjectFile();
+            int width = GetNativeConfigIntValue(NativeConfigType.CanvasWidth), height = GetNativeConfigIntValue(NativeConfigType.CanvasHeight);
+            if (width > 0 && height > 0)
+                (project.Width, project.Height) = (width, height);
+            LoadProject(project, null, new string[0]);
+            return true;
+        }
+
+        /// <summary>A project is opened only from a file that exists, once the changes to the open one are saved or given up.</summary>
+        public bool PrepareForProjectLoad(string fileName)
+        {
+            if (!File.Exists(fileName))
+            {
+                ShowError($"The project {fileName} does not exist.");
+                return false;
+            }
+            return ConfirmDiscardChanges();
+        }
+
+        /// <summary>Opens a project file, or the project in a zipped project, which is unpacked into the project folder.</summary>
+        public bool OpenProject(string fileName)
+        {
+            ProjectFile project;
+            string[] media;
+            try
+            {
+                if (string.Equals(Path.GetExtension(fileName), ".zip", StringComparison.OrdinalIgnoreCase))
+                    fileName = UnzipProject(fileName);
+                project = JsonConvert.DeserializeObject<ProjectFile>(File.ReadAllText(fileName)) ?? throw new InvalidDataException("The file is empty.");
+                var folder = Path.GetDirectoryName(Path.GetFullPath(fileName));
+                media = project.Media.Select(path => Path.GetFullPath(Path.Combine(folder, path))).ToArray();
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is JsonException || e is ArgumentException || e is NotSupportedException)
+            {
+                ShowError($"The project {fileName} cannot be opened: {e.Message}");
+                return false;
+            }
+            LoadProject(project, fileName, media);
+            return true;
+        }
+
+        public void SaveProject()
+        {
+            if (!IsSavedProject())
+                SaveProjectAs();
+            else if (SaveProjectAs(_projectPath) != SaveProjectStatus.kOK)
+                ShowError(_saveError);
+        }
+
+        /// <summary>Asks where to save the project: cancelled when nothing is chosen, failed when the file cannot be written.</summary>
+        public SaveProjectStatus SaveProjectAs()
+        {
+            var dialog = new Microsoft.Win32.SaveFileDialog
+            {
+                Filter = ProjectFilter,
+                DefaultExt = ".proj",
+                InitialDirectory = IsSavedProject() ? Path.GetDirectoryName(_projectPath) : ProgramInfoInteropStandIn.Instance.GetProjectFolder(),
+                FileName = IsSavedProject() ? Path.GetFileName(_projectPath) : string.Empty
+            };
+            if (dialog.ShowDialog() != true)
+                return SaveProjectStatus.kCancel;
+            var status = SaveProjectAs(dialog.FileName);
+            if (status != SaveProjectStatus.kOK)
+                ShowError(_saveError);
+            return status;
+        }
+
+        public SaveProjectStatus SaveProjectAs(string fileName)
+        {
+            try
+            {
+                var folder = Path.GetDirectoryName(Path.GetFullPath(fileName));
+                var project = CurrentProject(path => RelativePath(folder, path));
+                File.WriteAllText(fileName, JsonConvert.SerializeObject(project, Formatting.Indented));
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is NotSupportedException)
+            {
+                _saveError = $"The project cannot be saved to {fileName}: {e.Message}";
+                return SaveProjectStatus.kFailed;
+            }
+            SetProjectPath(fileName);
+            return SaveProjectStatus.kOK;
+        }
+
+        /// <summary>Closing, or replacing the project, goes ahead when nothing is unsaved or the user
+        /// saves or gives up the changes.</summary>
+        private bool ConfirmDiscardChanges()
+        {
+            if (!HasUnsavedChanges)
+                return true;
+            var answer = System.Windows.MessageBox.Show("The project has changes that are not saved. Save them?", string.Empty,
+                System.Windows.MessageBoxButton.YesNoCancel, System.Windows.MessageBoxImage.Question);
+            if (answer == System.Windows.MessageBoxResult.No)
+                return true;
+            if (answer != System.Windows.MessageBoxResult.Yes)
+                return false;
+            SaveProject();
+            return !HasUnsavedChanges;
+        }
+
+        public string GetImportZippedProjectPath()
+        {
+            var dialog = new Microsoft.Win32.OpenFileDialog { Filter = ZipFilter, InitialDirectory = ProgramInfoInteropStandIn.Instance.GetProjectFolder() };
+            return dialog.ShowDialog() == true ? dialog.FileName : null;
+        }
+
+        /// <summary>Zips the project file with its media, which the zipped project refers to by name.</summary>
+        public void ExportAsZip()
+        {
+            var dialog = new Microsoft.Win32.SaveFileDialog { Filter = ZipFilter, DefaultExt = ".zip", FileName = Path.GetFileNameWithoutExtension(_projectPath ?? "Project") };
+            if (dialog.ShowDialog() != true)
+                return;
+            try
+            {
+                File.Delete(dialog.FileName);
+                using (var zip = ZipFile.Open(dialog.FileName, ZipArchiveMode.Create))
+                {
+                    var names = new Dictionary<string, string>();
+                    foreach (var path in MediaBinGateStandIn.Instance.Media)
+                    {
+                        var name = "Media/" + names.Count + "_" + Path.GetFileName(path);
+                        zip.CreateEntryFromFile(path, name);
+                        names[path] = name;
+                    }
+                    using (var writer = new StreamWriter(zip.CreateEntry(Path.GetFileNameWithoutExtension(dialog.FileName) + ".proj").Open()))
+                        writer.Write(JsonConvert.SerializeObject(CurrentProject(path => names[path]), Formatting.Indented));
+                }
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is NotSupportedException)
+            {
+                ShowError($"The project cannot be zipped to {dialog.FileName}: {e.Message}");
+            }
+        }
+
+        public void ExtractToDirectory(string source, string destination) => ZipFile.ExtractToDirectory(source, destination);
+
+        /// <summary>A project or zipped project dropped on the editor is opened as if asked for.</summary>
+        public void DropProjectOrZipFromExplorer(string filePath) => ProjectGateStandIn.Instance.RequestLoad(filePath);
+
+        public List<string> GetRecentRecordings() => new List<string>(_recentRecordings);
+
+        /// <summary>Puts an existing recording first in the recent list; one that no longer exists leaves it.</summary>
+        public bool UpdateRecentRecording(string recordingPath)
+        {
+            var exists = File.Exists(recordingPath);
+            AddRecent(_recentRecordings, "RecentRecordingsPath", recordingPath, exists);
+            return exists;
+        }
+
+        /// <summary>The project's canvas size and colour; accepted changes are changes to the project.</summary>
+        public void EditingDimensions()
+        {
+            if (!EditingDimensionsDlgStandIn.Instance.Show(Timeline.Duration == 0 && MediaBinGateStandIn.Instance.Media.Count == 0))
+                return;
+            ProjectChanged();
+            if (_fitCanvas)
+                CanvasZoomToFit();
+        }
+
+        public void CreateCanvasObject(IntPtr hwndHost, int width, int height)
+        {
+            (_canvasHost, _canvasWidth, _canvasHeight) = (hwndHost, width, height);
+            _canvasCreated = true;
+            CaptionsGateStandIn.Instance.SetReady();
+        }
+
+        public IntPtr GetCanvasObject() => _canvasHost;
+
+        public void ResizeCanvasObject(int width, int height)
+        {
+            (_canvasWidth, _canvasHeight) = (width, height);
+            if (_fitCanvas)
+                CanvasZoomToFit();
+        }
+
+        public bool CanZoomCanvas() => _canvasCreated;
+        public void CanvasSetZoomLevel(double zoomLevel) => SetZoom(zoomLevel, false);
+        public void CanvasZoomIn() => SetZoom(ZoomSteps.Where(step => step > _zoomLevel + 0.001).DefaultIfEmpty(ZoomSteps.Last()).First(), false);
+        public void CanvasZoomOut() => SetZoom(ZoomSteps.Where(step => step < _zoomLevel - 0.001).DefaultIfEmpty(ZoomSteps[0]).Last(), false);
+
+        /// <summary>The zoom at which the whole canvas fits the window hosting it.</summary>
+        public void CanvasZoomToFit()
+        {
+            var dimensions = EditingDimensionsDlgStandIn.Instance;
+            SetZoom(_canvasWidth > 0 && _canvasHeight > 0 ? Math.Min((double)_canvasWidth / dimensions.Width, (double)_canvasHeight / dimensions.Height) : 1, true);
+        }
+
+        public void ToggleCanvasFit(bool fitCanvasToWindow)
+        {
+            _fitCanvas = fitCanvasToWindow;
+            if (fitCanvasToWindow)
+                CanvasZoomToFit();
+        }
+
+        private void SetZoom(double zoomLevel, bool fit)
+        {
+            (_zoomLevel, _fitCanvas) = (zoomLevel, fit);
+            CanvasZoomUpdated?.Invoke(this, new CanvasZoomEventArgs { CanvasZoomLevel = zoomLevel, CanvasFit = fit });
+        }
+
+        // Playback needs the canvas to show it.
+        public bool CanPlayPause() => _canvasCreated;
+        public void Play() => Timeline.Play(Timeline.CurrentFrame >= Timeline.Duration ? 0 : Timeline.CurrentFrame, Timeline.Duration, false);
+        public void Pause() => Timeline.Pause();
+        public void Stop() => Timeline.Pause();
+        public void PlayFromPreviousStartTime() => Timeline.ReturnToPlayStart();
+        public void PlayIndefinitely() => Timeline.Play(Timeline.CurrentFrame, long.MaxValue, false);
+        public void PlaySelection(long startFrame, long endFrame, bool stopAtEnd) => Timeline.Play(startFrame, stopAtEnd ? endFrame : Timeline.Duration, false);
+        public void LoopSelection(long startFrame, long endFrame) => Timeline.Play(startFrame, endFrame, true);
+        public void SeekToBeginning(bool extendSelection) => Timeline.Seek(0);
+        public void SeekToEnd(bool extendSelection) => Timeline.Seek(Timeline.Duration);
+        public void StepBack() => Timeline.Seek(Timeline.CurrentFrame - 1);
+        public void StepForward() => Timeline.Seek(Timeline.CurrentFrame + 1);
+
+        private void LoadProject(ProjectFile project, string fileName, string[] media)
+        {
+            _loading = true;
+            try
+            {
+                Timeline.Pause();
+                MediaBinGateStandIn.Instance.Clear();
+                MediaBinGateStandIn.Instance.AddMediaToBin(media, false);
+                CaptionsGateStandIn.Instance.Load(project.Captions);
+                var dimensions = EditingDimensionsDlgStandIn.Instance;
+                (dimensions.Width, dimensions.Height, dimensions.Red, dimensions.Green, dimensions.Blue) = (project.Width, project.Height, project.Red, project.Green, project.Blue);
+                Timeline.Length = project.Length;
+                Timeline.Seek(0);
+                _projectMetaData.Clear();
+                foreach (var item in project.MetaData ?? new Dictionary<string, string>())
+                    _projectMetaData[item.Key] = item.Value;
+            }
+            finally
+            {
+                _loading = false;
+            }
+            if (fileName == null)
+            {
+                _projectPath = null;
+                HasUnsavedChanges = false;
+                ProjectFileNameChanged?.Invoke(this, new ProjectFileNameChangedEventArgs { ProjectFileName = string.Empty });
+            }
+            else
+            {
+                SetProjectPath(fileName);
+            }
+        }
+
+        private ProjectFile CurrentProject(Func<string, string> mediaPath)
+        {
+            var dimensions = EditingDimensionsDlgStandIn.Instance;
+            return new ProjectFile
+            {
+                Media = MediaBinGateStandIn.Instance.Media.Select(mediaPath).ToList(),
+                Captions = CaptionsGateStandIn.Instance.Save(),
+                Width = dimensions.Width, Height = dimensions.Height, Red = dimensions.Red, Green = dimensions.Green, Blue = dimensions.Blue,
+                Length = Timeline.Length,
+                MetaData = new Dictionary<string, string>(_projectMetaData)
+            };
+        }
+
+        private void SetProjectPath(string fileName)
+        {
+            _projectPath = Path.GetFullPath(fileName);
+            HasUnsavedChanges = false;
+            AddRecent(_recentProjects, "RecentProjectsPath", _projectPath, true);
+            ProjectFileNameChanged?.Invoke(this, new ProjectFileNameChangedEventArgs { ProjectFileName = _projectPath });
+        }
+
+        /// <summary>Unpacks a zipped project into a new folder of the project folder; the project file in it.</summary>
+        private static string UnzipProject(string zipPath)
+        {
+            var folder = Path.Combine(ProgramInfoInteropStandIn.Instance.GetProjectFolder(), Path.GetFileNameWithoutExtension(zipPath));
+            for (var i = 2; Directory.Exists(folder); i++)
+                folder = Path.Combine(ProgramInfoInteropStandIn.Instance.GetProjectFolder(), $"{Path.GetFileNameWithoutExtension(zipPath)} ({i})");
+            ZipFile.ExtractToDirectory(zipPath, folder);
+            return Directory.GetFiles(folder, "*.proj").FirstOrDefault() ?? throw new InvalidDataException("The zipped project holds no project file.");
+        }
+
+        private static string RelativePath(string folder, string path)
+        {
+            var fullPath = Path.GetFullPath(path);
+            var prefix = folder.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            return fullPath.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) ? fullPath.Substring(prefix.Length) : fullPath;
+        }
+
+        private void ShowError(string message)
+            => ShowMessageBox?.Invoke(this, new ShowMessageBoxEventArgs { Message = message, MessageType = MessageBoxContentImage.Error });
+
+        private static void AddRecent(List<string> list, string listName, string path, bool add)
+        {
+            if (string.IsNullOrEmpty(path))
+                return;
+            list.RemoveAll(item => string.Equals(item, path, StringComparison.OrdinalIgnoreCase));
+            if (add)
+                list.Insert(0, path);
+            if (list.Count > MaxRecent)
+                list.RemoveRange(MaxRecent, list.Count - MaxRecent);
+            try
+            {
+                var file = EngineFolders.Get(listName);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllLines(file, list);
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                // The list is kept for this session only.
+            }
+        }
+
+        private static IEnumerable<string> ReadList(string listName)
+        {
+            try
+            {
+                var file = EngineFolders.Get(listName);
+                return File.Exists(file) ? File.ReadAllLines(file).Where(line => line.Length > 0).Take(MaxRecent).ToList() : new List<string>();
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                return new List<string>();
+            }
+        }
+    }
+}
