@@ -1,10 +1,14 @@
 // Small working replacements of the maker's single-instance and agentic command-line senders
-// (WPFSharedFiles.SingleInstance, WPFCommonFiles.AgenticWorkflow) and of its pipe and dispatcher
-// wrappers: they really write to and read from the named pipes a running editor listens on.
+// (WPFSharedFiles.SingleInstance, WPFCommonFiles.AgenticWorkflow), of the running editor's agentic
+// listener and of its pipe and dispatcher wrappers: they really write to and read from named pipes.
 using System;
 using System.IO;
 using System.IO.Pipes;
 using System.Windows.Threading;
+using SharedManagedTypes.ThirdPartyWrappers.NamedPipeServerStreamWrapper;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.Services;
 using WPFSharedFiles.Logging;
 using WPFSharedFiles.SingleInstance;
 
@@ -162,6 +166,92 @@ namespace WPFCommonFiles.AgenticWorkflow
                 _errorLogger.LogException(e);
                 _consoleOutput.Write("ERROR: The running editor does not answer.");
             }
+        }
+    }
+
+    /// <summary>
+    /// The running editor's end of the agentic pipe: takes one request a connection. "save PATH" is
+    /// saved by the engine as that file, on the UI thread, and answered with the outcome; "run-lua"
+    /// is refused, as scripts run in the editing engine, which is a stand-in here.
+    /// </summary>
+    public partial class AgenticWorkflowFirstInstance
+    {
+        private const string SaveRequest = "save ", RunLuaRequest = "run-lua";
+
+        private readonly IMutexNameProvider _mutexNameProvider;
+        private readonly INamedPipeServerStreamFactory _pipeFactory;
+        private readonly IEditorInterop _editorInterop;
+        private readonly IDispatcherService _dispatcherService;
+        private readonly IErrorLogger _errorLogger;
+
+        public AgenticWorkflowFirstInstance(IMutexNameProvider mutexNameProvider, INamedPipeServerStreamFactory pipeFactory,
+            IEditorInterop editorInterop, IDispatcherService dispatcherService, IErrorLogger errorLogger)
+        {
+            _mutexNameProvider = mutexNameProvider ?? throw new ArgumentNullException(nameof(mutexNameProvider));
+            _pipeFactory = pipeFactory ?? throw new ArgumentNullException(nameof(pipeFactory));
+            _editorInterop = editorInterop ?? throw new ArgumentNullException(nameof(editorInterop));
+            _dispatcherService = dispatcherService ?? throw new ArgumentNullException(nameof(dispatcherService));
+            _errorLogger = errorLogger ?? throw new ArgumentNullException(nameof(errorLogger));
+        }
+
+        public bool IsListening { get; private set; }
+
+        public void StartListening()
+        {
+            try
+            {
+                var pipe = _pipeFactory.CreateNamedPipeServerStream(_mutexNameProvider.GetMutexName() + AgenticWorkflowSubsequentInstance.PipeSuffix);
+                pipe.BeginWaitForConnection(AnswerRequest, pipe);
+                IsListening = true;
+            }
+            catch (Exception e)
+            {
+                IsListening = false;
+                _errorLogger.LogException(e);
+            }
+        }
+
+        /// <summary>Answers one request, waits for the sender to close its end so the answer is read,
+        /// then listens for the next.</summary>
+        private void AnswerRequest(IAsyncResult result)
+        {
+            var pipe = (INamedPipeServerStream)result.AsyncState;
+            try
+            {
+                pipe.EndWaitForConnection(result);
+                var reader = new StreamReader(pipe.StreamInstance);
+                var writer = new StreamWriter(pipe.StreamInstance) { AutoFlush = true };
+                writer.WriteLine(Answer(reader.ReadLine() ?? string.Empty));
+                reader.ReadToEnd();
+            }
+            catch (ObjectDisposedException)
+            {
+                IsListening = false;
+                return;
+            }
+            catch (IOException e)
+            {
+                _errorLogger.LogException(e);
+            }
+            finally
+            {
+                pipe.Dispose();
+            }
+            StartListening();
+        }
+
+        private string Answer(string request)
+        {
+            if (request.StartsWith(SaveRequest, StringComparison.Ordinal))
+            {
+                var path = request.Substring(SaveRequest.Length).Trim();
+                var status = SaveProjectStatus.kFailed;
+                _dispatcherService.Invoke(() => status = _editorInterop.SaveProjectAs(path), DispatcherPriority.Normal);
+                return status == SaveProjectStatus.kOK ? $"OK: The project was saved to {path}." : $"ERROR: The project could not be saved to {path}.";
+            }
+            if (request.StartsWith(RunLuaRequest, StringComparison.Ordinal))
+                return "ERROR: Lua scripts run in the editing engine, which is a stand-in here; the script was not run.";
+            return $"ERROR: Unknown request: {request}";
         }
     }
 }

@@ -673,12 +673,6 @@ namespace WPFCommonFiles.AgenticWorkflow
         void StartListening();
     }
 
-    public partial class AgenticWorkflowFirstInstance
-    {
-        public bool IsListening { get; private set; }
-        public void StartListening() => IsListening = true;
-    }
-
     public partial class NoOpAgenticWorkflowFirstInstance
     {
         public void StartListening() { }

@@ -12,6 +12,10 @@ using WPFCommonFiles.Protocol.ProtocolHandlers;
 using SharedManagedTypes.ThirdPartyWrappers.NamedPipeServerStreamWrapper;
 using WPFCommonFiles.Services;
 using WPFSharedFiles.SingleInstance;
+using WPFCommonFiles.AgenticWorkflow;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Interfaces;
+using Moq;
 using Xunit;
 
 namespace Editor.Tests
@@ -116,6 +120,34 @@ namespace Editor.Tests
                 Assert.Equal("second.tscproj", second.m_strFileName);
                 Assert.Equal(0, dialogs.Shown);
             }
+        }
+
+        private class RecordingConsoleOutput : IConsoleOutput
+        {
+            public List<string> Lines { get; } = new List<string>();
+            public void Write(string text) => Lines.Add(text);
+        }
+
+        [Fact]
+        public void An_agentic_save_is_saved_by_the_running_editor_and_its_answer_printed()
+        {
+            var names = new UniqueMutexNameProvider();
+            var pipes = new MonoPipeServerStreamFactory();
+            var editor = new Mock<IEditorInterop>();
+            editor.Setup(e => e.SaveProjectAs("/projects/out.proj")).Returns(SaveProjectStatus.kOK);
+            new AgenticWorkflowFirstInstance(names, pipes, editor.Object, new InlineDispatcherService(), new FakeErrorLogger()).StartListening();
+            var console = new RecordingConsoleOutput();
+            var sender = new AgenticWorkflowSubsequentInstance(names, new NamedPipeClientStreamFactory(), new FakeErrorLogger(), console);
+
+            Assert.True(pipes.Listening.Wait(10000));
+            sender.PassSavePathAndWaitForResponse("/projects/out.proj");
+            Assert.True(pipes.Listening.Wait(10000), "the editor listens again");
+            sender.PassLuaArgsAndWaitForResponse("print(1)");
+
+            editor.Verify(e => e.SaveProjectAs("/projects/out.proj"), Times.Once);
+            Assert.Equal(2, console.Lines.Count);
+            Assert.StartsWith("OK:", console.Lines[0]);
+            Assert.StartsWith("ERROR:", console.Lines[1]);
         }
 
         [Fact]
