@@ -293,6 +293,8 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             _hotkeyProvider = hotkeyProvider;
             _toolTipProvider = toolTipProvider;
             _mediaProvider = mediaProvider;
+            new System.Windows.Threading.DispatcherTimer(TimeSpan.FromMilliseconds(100), System.Windows.Threading.DispatcherPriority.Background,
+                (sender, e) => RefreshPlayhead(), System.Windows.Threading.Dispatcher.CurrentDispatcher);
         }
 
         public IHotkeyProvider HotkeyProvider => _hotkeyProvider.Value;
@@ -304,15 +306,30 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         public IList<ITimelineTrack> Tracks { get; } = new List<ITimelineTrack>();
         public IPropertiesState PropertiesState { get; private set; }
 
-        private long _currentFrame;
-        private long _duration;
         private bool _isRecoveryFile;
         private string _projectFileName;
+        private long _shownFrame = -1, _shownDuration = -1;
 
-        // The main window binds these: the scrub bar the playhead and duration, the title the file.
-        public long CurrentFrame { get => _currentFrame; set => SetProperty(ref _currentFrame, value); }
-        public long Duration { get => _duration; set => SetProperty(ref _duration, value); }
-        public bool IsPlaying { get; set; }
+        // The playhead, the length and playback are the engine's; the scrub bar moves the playhead.
+        public long CurrentFrame { get => TimelineStandIn.Instance.CurrentFrame; set => TimelineStandIn.Instance.Seek(value); }
+        public long Duration => TimelineStandIn.Instance.Duration;
+        public bool IsPlaying => TimelineStandIn.Instance.IsPlaying;
+
+        /// <summary>The bound scrub bar is told where the engine has moved the playhead, as often as
+        /// the timeline is drawn.</summary>
+        private void RefreshPlayhead()
+        {
+            if (_shownFrame != CurrentFrame)
+            {
+                _shownFrame = CurrentFrame;
+                OnPropertyChanged(nameof(CurrentFrame));
+            }
+            if (_shownDuration != Duration)
+            {
+                _shownDuration = Duration;
+                OnPropertyChanged(nameof(Duration));
+            }
+        }
         public bool DrawDoubleSidedWaveforms { get; set; }
         public bool IsRecoveryFile { get => _isRecoveryFile; set => SetProperty(ref _isRecoveryFile, value); }
         public string ProjectFileName { get => _projectFileName; set => SetProperty(ref _projectFileName, value); }
