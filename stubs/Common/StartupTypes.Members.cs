@@ -610,9 +610,17 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 
 namespace WPFCommonFiles.Project
 {
+    /// <summary>The open project's title; it is modified while the engine holds unsaved changes.</summary>
     public partial class ProjectTitleViewModel
     {
-        public bool ProjectModified { get; set; }
+        private readonly WPFCommonFiles.Interfaces.IEditorInterop _editorInterop;
+
+        public ProjectTitleViewModel(WPFCommonFiles.Interfaces.IEditorInterop editorInterop)
+        {
+            _editorInterop = editorInterop;
+        }
+
+        public bool ProjectModified => (_editorInterop as WPFCommonFiles.DataTypes.EditorInteropManager)?.HasUnsavedChanges ?? false;
     }
 
     public static partial class ProjectCorruptedOnSavePrompter
