@@ -24,6 +24,9 @@ namespace WPFCamtasia.Controls
             if (Key == Key.None)
                 return ValidationResult.ValidResult;
 
+            if (!HotkeyGesture.IsGesture(Key, ModifierKeys))
+                return new ValidationResult(false, null);
+
             try
             {
                 Validator.ValidateOrThrow(new KeyGesture(Key, ModifierKeys));
