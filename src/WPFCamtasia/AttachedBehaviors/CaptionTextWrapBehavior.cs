@@ -59,10 +59,12 @@ namespace WPFCamtasia.AttachedBehaviors
                 return;
             _RichTextSyncingInProgress = true;
             // Order matters. A deleted wrap is repaired before the text is read, and RichText is
-            // read with the cached wrap indexes before they are replaced by ReWrapDocument.
+            // read with the cached wrap indexes before they are replaced by ReWrapDocument. The
+            // cache counts no wrap characters, while the bold and italic ranges are document
+            // positions, so the wraps are mapped to where they sit in the document.
             IfUserDeletedALineWrapFixIt(e);
             CSUtil.SanitizeText(AssociatedObject.Document);
-            RichText = CSUtil.GetRichText(AssociatedObject.Document, _CachedWrapIndexes);
+            RichText = CSUtil.GetRichText(AssociatedObject.Document, Wrapper.WrapCharIndexes(_CachedWrapIndexes));
             ReWrapDocument();    
             _RichTextSyncingInProgress = false;
         }

@@ -61,6 +61,12 @@ namespace WPFCamtasia.FlowDocumentUtil
             return wrapPoints.Where(idx => idx >= 1 && idx < text.Length && text[idx - 1] != '\n' && text[idx] != '\r' && text[idx] != '\n');
         } 
 
+        // The document indexes of the wrap characters that ApplyWrapping places at these wrap-free indexes: each earlier
+        // wrap adds one character, so wraps at 10, 20 and 30 sit at 10, 21 and 32.
+        public static List<int> WrapCharIndexes(IEnumerable<int> wrapIndexes) {
+            return wrapIndexes.Select((idx, wrapsBefore) => idx + wrapsBefore).ToList();
+        }
+
         // Place a wrap character at each of the provided points, replacing any existing wrap characters.
         public static void ApplyWrapping(FlowDocument doc, IEnumerable<int> wrapIndexes) {
             // First, find the TextPointers of all existing added characters and determine their indexes.
