@@ -133,6 +133,24 @@ namespace Editor.Tests
 
             Assert.Equal(new[] { (1, 3), (4, 7) }, ranges.Select(r => (r.Start, r.End)));
         }
+
+        [Fact]
+        public void A_bold_range_is_mapped_over_the_wraps_where_they_sit_in_the_document()
+        {
+            // The wrapper hands out wrap-free indexes; in the document the wraps sit at 10, 21 and 32.
+            var ranges = CSUtil.WithWrapCharsIgnored(new[] { new IntegerRange(26, 31) }, Wrapper.WrapCharIndexes(new List<int> { 10, 20, 30 })).ToList();
+
+            Assert.Equal(new[] { (24, 29) }, ranges.Select(r => (r.Start, r.End)));
+        }
+
+        [Fact]
+        public void A_bare_letter_or_digit_hotkey_is_refused_without_a_throw()
+        {
+            Assert.False(HotkeyGesture.IsGesture(System.Windows.Input.Key.A, System.Windows.Input.ModifierKeys.None));
+            Assert.False(HotkeyGesture.IsGesture(System.Windows.Input.Key.D5, System.Windows.Input.ModifierKeys.Shift));
+            Assert.True(HotkeyGesture.IsGesture(System.Windows.Input.Key.A, System.Windows.Input.ModifierKeys.Control | System.Windows.Input.ModifierKeys.Shift));
+            Assert.True(HotkeyGesture.IsGesture(System.Windows.Input.Key.F5, System.Windows.Input.ModifierKeys.None));
+        }
     
         [Fact]
         public void Editing_dimensions_pick_the_listed_size_or_custom_with_the_current_size()
