@@ -1,11 +1,14 @@
 // Small working replacement of System.Windows.Interactivity's behaviours (not served here): a
 // behaviour is attached to one object, and Interaction.GetBehaviors(obj) holds the ones attached.
-using System.Collections.ObjectModel;
+// Behaviours and their collection are Freezables, as in the library, so the element they are
+// attached to is their inheritance context and their bindings find its DataContext and names.
+using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Linq;
 
 namespace System.Windows.Interactivity
 {
-    public abstract class Behavior : DependencyObject
+    public abstract class Behavior : Freezable
     {
         private readonly Type _associatedType;
 
@@ -36,6 +39,8 @@ namespace System.Windows.Interactivity
 
         protected virtual void OnAttached() { }
         protected virtual void OnDetaching() { }
+
+        protected override Freezable CreateInstanceCore() => (Freezable)Activator.CreateInstance(GetType());
     }
 
     public abstract class Behavior<T> : Behavior where T : DependencyObject
@@ -46,30 +51,32 @@ namespace System.Windows.Interactivity
     }
 
     /// <summary>The behaviours of an object; adding one attaches it, removing one detaches it.</summary>
-    public sealed class BehaviorCollection : ObservableCollection<Behavior>
+    public sealed class BehaviorCollection : FreezableCollection<Behavior>
     {
         private readonly DependencyObject _owner;
+        private readonly List<Behavior> _attached = new List<Behavior>();
 
         internal BehaviorCollection(DependencyObject owner)
         {
             _owner = owner;
+            ((INotifyCollectionChanged)this).CollectionChanged += OnCollectionChanged;
         }
 
-        protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
+        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            foreach (Behavior behavior in e.OldItems ?? new Behavior[0])
+            foreach (var behavior in _attached.Except(this).ToList())
+            {
                 behavior.Detach();
-            foreach (Behavior behavior in e.NewItems ?? new Behavior[0])
+                _attached.Remove(behavior);
+            }
+            foreach (var behavior in this.Except(_attached).ToList())
+            {
                 behavior.Attach(_owner);
-            base.OnCollectionChanged(e);
+                _attached.Add(behavior);
+            }
         }
 
-        protected override void ClearItems()
-        {
-            foreach (var behavior in this)
-                behavior.Detach();
-            base.ClearItems();
-        }
+        protected override Freezable CreateInstanceCore() => new BehaviorCollection(null);
     }
 
     public static class Interaction
