@@ -144,15 +144,6 @@ namespace Editor.Tests
         }
 
         [Fact]
-        public void A_bare_letter_or_digit_hotkey_is_refused_without_a_throw()
-        {
-            Assert.False(HotkeyGesture.IsGesture(System.Windows.Input.Key.A, System.Windows.Input.ModifierKeys.None));
-            Assert.False(HotkeyGesture.IsGesture(System.Windows.Input.Key.D5, System.Windows.Input.ModifierKeys.Shift));
-            Assert.True(HotkeyGesture.IsGesture(System.Windows.Input.Key.A, System.Windows.Input.ModifierKeys.Control | System.Windows.Input.ModifierKeys.Shift));
-            Assert.True(HotkeyGesture.IsGesture(System.Windows.Input.Key.F5, System.Windows.Input.ModifierKeys.None));
-        }
-    
-        [Fact]
         public void Editing_dimensions_pick_the_listed_size_or_custom_with_the_current_size()
         {
             // The constructor builds a WPF Color, so the base constructor alone runs here; it fills the list.

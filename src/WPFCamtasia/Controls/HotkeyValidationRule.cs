@@ -7,8 +7,8 @@ using WPFCamtasia.ViewModel;
 namespace WPFCamtasia.Controls
 {
     /// <summary>
-    /// Refuses a hotkey that is one of the dangerous combinations, or that another hotkey of the
-    /// preferences already uses.
+    /// Refuses a hotkey that is no key gesture, one of the dangerous combinations, or one that
+    /// another hotkey of the preferences already uses.
     /// </summary>
     public class HotkeyValidationRule : ValidationRule
     {
@@ -24,9 +24,6 @@ namespace WPFCamtasia.Controls
             if (Key == Key.None)
                 return ValidationResult.ValidResult;
 
-            if (!HotkeyGesture.IsGesture(Key, ModifierKeys))
-                return new ValidationResult(false, null);
-
             try
             {
                 Validator.ValidateOrThrow(new KeyGesture(Key, ModifierKeys));
@@ -34,6 +31,11 @@ namespace WPFCamtasia.Controls
             catch (DangerousHotkeyException e)
             {
                 return new ValidationResult(false, e.Message);
+            }
+            catch (System.NotSupportedException)
+            {
+                // A letter or digit alone or with Shift types text and is no key gesture.
+                return new ValidationResult(false, null);
             }
 
             return HotkeysVM == null || HotkeysVM.IsHotkeyValid(Key, ModifierKeys, PropertyName)
