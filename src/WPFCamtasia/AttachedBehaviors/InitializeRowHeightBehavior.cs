@@ -31,7 +31,7 @@ namespace WPFCamtasia.AttachedBehaviors
 		}
 
 		public static readonly DependencyProperty InitializingValueProperty
-			= DependencyProperty.Register("InitializingValue", typeof(GridLength), typeof(InitializeRowHeightBehavior), new PropertyMetadata(null));
+			= DependencyProperty.Register("InitializingValue", typeof(GridLength), typeof(InitializeRowHeightBehavior), new PropertyMetadata(new GridLength(1, GridUnitType.Star)));
 
 		public GridLength InitializingValue
 		{
