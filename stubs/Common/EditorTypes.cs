@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 namespace CSEncodeLibInterop
 {
-    public partial class PreviewCLRWrapper { }
     public partial class ReceivedVideoFrameEventArgs : System.EventArgs { }
     public partial class VideoFrameEventArgs : System.EventArgs { }
 }
@@ -24,13 +23,7 @@ namespace WPFCommonFiles
 {
     public partial class ProjectLoadProgressEventArgs : EventArgs { }
     public partial class ProjectLoadErrorReactionEventArgs : EventArgs { }
-    public partial interface IResourceReader { }
     public partial class ZoomTabUpdateEventArgs : System.EventArgs { }
-}
-
-namespace WPFCommonFiles.CustomControls
-{
-    public partial class HeaderSeparatorComboBoxItemBase { }
 }
 
 namespace WPFCommonFiles.DataTypes
@@ -49,8 +42,6 @@ namespace WPFCommonFiles.DataTypes
 
     public enum ProjectDimensionType { Custom, Detect, HD, Original_Recording_Dimension, Standard, VisBoundary, Widescreen }
 
-    public partial class EditorConfig { }
-    public partial class RichText { }
     public enum FreezeType { ImmersiveCT }
     public enum EffectType { Blink, Bounce, ClickSoundsClassic, ClickSoundsNone, ClickSoundsRegular, Cursor, CursorBlue, CursorGreen, CursorYellow, DropIn, LeanBack, MouseTrail, Pan, Pivot, Rotate, Skew, Spotlight, Zoom }
     public enum CannedAnimationType { Attention, Emphasis, Entrance, EntranceD, EntranceMmm, EntranceP, Exit, Look, MotionP, None, SmartFocus }
@@ -58,13 +49,11 @@ namespace WPFCommonFiles.DataTypes
     public enum CaptionSyncState { NotSyncing, Syncing, Paused, Playing = Syncing, Stopped = NotSyncing }
     public partial class CaptionSyncStateChangedEventArgs : System.EventArgs { }
     public partial class TimelinePlayStateEventArgs : System.EventArgs { }
-    public partial class HotkeyManager { }
     public enum BehaviorCategory { All, Default, Generic, Text, User }
     public partial class ObjectId { }
     public partial class CaptionGlobalPropertiesChangedUIEventArgs : System.EventArgs { }
     public partial class ToolChangeEventArgs : System.EventArgs { }
     public partial class ForceLostFocusEventArgs : System.EventArgs { }
-    public partial class CanvasDimensionOption { }
     public enum LibraryMediaBinTabMode { Library, MediaBin }
     public enum AnimationTab { ZoomNPan, Animations }
     /// <summary>The tool panels. The k-prefixed names and ModeLibrary, CaptionsMode are the same panels named by
@@ -78,13 +67,11 @@ namespace WPFCommonFiles.DataTypes
     }
     public partial class FeatureUpdateEventArgs : System.EventArgs { }
     public partial interface ITranscodingService { }
-    public partial interface ITranscodingServiceFactory { }
     public partial class BinItemOfflineStatus { }
     /// <summary>kAudio is Audio, named by another version of the program.</summary>
     public enum BinItemTypes { Audio, Image, Video, kProject, kAudio = Audio }
     /// <summary>Standard is Normal, named by another version of the program.</summary>
     public enum CaptionMode { Normal, Simple, Disabled, Highlighting, Standard = Normal }
-    public partial class ADAComplianceStatus { }
     public enum CaptionADAWarningType { BackgroundColorWarning, BackgroundOpacityWarning, FontColorWarning, FontSizeWarning, FontTypeWarning, TextAlignmentWarning }
     public enum FontAlignment { Center, Justified, Left, Right }
     public partial class CaptionUIEventArgs : System.EventArgs { }
@@ -113,18 +100,11 @@ namespace WPFCommonFiles.DataTypes
     public partial class ProjectLoadRequestEventArgs : System.EventArgs { }
     public partial class ShowQuizPreviewWndEventArgs : System.EventArgs { }
     public partial class EditingDimensionsDlgArgs : System.EventArgs { }
-    public partial class ShareManager { }
     public enum MediaTypes { kTreatAsAudioVideo }
     public partial class UpdateVolumeEventArgs : System.EventArgs { }
     public partial class UpdateNarrationScriptEventArgs : System.EventArgs { }
     public partial class UpdateVolumeSliderEventArgs : System.EventArgs { }
-    public partial class CamtasiaKeyBinding { }
-    public partial class Hotkey { }
     public enum PowerPointSlideNotesImportType { }
-    public partial class EditorInteropManager { }
-    public partial class CalloutManager { }
-    public partial class TransitionManager { }
-    public partial class ToolViewModel { }
     public enum TrackerbirdEventTypes { DeactivateSplitTrackHotkey, Import, Tracker_Click_Sound_Classic, Tracker_Click_Sound_None, Tracker_Click_Sound_Regular, Tracker_Cursor_Blue, Tracker_Cursor_Green, Tracker_Cursor_Red, Tracker_Cursor_Yellow, Tracker_Mouse_Trail, Tracker_Spotlight }
 }
 
@@ -141,32 +121,10 @@ namespace WPFCommonFiles.Identity
 
 namespace WPFCommonFiles.Interfaces
 {
-    public partial interface IEnabledState { }
-    public partial interface ICaptionsGate { }
-    public partial interface IDragState { }
-    public partial interface IFeatureManager { }
-    public partial interface IPlayerProvider { }
     public partial interface IFocusReporter { }
-    public partial interface IProgramInfoInterop { }
-    public partial interface ISpeechToTextGate { }
-    public partial interface IHotkeyProvider { }
-    public partial interface IToolTipProvider { }
-    public partial interface IEditingDimensionsDlg { }
-    public partial interface IWelcomeWindowViewService { }
-    public partial interface IConnectionStrategy { }
-    public partial interface ITimelineContainer { }
     public partial interface IMainWindowCommandProvider { }
-    public partial interface IWelcomeWindowViewModel { }
-    public partial interface IIdentityGate { }
-    public partial interface IContextContainer { }
     public partial interface IPreviewManager { }
-    public partial interface IAssetLibraryGate { }
-    public partial interface ITimeline { }
-    public partial interface IProjectCompatibilityGate { }
     public partial interface IManagedConfigProvider { }
-    public partial interface IPropertiesState { }
-    public partial interface IVoiceNarrationGate { }
-    public partial interface ITrack { }
 }
 
 namespace WPFCommonFiles.ViewModel
@@ -175,7 +133,6 @@ namespace WPFCommonFiles.ViewModel
     {
         protected virtual void ShowHelp() { }
     }
-    public partial class MultiSelectRectangleManagerBase { }
     public abstract partial class CanvasDimensionViewModel : WPFCommonViewModel.ViewModel.ViewModelBase
     {
         public abstract System.Collections.ObjectModel.ObservableCollection<WPFCommonFiles.DataTypes.CanvasDimensionOption> GenerateCanvasDimensionOptions(bool isTimelineEmpty);
@@ -183,33 +140,11 @@ namespace WPFCommonFiles.ViewModel
         public abstract void ChangeColor(int r, int g, int b);
         public abstract bool GetCanvasMediaBounds(ref int width, ref int height);
     }
-    public partial class CalloutViewModel { }
     public abstract partial class RenamableViewModel : WPFCommonViewModel.ViewModel.ViewModelBase
     {
         public abstract void RequestRename(string newText);
         public abstract bool CanRename();
     }
-}
-
-namespace WPFPropertiesPanel.PropertiesPanelUI
-{
-    public partial class PropertiesPanel { }
-}
-
-namespace WPFPropertiesPanel.ViewModel
-{
-    public partial class PropertiesPanelViewModel { }
-}
-
-namespace WPFTimeline.ViewModel.TimelineViewModel
-{
-    public partial class TimelineViewModel { }
-}
-
-
-namespace WPFCommonFiles.Helpers
-{
-    public static partial class HotkeyHelper { }
 }
 
 namespace WPFCamtasia
@@ -220,115 +155,32 @@ namespace WPFCamtasia
 namespace WPFTimeline.TimelineUI
 {
     /// <summary>Stand-in for the host's timeline control.</summary>
-    public partial class Timeline { }
-}
-
-namespace CSEncodeLibInterop
-{
-    public static partial class ImageConversionHelper { }
-}
-
-namespace EditorInterop
-{
-    public partial class EncodeLibTranscodingServiceInterop { }
 }
 
 namespace ObsaDex.Win32
 {
-    public static partial class User32 { }
     public enum WindowLongIndex { GWL_EXSTYLE = -20 }
-    public partial struct RECT { }
-    public static partial class SetWindowPosInsertAfter { }
     [Flags]
     public enum SetWindowPosFlags { SWP_NOSIZE = 0x1, SWP_NOMOVE = 0x2, SWP_NOACTIVATE = 0x10, SWP_NOOWNERZORDER = 0x200, SWP_NOSENDCHANGING = 0x400 }
 }
 
-namespace WPFCommonFiles
-{
-    public partial class ProjectLoadCoordinator { }
-}
-
-namespace WPFCommonFiles.AttachedBehaviors
-{
-    public partial class ForceLostFocusBehavior { }
-    public partial class PopupStaysOpenOnClickBehavior { }
-}
-
 namespace WPFCommonFiles.DataTypes
 {
-    public static partial class CannedAnimationTypeHelper { }
     public enum EnabledStateElement { EditCaptionLock, Everything, RecordTabUI }
-    public static partial class RecorderHelper { }
     public enum FeatureName { Captions, CaptionsAdded, CaptionsEditing, RemarkableLibrary }
-    public partial class OpenProjectHelper { }
-    public static partial class EffectTypeHelper { }
-    public static partial class FontHelper { }
     public enum CaptionSelectionUpdateType { Normal, ControlMisfire }
-    public static partial class CaptionHelper { }
     public enum SpeechToTextOption { EntireTimeline, SelectedMedia }
     public enum BinItemUpdateType { Add, AssetMove, Remove, Rename, UpdateCopyToLibrary }
-    public static partial class ProductionHelper { }
     public enum TipsEnabled { All, Any, None }
     public enum ProgressUpdateType { kStart, kProgress, kStop }
-    public static partial class MessageBoxTypeHelper { }
     public enum ContextMenuType { kPlayerView, kMedia }
     public enum CalloutStyle { kNone }
     public enum SaveProjectStatus { kOK, kCancel, kFailed }
     public enum ReusableDialogButtonType { Accept, Cancel, OK, Reject }
-    public partial class DimensionInfo { }
 }
-
-namespace WPFCommonFiles.Dialogs
-{
-    public partial class MessageBoxContent { }
-    public partial class CommandDialog { }
-    public partial class SaveProjectTipDlg { }
-    public partial class IncompatibleFeaturesDlg { }
-    public partial class ProgressDialogContent { }
-    public partial class QuizPreview { }
-}
-
-namespace WPFCommonFiles.Helpers
-{
-    public static partial class DragHelper { }
-    public static partial class ScreenHelper { }
-    public static partial class DPIHelper { }
-    public partial class ProjectDimensionProvider { }
-    public partial class WebClientConnectionStrategy { }
-    public partial class VisualStateGlobalSettings { }
-    public partial class ValueRestorer { }
-    public partial class DisposableOverrideCursor { }
-}
-
-namespace WPFCommonFiles.ViewModel
-{
-    public partial class ProgressDialogViewModel { }
-}
-
-namespace WPFCommonViewModel.Command
-{
-    public partial class RelayCommand { }
-    public partial class AudibleRelayCommand { }
-}
-
 
 namespace WPFCommonFiles.DataTypes
 {
     public enum ProjectLoadingErrorReactionType { Cancel }
-}
-
-namespace WPFCommonFiles.ViewModel
-{
-    public partial class CommandOption { }
-}
-
-namespace WPFCommonFiles.Dialogs
-{
-    public partial class ReusableDialog { }
-}
-
-namespace WPFTimeline
-{
-    public static partial class Util { }
 }
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using SystemInterface.IO;
 
-
 namespace SharedManagedTypes.IOHelpers
 {
     public static partial class IOHelperExtensions

@@ -369,7 +369,6 @@ namespace WPFCommonFiles
         public string LocalizedPlaceholderMediaSubText { get; set; }
     }
 
-
     public partial class ReusableDialogWrapper : WPFCommonFiles.Interfaces.IReusableDialogWrapper
     {
         private readonly WPFCommonFiles.Interfaces.IUrlLauncherGate _urlLauncherGate;

@@ -74,7 +74,6 @@ namespace WPFCommonFiles.Signing
     }
 }
 
-
 namespace WPFCommonFiles.Events
 {
     public partial class CloseMainWindowEvent : PubSubEvent { }

@@ -4,7 +4,6 @@ using System;
 using System.Windows.Threading;
 using NLog;
 
-
 namespace WPFSharedFiles.Logging
 {
     public partial interface IErrorLogger
