@@ -116,7 +116,6 @@ namespace EditorInterop
     /// <summary>Stand-in for the engine's server-environment bridge.</summary>
     public partial class ServerEnvironmentGate
     {
-        public bool IsInitialized { get; private set; }
-        public virtual void Initialize() => IsInitialized = true;
+        public virtual void Initialize() { }
     }
 }

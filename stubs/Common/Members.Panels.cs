@@ -283,22 +283,19 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         public EditorConfig Config { get; set; }
         public TransitionManager TransitionManager { get; set; }
         private readonly Lazy<IHotkeyProvider> _hotkeyProvider;
-        private readonly Lazy<IToolTipProvider> _toolTipProvider;
         private readonly Lazy<IMediaProvider> _mediaProvider;
 
-        /// <summary>The providers are the container's, taken when first read: the hotkey and tooltip
-        /// providers are registered after this view model is built.</summary>
-        public TimelineViewModel(Lazy<IHotkeyProvider> hotkeyProvider, Lazy<IToolTipProvider> toolTipProvider, Lazy<IMediaProvider> mediaProvider)
+        /// <summary>The providers are the container's, taken when first read: the hotkey provider is
+        /// registered after this view model is built.</summary>
+        public TimelineViewModel(Lazy<IHotkeyProvider> hotkeyProvider, Lazy<IMediaProvider> mediaProvider)
         {
             _hotkeyProvider = hotkeyProvider;
-            _toolTipProvider = toolTipProvider;
             _mediaProvider = mediaProvider;
             new System.Windows.Threading.DispatcherTimer(TimeSpan.FromMilliseconds(100), System.Windows.Threading.DispatcherPriority.Background,
                 (sender, e) => RefreshPlayhead(), System.Windows.Threading.Dispatcher.CurrentDispatcher);
         }
 
         public IHotkeyProvider HotkeyProvider => _hotkeyProvider.Value;
-        public IToolTipProvider ToolTipProvider => _toolTipProvider.Value;
         public IMediaProvider MediaProvider => _mediaProvider.Value;
         public IEffectManager EffectManager { get; set; }
         public IQuizManager QuizManager { get; set; }

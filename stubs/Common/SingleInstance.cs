@@ -194,19 +194,15 @@ namespace WPFCommonFiles.AgenticWorkflow
             _errorLogger = errorLogger ?? throw new ArgumentNullException(nameof(errorLogger));
         }
 
-        public bool IsListening { get; private set; }
-
         public void StartListening()
         {
             try
             {
                 var pipe = _pipeFactory.CreateNamedPipeServerStream(_mutexNameProvider.GetMutexName() + AgenticWorkflowSubsequentInstance.PipeSuffix);
                 pipe.BeginWaitForConnection(AnswerRequest, pipe);
-                IsListening = true;
             }
             catch (Exception e)
             {
-                IsListening = false;
                 _errorLogger.LogException(e);
             }
         }
@@ -226,7 +222,6 @@ namespace WPFCommonFiles.AgenticWorkflow
             }
             catch (ObjectDisposedException)
             {
-                IsListening = false;
                 return;
             }
             catch (IOException e)

@@ -50,22 +50,9 @@ using WPFCommonFiles.Zip;
 
 namespace EditorInterop
 {
-    /// <summary>The engine instance the factory builds; it keeps what it was built with.</summary>
+    /// <summary>The engine instance the factory builds; the engine is the host's.</summary>
     public partial class EditorMaster
     {
-        public EditorMaster(FeatureSwitchStatusRetriever featureSwitchStatusRetriever, ServerEnvironmentGate serverEnvironmentRetriever,
-            NativeErrorLogger nativeErrorLogger, ResourceStringProvider resourcesProvider)
-        {
-            FeatureSwitchStatusRetriever = featureSwitchStatusRetriever;
-            ServerEnvironmentRetriever = serverEnvironmentRetriever;
-            NativeErrorLogger = nativeErrorLogger;
-            ResourcesProvider = resourcesProvider;
-        }
-
-        public FeatureSwitchStatusRetriever FeatureSwitchStatusRetriever { get; }
-        public ServerEnvironmentGate ServerEnvironmentRetriever { get; }
-        public NativeErrorLogger NativeErrorLogger { get; }
-        public ResourceStringProvider ResourcesProvider { get; }
     }
 
     public partial interface IEditorMasterFactory
@@ -73,24 +60,16 @@ namespace EditorInterop
         EditorMaster CreateEditorMaster();
     }
 
+    /// <summary>Builds the engine over the feature switches, server environment, error log and
+    /// resources it is handed, which the host's engine reads.</summary>
     public partial class EditorMasterFactory : IEditorMasterFactory
     {
-        private readonly FeatureSwitchStatusRetriever _featureSwitchStatusRetriever;
-        private readonly ServerEnvironmentGate _serverEnvironmentRetriever;
-        private readonly NativeErrorLogger _nativeErrorLogger;
-        private readonly ResourceStringProvider _resourcesProvider;
-
         public EditorMasterFactory(FeatureSwitchStatusRetriever featureSwitchStatusRetriever, ServerEnvironmentGate serverEnvironmentRetriever,
             NativeErrorLogger nativeErrorLogger, ResourceStringProvider resourcesProvider)
         {
-            _featureSwitchStatusRetriever = featureSwitchStatusRetriever;
-            _serverEnvironmentRetriever = serverEnvironmentRetriever;
-            _nativeErrorLogger = nativeErrorLogger;
-            _resourcesProvider = resourcesProvider;
         }
 
-        public EditorMaster CreateEditorMaster()
-            => new EditorMaster(_featureSwitchStatusRetriever, _serverEnvironmentRetriever, _nativeErrorLogger, _resourcesProvider);
+        public EditorMaster CreateEditorMaster() => new EditorMaster();
     }
 
     public partial class ServerEnvironmentGate
@@ -217,13 +196,7 @@ namespace WPFCommonFiles.DataTypes
             AttachProject();
         }
 
-        public bool IsInitialized { get; private set; }
-
-        public bool Initialize()
-        {
-            IsInitialized = _editorMaster != null;
-            return IsInitialized;
-        }
+        public bool Initialize() => _editorMaster != null;
 
         public void StopTextEditing() { }
 
@@ -235,7 +208,6 @@ namespace WPFCommonFiles.DataTypes
         private readonly List<string> _recentRecordings = new List<string>();
         private bool _isFirstRun = true;
 
-        public IntPtr EditorWnd { get; private set; }
 
         public void AddProjectMetaData(string key, string value) => _projectMetaData[key] = value;
         public void AnimationDragFinished(bool dropped) { }
@@ -322,7 +294,7 @@ namespace WPFCommonFiles.DataTypes
         public event EventHandler<ProjectFileNameChangedEventArgs> ProjectFileNameChanged;
         public string ReadProjectMetaData(string key) => _projectMetaData.TryGetValue(key, out var value) ? value : null;
         public void SetCropEnabled(bool enabled) { }
-        public void SetEditorWnd(IntPtr editorHwnd) => EditorWnd = editorHwnd;
+        public void SetEditorWnd(IntPtr editorHwnd) { }
         public void SetNativeConfigIntValue(NativeConfigType configType, int value) => _intValues[configType] = value;
         public void SetNativeConfigStringValue(NativeConfigType configType, string value) => _stringValues[configType] = value;
         public void SetPanEnabled(bool enabled) { }

@@ -121,8 +121,7 @@ namespace WPFCommonFiles.Web
 
     public partial class ReveneraEventCollector
     {
-        public bool IsInitialized { get; private set; }
-        public void Initialize() => IsInitialized = true;
+        public void Initialize() { }
     }
 }
 
@@ -323,11 +322,10 @@ namespace WPFCommonFiles.FloatingPoint
         void DisableZeroDivideException();
     }
 
-    /// <summary>Managed code does not raise floating-point exceptions; the setting is only kept.</summary>
+    /// <summary>Managed code does not raise floating-point exceptions.</summary>
     public partial class FloatingPointExceptionControl
     {
-        public bool ZeroDivideExceptionDisabled { get; private set; }
-        public void DisableZeroDivideException() => ZeroDivideExceptionDisabled = true;
+        public void DisableZeroDivideException() { }
     }
 }
 
@@ -342,15 +340,13 @@ namespace WPFCommonFiles
     public partial class TransitionAddOnLoader
     {
         public List<Transition> AddOns { get; } = new List<Transition>();
-        public bool IsLoaded { get; private set; }
-        public void Load() => IsLoaded = true;
+        public void Load() { }
     }
 
     public partial class EffectAddOnLoader
     {
         public List<AddOnEffect> AddOns { get; } = new List<AddOnEffect>();
-        public bool IsLoaded { get; private set; }
-        public void Load() => IsLoaded = true;
+        public void Load() { }
     }
 
     public partial class DateTimeWrap : IDateTime
@@ -485,10 +481,7 @@ namespace WPFCamtasia.MessageHook
     {
         public HorizontalScrollHook(IEventManager eventManager)
         {
-            EventManager = eventManager ?? throw new ArgumentNullException(nameof(eventManager));
         }
-
-        public IEventManager EventManager { get; }
     }
 }
 
@@ -592,8 +585,7 @@ namespace WPFCamtasia.ToolPanel.Annotations
 {
     public partial class AnnotationManagerViewModel : IAnnotationManager, WPFCommonFiles.Favorites.IFavoriteItemsFinder
     {
-        public bool IsInitialized { get; private set; }
-        public void Initialize() => IsInitialized = true;
+        public void Initialize() { }
     }
 }
 
@@ -718,17 +710,14 @@ namespace WPFCommonFiles.CamtasiaHome
         void MinimizeHome();
     }
 
-    public enum HomeWindowState { Closed, Displayed, Hidden, Minimized }
 
-    /// <summary>The home window is the library's; its state is kept here.</summary>
+    /// <summary>The home window is the library's; nothing is shown here.</summary>
     public partial class CamtasiaHomeWindowOperator
     {
-        public HomeWindowState State { get; private set; }
-
-        public void DisplayHome() => State = HomeWindowState.Displayed;
-        public void HideHome() => State = HomeWindowState.Hidden;
-        public void CloseHome() => State = HomeWindowState.Closed;
-        public void MinimizeHome() => State = HomeWindowState.Minimized;
+        public void DisplayHome() { }
+        public void HideHome() { }
+        public void CloseHome() { }
+        public void MinimizeHome() { }
     }
 }
 
@@ -865,19 +854,6 @@ namespace WPFCommonFiles.CommandLine
     {
         Task HandleArgsAsync(object commandLineArgs);
     }
-
-    /// <summary>The command line is handled by the program once the editor window exists;
-    /// this keeps the last one it was handed.</summary>
-    public partial class CommandLineArgHandler : IEditorCommandLineArgHandler
-    {
-        public object LastCommandLineArgs { get; private set; }
-
-        public Task HandleArgsAsync(object commandLineArgs)
-        {
-            LastCommandLineArgs = commandLineArgs;
-            return Task.CompletedTask;
-        }
-    }
 }
 
 namespace WPFCommonFiles.Identity
@@ -964,9 +940,8 @@ namespace WPFCamtasia.Presets
         }
 
         public string ToolKind { get; }
-        public bool Generated { get; private set; }
 
-        public void GenerateDefault() => Generated = true;
+        public void GenerateDefault() { }
     }
 }
 
@@ -1002,8 +977,7 @@ namespace WPFCommonFiles.NLog
     /// needed here, so registering only records that it ran.</summary>
     public static partial class UpgradeWorkaroundsResolver
     {
-        public static bool IsRegistered { get; private set; }
-        public static void Register() => IsRegistered = true;
+        public static void Register() { }
     }
 }
 

@@ -416,11 +416,6 @@ namespace WPFCommonFiles.ColorPickers
     public partial class ColorPickerModifier : WPFCommonFiles.ColorPickers.IColorPickerModifier { }
 }
 
-namespace WPFCommonFiles.CommandLine
-{
-    public partial class CommandLineArgHandler : WPFCommonFiles.CommandLine.ICommandLineArgHandler { }
-}
-
 namespace WPFCommonFiles.CursorPath
 {
     public partial class CursorPathEditCoordinator : WPFCommonFiles.CursorPath.ICursorPathEditCoordinator { }

@@ -53,7 +53,7 @@ namespace Editor.Tests
         [Fact]
         public void The_behaviors_panel_lists_only_the_chosen_category()
         {
-            var behaviors = new BehaviorManager(new TimelineViewModel(null, null, null), Mock.Of<IEditorInterop>(), new EditorConfig(null));
+            var behaviors = new BehaviorManager(new TimelineViewModel(null, null), Mock.Of<IEditorInterop>(), new EditorConfig(null));
 
             behaviors.CurrentBehaviorCategoryItem = behaviors.AvailableCategories.First(c => c.Category == BehaviorCategory.Generic);
             Assert.All(behaviors.BehaviorDisplayCollection, b => Assert.Equal(BehaviorCategory.Generic, b.Category));
@@ -66,7 +66,7 @@ namespace Editor.Tests
         [Fact]
         public void The_animations_menu_has_a_divider_after_its_first_entry_and_the_panel_none()
         {
-            var timeline = new TimelineViewModel(new System.Lazy<IHotkeyProvider>(() => Mock.Of<IHotkeyProvider>(h => h.HotkeyAddAnimation == new Hotkey("Control+Alt+A"))), null, null);
+            var timeline = new TimelineViewModel(new System.Lazy<IHotkeyProvider>(() => Mock.Of<IHotkeyProvider>(h => h.HotkeyAddAnimation == new Hotkey("Control+Alt+A"))), null);
             var animations = new ToolPanelAnimationsManager(timeline, Mock.Of<IEditorInterop>());
 
             Assert.True(animations.MenuAnimations[1].IsSeparator);

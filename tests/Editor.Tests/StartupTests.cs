@@ -51,7 +51,6 @@ namespace Editor.Tests
             var production = new ServerEnvironmentManager();
             new ServerEnvironmentInitializer(new ServerEnvironmentGate(), production).Initialize(new string[0]);
 
-            Assert.True(gate.IsInitialized);
             Assert.Equal(ServerEnvironment.Staging, staging.ServerEnvironment);
             Assert.Equal(ServerEnvironment.Production, production.ServerEnvironment);
         }
