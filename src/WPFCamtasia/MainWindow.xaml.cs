@@ -434,6 +434,8 @@ namespace WPFCamtasia
 
             InputManager.Current.PreProcessInput -= OnPreProcessInput;
 
+            // The height the timeline row has now, in pixels, is the one the next start restores.
+            ViewModel.TimelineHeight = new GridLength(TimelineRow.ActualHeight);
             ViewModel.CleanUp();
         }
 

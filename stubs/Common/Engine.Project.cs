@@ -1,5 +1,6 @@
 // Stand-in for the editing engine's project, canvas and playback: the project is a small JSON file
-// of its media, captions, canvas size and metadata; the recent lists are kept in the editor's folder.
+// of its media, captions, canvas size and metadata; the recent lists and the engine's settings are
+// kept in the editor's folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,7 +22,8 @@ namespace WPFCommonFiles.DataTypes
 {
     public partial class EditorInteropManager
     {
-        private const string ProjectFilter = "Project (*.proj)|*.proj", ZipFilter = "Zipped project (*.zip)|*.zip";
+        internal const string ProjectFilter = "Project (*.proj)|*.proj";
+        private const string ZipFilter = "Zipped project (*.zip)|*.zip";
         private const int MaxRecent = 10;
         private static readonly double[] ZoomSteps = { 0.25, 0.5, 0.75, 1, 2, 3 };
 
@@ -45,6 +47,26 @@ namespace WPFCommonFiles.DataTypes
         private bool _fitCanvas;
 
         private static TimelineStandIn Timeline => TimelineStandIn.Instance;
+
+        /// <summary>The engine's settings, kept in EngineSettings.json in the editor's folder so that
+        /// the next start reads them back; a missing or unreadable file gives a new install's.</summary>
+        internal class NativeSettings
+        {
+            private const string FileName = "EngineSettings.json";
+
+            public Dictionary<NativeConfigType, int> IntValues = new Dictionary<NativeConfigType, int>();
+            public Dictionary<NativeConfigType, string> StringValues = new Dictionary<NativeConfigType, string>();
+            public Dictionary<NativeConfigType, bool> BoolValues = new Dictionary<NativeConfigType, bool>();
+
+            public static NativeSettings Read() => EngineFolders.ReadJson<NativeSettings>(FileName);
+
+            /// <summary>Sets one value and writes the settings at once.</summary>
+            public void Write<T>(Dictionary<NativeConfigType, T> values, NativeConfigType configType, T value)
+            {
+                values[configType] = value;
+                EngineFolders.WriteJson(FileName, this);
+            }
+        }
 
         /// <summary>The recent lists are read from the editor's folder; media and captions handed to
         /// the engine's gates are changes to the project.</summary>

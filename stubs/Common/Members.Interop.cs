@@ -246,16 +246,15 @@ namespace WPFCommonFiles.DataTypes
     using WPFCommonFiles.Interfaces;
 
     /// <summary>Stand-in for the engine's manager before the main window exists: native settings
-    /// are kept here; the gates are the engine's and there is none here.</summary>
+    /// are kept in the editor's folder; the gates are the engine's and there is none here.</summary>
     public partial class EditorInteropManager
     {
-        private readonly Dictionary<NativeConfigType, bool> _boolValues = new Dictionary<NativeConfigType, bool>();
         private readonly List<string> _recentProjects = new List<string>();
 
         public bool GetNativeConfigBoolValue(NativeConfigType configType)
-            => _boolValues.TryGetValue(configType, out var value) && value;
+            => _nativeSettings.BoolValues.TryGetValue(configType, out var value) && value;
 
-        public void SetNativeConfigBoolValue(NativeConfigType configType, bool value) => _boolValues[configType] = value;
+        public void SetNativeConfigBoolValue(NativeConfigType configType, bool value) => _nativeSettings.Write(_nativeSettings.BoolValues, configType, value);
 
         public List<string> GetRecentProjects() => new List<string>(_recentProjects);
 

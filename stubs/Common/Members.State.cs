@@ -37,9 +37,11 @@ namespace WPFCommonFiles.DataTypes
 {
     using WPFCommonFiles.Interfaces;
 
-    /// <summary>The user's editor settings, grouped by area.</summary>
+    /// <summary>The user's editor settings, grouped by area, kept in Settings.json in the editor's
+    /// folder: read at the first use, written by Save.</summary>
     public partial class EditorConfig : IEditorConfig
     {
+        private const string FileName = "Settings.json";
         private readonly IProgramInfoInterop _programInfo;
 
         public EditorConfig(IProgramInfoInterop programInfo = null)
@@ -48,19 +50,22 @@ namespace WPFCommonFiles.DataTypes
         }
 
         // Every EditorConfig reads and writes the one store of the user's settings.
-        private static readonly GeneralConfig SharedGeneralConfig = new GeneralConfig();
-        private static readonly WindowPositionConfig SharedWindowPositionConfig = new WindowPositionConfig();
-        private static readonly BehaviorsConfig SharedBehaviorsConfig = new BehaviorsConfig();
-        private static readonly ImproveSpeechConfig SharedImproveSpeechConfig = new ImproveSpeechConfig();
+        private static readonly Sections Shared = EngineFolders.ReadJson<Sections>(FileName);
 
-        public GeneralConfig GeneralConfig => SharedGeneralConfig;
-        public WindowPositionConfig WindowPositionConfig => SharedWindowPositionConfig;
-        public BehaviorsConfig BehaviorsConfig => SharedBehaviorsConfig;
-        public ImproveSpeechConfig ImproveSpeechConfig => SharedImproveSpeechConfig;
+        public GeneralConfig GeneralConfig => Shared.GeneralConfig;
+        public WindowPositionConfig WindowPositionConfig => Shared.WindowPositionConfig;
+        public BehaviorsConfig BehaviorsConfig => Shared.BehaviorsConfig;
+        public ImproveSpeechConfig ImproveSpeechConfig => Shared.ImproveSpeechConfig;
 
-        /// <summary>The settings are kept in memory for the process; writing them to disk is the library's.</summary>
-        public void Save()
+        public void Save() => EngineFolders.WriteJson(FileName, Shared);
+
+        /// <summary>What the settings file holds: one object per area.</summary>
+        internal class Sections
         {
+            public GeneralConfig GeneralConfig = new GeneralConfig();
+            public WindowPositionConfig WindowPositionConfig = new WindowPositionConfig();
+            public BehaviorsConfig BehaviorsConfig = new BehaviorsConfig();
+            public ImproveSpeechConfig ImproveSpeechConfig = new ImproveSpeechConfig();
         }
     }
 

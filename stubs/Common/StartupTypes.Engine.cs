@@ -200,10 +200,9 @@ namespace WPFCommonFiles.DataTypes
 
         public void StopTextEditing() { }
 
-        // The engine's settings, project data and recent files, kept here; everything else the
-        // engine does is the host's and does nothing.
-        private readonly Dictionary<NativeConfigType, int> _intValues = new Dictionary<NativeConfigType, int>();
-        private readonly Dictionary<NativeConfigType, string> _stringValues = new Dictionary<NativeConfigType, string>();
+        // The engine's settings (in the editor's folder), project data and recent files, kept here;
+        // everything else the engine does is the host's and does nothing.
+        private readonly NativeSettings _nativeSettings = NativeSettings.Read();
         private readonly Dictionary<string, string> _projectMetaData = new Dictionary<string, string>();
         private readonly List<string> _recentRecordings = new List<string>();
         private bool _isFirstRun = true;
@@ -250,8 +249,8 @@ namespace WPFCommonFiles.DataTypes
         public IVoiceNarrationGate GetNarrationGate() => VoiceNarrationGateStandIn.Instance;
         public int GetNativeConfigDefaultIntValue(NativeConfigType configType) => default;
         public string GetNativeConfigDefaultStringValue(NativeConfigType configType) => default;
-        public int GetNativeConfigIntValue(NativeConfigType configType) => _intValues.TryGetValue(configType, out var value) ? value : GetNativeConfigDefaultIntValue(configType);
-        public string GetNativeConfigStringValue(NativeConfigType configType) => _stringValues.TryGetValue(configType, out var value) ? value : GetNativeConfigDefaultStringValue(configType);
+        public int GetNativeConfigIntValue(NativeConfigType configType) => _nativeSettings.IntValues.TryGetValue(configType, out var value) ? value : GetNativeConfigDefaultIntValue(configType);
+        public string GetNativeConfigStringValue(NativeConfigType configType) => _nativeSettings.StringValues.TryGetValue(configType, out var value) ? value : GetNativeConfigDefaultStringValue(configType);
         public IProjectCompatibilityGate GetProjectCompatibilityGate() => ProjectCompatibilityGateStandIn.Instance;
         public IProjectGate GetProjectGate() => ProjectGateStandIn.Instance;
         public ISpeechToTextGate GetSpeechToTextGate() => SpeechToTextGateStandIn.Instance;
@@ -295,8 +294,8 @@ namespace WPFCommonFiles.DataTypes
         public string ReadProjectMetaData(string key) => _projectMetaData.TryGetValue(key, out var value) ? value : null;
         public void SetCropEnabled(bool enabled) { }
         public void SetEditorWnd(IntPtr editorHwnd) { }
-        public void SetNativeConfigIntValue(NativeConfigType configType, int value) => _intValues[configType] = value;
-        public void SetNativeConfigStringValue(NativeConfigType configType, string value) => _stringValues[configType] = value;
+        public void SetNativeConfigIntValue(NativeConfigType configType, int value) => _nativeSettings.Write(_nativeSettings.IntValues, configType, value);
+        public void SetNativeConfigStringValue(NativeConfigType configType, string value) => _nativeSettings.Write(_nativeSettings.StringValues, configType, value);
         public void SetPanEnabled(bool enabled) { }
         public void SetPreviewColors(InteropDependencies.Preview.PreviewColors previewColors) { }
         public void SetZoomScaleValue(int zoomScale, bool isDragging) { }

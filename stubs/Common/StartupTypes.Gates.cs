@@ -78,13 +78,41 @@ namespace WPFCommonFiles.DataTypes
     internal static class EngineFolders
     {
         /// <summary>A folder of the editor's own under local app data, created on first use; a name
-        /// ending in "Path" is a file path there and is not created.</summary>
+        /// ending in "Path" or with an extension is a file path there and is not created.</summary>
         public static string Get(string name)
         {
             var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Editor", name);
-            if (!name.EndsWith("Path"))
+            if (!name.EndsWith("Path") && !Path.HasExtension(name))
                 Directory.CreateDirectory(path);
             return path;
+        }
+
+        /// <summary>What a JSON file of the editor's folder holds; a new T when the file is missing or unreadable.</summary>
+        public static T ReadJson<T>(string name) where T : new()
+        {
+            try
+            {
+                var file = Get(name);
+                return File.Exists(file) ? Newtonsoft.Json.JsonConvert.DeserializeObject<T>(File.ReadAllText(file)) ?? new T() : new T();
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is Newtonsoft.Json.JsonException)
+            {
+                return new T();
+            }
+        }
+
+        /// <summary>Writes a JSON file of the editor's folder; one that can't be written keeps the value for this session only.</summary>
+        public static void WriteJson(string name, object value)
+        {
+            try
+            {
+                var file = Get(name);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, Newtonsoft.Json.JsonConvert.SerializeObject(value, Newtonsoft.Json.Formatting.Indented));
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+            }
         }
     }
 

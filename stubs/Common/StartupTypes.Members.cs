@@ -711,13 +711,53 @@ namespace WPFCommonFiles.CamtasiaHome
     }
 
 
-    /// <summary>The home window is the library's; nothing is shown here.</summary>
+    /// <summary>The home window is the library's; this stand-in shows a plain window whose buttons
+    /// publish what the start-up waits for: a new project, a project or template file picked in a
+    /// file dialog, or the recorder. Hide, close and minimize act on that window.</summary>
     public partial class CamtasiaHomeWindowOperator
     {
-        public void DisplayHome() { }
-        public void HideHome() { }
-        public void CloseHome() { }
-        public void MinimizeHome() { }
+        private readonly Prism.Events.IEventAggregator _eventAggregator;
+        private Window _window;
+
+        public CamtasiaHomeWindowOperator(Prism.Events.IEventAggregator eventAggregator)
+        {
+            _eventAggregator = eventAggregator ?? throw new ArgumentNullException(nameof(eventAggregator));
+        }
+
+        public void DisplayHome()
+        {
+            var buttons = new StackPanel { Margin = new Thickness(24) };
+            buttons.Children.Add(HomeButton("New project", () => _eventAggregator.GetEvent<WPFCommonFiles.Project.StartNewProjectFromHomeWindowEvent>().Publish()));
+            buttons.Children.Add(HomeButton("Open project...", () => PublishPickedFile<WPFCommonFiles.Project.OpenProjectFromHomeWindowEvent>("Open a project")));
+            buttons.Children.Add(HomeButton("Open template...", () => PublishPickedFile<OpenTemplateFromHomeWindowEvent>("Open a template")));
+            buttons.Children.Add(HomeButton("New recording", () => _eventAggregator.GetEvent<WPFCommonFiles.Recorder.OpenRecorderFromHomeWindowEvent>().Publish()));
+            _window = new Window { Title = "Home", Content = buttons, SizeToContent = SizeToContent.WidthAndHeight, WindowStartupLocation = WindowStartupLocation.CenterScreen };
+            _window.Show();
+        }
+
+        public void HideHome() => _window?.Hide();
+        public void CloseHome() => _window?.Close();
+
+        public void MinimizeHome()
+        {
+            if (_window != null)
+                _window.WindowState = WindowState.Minimized;
+        }
+
+        /// <summary>Publishes the project file the user picks; nothing when the dialog is cancelled.</summary>
+        private void PublishPickedFile<TEvent>(string title) where TEvent : Prism.Events.PubSubEvent<string>, new()
+        {
+            var dialog = new Microsoft.Win32.OpenFileDialog { Title = title, Filter = EditorInteropManager.ProjectFilter };
+            if (dialog.ShowDialog(_window) == true)
+                _eventAggregator.GetEvent<TEvent>().Publish(dialog.FileName);
+        }
+
+        private static Button HomeButton(string text, Action click)
+        {
+            var button = new Button { Content = text, MinWidth = 200, Margin = new Thickness(0, 4, 0, 4) };
+            button.Click += (sender, e) => click();
+            return button;
+        }
     }
 }
 

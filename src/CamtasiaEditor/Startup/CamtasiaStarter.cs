@@ -45,7 +45,7 @@ namespace CamtasiaEditor.Startup
 	/// an action, or goes straight to the editor behind a splash screen. All members are used from
 	/// the UI thread.
 	/// </summary>
-	public class CamtasiaStarter
+	public class CamtasiaStarter : ICommandLineExecutor
 	{
 		private readonly StartupInitializationRunner _startupInitializationRunner;
 		private readonly IEditorConfig _editorConfig;
@@ -136,7 +136,7 @@ namespace CamtasiaEditor.Startup
 			
 			// Begins listening for later launches only after initialization, so anything those
 			// launches forward arrives once the services that handle it exist.
-			_firstInstance.SetCommandExecutor((ICommandLineExecutor)_mainWindowResolver.ResolveMainWindowViewModel());
+			_firstInstance.SetCommandExecutor(this);
 			_firstInstance.ListenForOtherInstances();
 			_agenticWorkflowFirstInstance.StartListening();
 
@@ -172,6 +172,21 @@ namespace CamtasiaEditor.Startup
 			else
 			{
 				await LaunchEditorAsync();
+			}
+		}
+
+		/// <summary>
+		/// A later launch's command line until the main window's view model is initialized: while
+		/// the home window is shown it starts the editor the way the home window's own start does;
+		/// during the editor's launch its file joins the start-up's own arguments.
+		/// </summary>
+		public void ExecuteCommands(CommandLineParser commands)
+		{
+			var args = new StartEditorWithCommandLineEventArgs { CommandLineArgs = new CommandLineArgs { FileName = commands.m_strFileName } };
+			_eventAggregator.GetEvent<StartEditorWithCommandLineArgsFromHomeWindowEvent>().Publish(args);
+			if (!args.Handled && !string.IsNullOrEmpty(commands.m_strFileName))
+			{
+				_commandLineArgs.FileName = commands.m_strFileName;
 			}
 		}
 
@@ -243,6 +258,7 @@ namespace CamtasiaEditor.Startup
 
             _editorInterop.ChangeFirstRunStatus();
             _mainWindowResolver.ResolveMainWindowViewModel().Initialize();
+            _firstInstance.SetCommandExecutor((ICommandLineExecutor)_mainWindowResolver.ResolveMainWindowViewModel());
 
             IMainWindow mainWindow = _mainWindowResolver.ResolveMainWindow();
             var horizontalScrollHook = new HorizontalScrollHook(_eventManager);
