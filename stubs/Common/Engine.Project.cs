@@ -7,6 +7,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using Newtonsoft.Json;
+using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
 
 namespace WPFCommonFiles.Interfaces
@@ -35,6 +36,8 @@ namespace WPFCommonFiles.DataTypes
             public int Width = 1920, Height = 1080, Red, Green, Blue;
             public long Length;
             public Dictionary<string, string> MetaData = new Dictionary<string, string>();
+            public List<TimelineStandIn.SavedMedia> Timeline = new List<TimelineStandIn.SavedMedia>();
+            public List<long> Markers = new List<long>(), Quizzes = new List<long>(), Animations = new List<long>();
         }
 
         private string _projectPath;
@@ -76,6 +79,8 @@ namespace WPFCommonFiles.DataTypes
             _recentRecordings.AddRange(ReadList("RecentRecordingsPath"));
             MediaBinGateStandIn.Instance.UpdateBinItem += (sender, e) => ProjectChanged();
             CaptionsGateStandIn.Instance.Changed += (sender, e) => ProjectChanged();
+            Timeline.Changed += (sender, e) => ProjectChanged();
+            AssetLibraryGateStandIn.Instance.CopyAssets = () => GetNativeConfigBoolValue(NativeConfigType.CopyAssetsToLibrary);
             CaptionsGateStandIn.Instance.DefaultDurationMilliseconds = () => GetNativeConfigIntValue(NativeConfigType.CaptionsDuration);
         }
 
@@ -122,6 +127,7 @@ namespace WPFCommonFiles.DataTypes
                 project = JsonConvert.DeserializeObject<ProjectFile>(File.ReadAllText(fileName)) ?? throw new InvalidDataException("The file is empty.");
                 var folder = Path.GetDirectoryName(Path.GetFullPath(fileName));
                 media = project.Media.Select(path => Path.GetFullPath(Path.Combine(folder, path))).ToArray();
+                project.Timeline.ForEach(clip => clip.Path = Path.GetFullPath(Path.Combine(folder, clip.Path)));
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is JsonException || e is ArgumentException || e is NotSupportedException)
             {
@@ -227,8 +233,16 @@ namespace WPFCommonFiles.DataTypes
 
         public void ExtractToDirectory(string source, string destination) => ZipFile.ExtractToDirectory(source, destination);
 
-        /// <summary>A project or zipped project dropped on the editor is opened as if asked for.</summary>
-        public void DropProjectOrZipFromExplorer(string filePath) => ProjectGateStandIn.Instance.RequestLoad(filePath);
+        /// <summary>A project or zipped project dropped on the editor is opened as if asked for; a
+        /// library archive is imported into the library.</summary>
+        public void DropProjectOrZipFromExplorer(string filePath)
+        {
+            if (filePath.IsValidLibzipExtension())
+                AssetLibraryGateStandIn.Instance.ImportAssetsFromLibzip(filePath);
+            else
+                ProjectGateStandIn.Instance.RequestLoad(filePath);
+            ExplorerDropped?.Invoke(this, EventArgs.Empty);
+        }
 
         public List<string> GetRecentRecordings() => new List<string>(_recentRecordings);
 
@@ -316,6 +330,7 @@ namespace WPFCommonFiles.DataTypes
                 CaptionsGateStandIn.Instance.Load(project.Captions);
                 var dimensions = EditingDimensionsDlgStandIn.Instance;
                 (dimensions.Width, dimensions.Height, dimensions.Red, dimensions.Green, dimensions.Blue) = (project.Width, project.Height, project.Red, project.Green, project.Blue);
+                Timeline.Load(project.Timeline, project.Markers, project.Quizzes, project.Animations);
                 Timeline.Length = project.Length;
                 Timeline.Seek(0);
                 _projectMetaData.Clear();
@@ -347,7 +362,9 @@ namespace WPFCommonFiles.DataTypes
                 Captions = CaptionsGateStandIn.Instance.Save(),
                 Width = dimensions.Width, Height = dimensions.Height, Red = dimensions.Red, Green = dimensions.Green, Blue = dimensions.Blue,
                 Length = Timeline.Length,
-                MetaData = new Dictionary<string, string>(_projectMetaData)
+                MetaData = new Dictionary<string, string>(_projectMetaData),
+                Timeline = Timeline.SaveMedia(mediaPath),
+                Markers = Timeline.Markers.ToList(), Quizzes = Timeline.Quizzes.ToList(), Animations = Timeline.Animations.ToList()
             };
         }
 

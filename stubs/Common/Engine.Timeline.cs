@@ -1,17 +1,27 @@
-// Stand-in for the editing engine's timeline: the playhead and the length in frames, and playback,
-// which moves the playhead with the clock as the engine's renderer would and tells when it stops.
+// Stand-in for the editing engine's timeline: the playhead and the length in frames, playback,
+// which moves the playhead with the clock as the engine's renderer would and tells when it stops,
+// and the media on its track with their selection and effects, its markers, quizzes and animations.
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Threading;
+using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
+using WPFTimeline.Interfaces;
 
 namespace WPFCommonFiles.DataTypes
 {
-    /// <summary>The engine's Timeline: the playhead, the length (what a project kept or a recording
-    /// reached, and at least to the end of the captions) and playback, thirty frames to the second.</summary>
+    /// <summary>The engine's Timeline: the playhead, the length (what a project kept, a recording
+    /// reached or the media on the track last, and at least to the end of the captions), playback,
+    /// thirty frames to the second, and one track of media, each lasting ClipSeconds (reading a
+    /// medium's own length is the engine's), with the markers, quizzes and animations added.</summary>
     public class TimelineStandIn : ITimeline
     {
-        internal const int FramesPerSecond = 30;
+        internal const int FramesPerSecond = 30, ClipSeconds = 5;
         internal static readonly TimelineStandIn Instance = new TimelineStandIn();
 
         private readonly object _lock = new object();
@@ -20,18 +30,129 @@ namespace WPFCommonFiles.DataTypes
         // Playback runs from _from to _to, over again from _loopFrom when it is not -1.
         private long _from, _to, _loopFrom = -1, _playStart, _length;
         private int _playback;
+        private readonly SortedDictionary<long, ObjectId> _markers = new SortedDictionary<long, ObjectId>(), _quizzes = new SortedDictionary<long, ObjectId>();
+        private readonly SortedSet<long> _animations = new SortedSet<long>();
 
-        public bool CanAddSelectionToLibrary() => default;
-        public void AddSelectionToLibrary() { }
-        public bool CanAddQuizToSelectedMedia() => default;
-        public void AddQuizToSelectedMedia() { }
-        public void AddQuizToTimeline(long frame) { }
-        public void AddMarkerToTimeline(long frame) { }
+        /// <summary>The track the media added to the timeline go on, one after another.</summary>
+        internal TimelineTrackStandIn Track { get; } = new TimelineTrackStandIn();
+
+        /// <summary>Told of each change to the media, effects, markers, quizzes and animations.</summary>
+        internal event EventHandler Changed;
+
+        internal IEnumerable<long> Markers => _markers.Keys;
+        internal IEnumerable<long> Quizzes => _quizzes.Keys;
+        internal IEnumerable<long> Animations => _animations;
+        private List<TimelineMediaStandIn> Selected => Track.Media.Where(media => media.IsSelected).ToList();
+
+        public bool CanAddSelectionToLibrary() => Selected.Any();
+        public void AddSelectionToLibrary() => AssetLibraryGateStandIn.Instance.AddMediaToFolder(Selected.Select(media => media.Path).ToList(), string.Empty);
+        public bool CanAddQuizToSelectedMedia() => Selected.Any();
+        public void AddQuizToSelectedMedia() => Selected.ForEach(media => AddQuizToTimeline(media.Start));
+        public void AddQuizToTimeline(long frame) => AddPoint(_quizzes, frame);
+        public void AddMarkerToTimeline(long frame) => AddPoint(_markers, frame);
         public void AddLastUsedCalloutToTimeline() { }
-        public bool CanApplySmartFocus() => default;
-        public void ApplySmartFocus() { }
-        public void AddAnimationAtPlayhead(CannedAnimationType animationType) { }
+        public bool CanApplySmartFocus() => Selected.Any(media => media.CanAnimate);
+        public void ApplySmartFocus() => Selected.Where(media => media.CanAnimate).ToList().ForEach(media => AddAnimation(media.Start));
         public void SetLastUsedCallout(string filename, string fileType) { }
+
+        public void AddAnimationAtPlayhead(CannedAnimationType animationType)
+        {
+            if (Selected.Any(media => media.CanAnimate))
+                AddAnimation(CurrentFrame);
+        }
+
+        /// <summary>Puts each file that exists on the track after the media already there; the
+        /// added media are selected in place of what was.</summary>
+        internal void AddMedia(IEnumerable<string> filePaths)
+        {
+            var added = filePaths.Where(File.Exists).ToList();
+            if (!added.Any())
+                return;
+            Track.Media.ToList().ForEach(media => media.IsSelected = false);
+            foreach (var path in added)
+                Track.Media.Add(new TimelineMediaStandIn(path, Track.End, ClipSeconds * FramesPerSecond) { IsSelected = true });
+            Length = Math.Max(Length, Track.End);
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Takes a medium the project no longer holds off the track.</summary>
+        internal void RemoveMedia(string filePath)
+        {
+            foreach (var media in Track.Media.Where(media => string.Equals(media.Path, filePath, StringComparison.OrdinalIgnoreCase)).ToList())
+                Track.Media.Remove(media);
+        }
+
+        /// <summary>The clips that accept an effect among the selected ones receive it; their ids.</summary>
+        internal IEnumerable<ObjectId> AddEffect(EffectType effectType)
+        {
+            var media = Selected.Where(clip => clip.CanAnimate).ToList();
+            media.ForEach(clip => clip.Effects.Add(effectType));
+            if (media.Any())
+                Changed?.Invoke(this, EventArgs.Empty);
+            return media.Select(clip => clip.MediaId).ToList();
+        }
+
+        internal TimelineMediaStandIn Find(ObjectId mediaId) => Track.Media.FirstOrDefault(media => media.MediaId == mediaId);
+
+        internal IList<ObjectId> MarkersAt(long frame) => PointsAt(_markers, frame);
+        internal IList<ObjectId> QuizzesAt(long frame) => PointsAt(_quizzes, frame);
+
+        /// <summary>The first of the frames after the playhead, or the last before it.</summary>
+        internal long? Next(IEnumerable<long> frames, bool forward)
+        {
+            var playhead = CurrentFrame;
+            return forward ? frames.Where(frame => frame > playhead).Cast<long?>().FirstOrDefault() : frames.Where(frame => frame < playhead).Cast<long?>().LastOrDefault();
+        }
+
+        internal void MoveTo(IEnumerable<long> frames, bool forward)
+        {
+            var frame = Next(frames, forward);
+            if (frame != null)
+                Seek(frame.Value);
+        }
+
+        /// <summary>What a project file keeps of a medium on the track.</summary>
+        internal class SavedMedia
+        {
+            public string Path;
+            public long Start, Length;
+        }
+
+        internal List<SavedMedia> SaveMedia(Func<string, string> mediaPath)
+            => Track.Media.Select(media => new SavedMedia { Path = mediaPath(media.Path), Start = media.Start, Length = media.Length }).ToList();
+
+        /// <summary>The track, markers, quizzes and animations a project kept, in place of the present ones.</summary>
+        internal void Load(IEnumerable<SavedMedia> media, IEnumerable<long> markers, IEnumerable<long> quizzes, IEnumerable<long> animations)
+        {
+            Track.Media.Clear();
+            _markers.Clear();
+            _quizzes.Clear();
+            _animations.Clear();
+            foreach (var saved in media)
+                Track.Media.Add(new TimelineMediaStandIn(saved.Path, saved.Start, saved.Length));
+            foreach (var frame in markers)
+                _markers[frame] = new ObjectId();
+            foreach (var frame in quizzes)
+                _quizzes[frame] = new ObjectId();
+            _animations.UnionWith(animations);
+        }
+
+        private void AddPoint(SortedDictionary<long, ObjectId> points, long frame)
+        {
+            if (points.ContainsKey(frame))
+                return;
+            points[frame] = new ObjectId();
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void AddAnimation(long frame)
+        {
+            if (_animations.Add(frame))
+                Changed?.Invoke(this, EventArgs.Empty);
+        }
+
+        private static IList<ObjectId> PointsAt(SortedDictionary<long, ObjectId> points, long frame)
+            => points.TryGetValue(frame, out var id) ? new List<ObjectId> { id } : new List<ObjectId>();
 
         /// <summary>The length a project file kept or a recording reached.</summary>
         internal long Length
@@ -136,5 +257,53 @@ namespace WPFCommonFiles.DataTypes
             }
             CaptionsGateStandIn.Instance.RaisePlayStateChanged(false);
         }
+    }
+
+    /// <summary>The timeline's track: its media, in order.</summary>
+    public class TimelineTrackStandIn : ITimelineTrack
+    {
+        internal ObservableCollection<TimelineMediaStandIn> Media { get; } = new ObservableCollection<TimelineMediaStandIn>();
+
+        public IEnumerable<ITimelineMedia> MediaList => Media;
+
+        internal long End => Media.Select(media => media.Start + media.Length).DefaultIfEmpty(0).Max();
+    }
+
+    /// <summary>A medium on the track: its file, where it starts and how long it lasts, whether it
+    /// is selected, and the effects added to it.</summary>
+    public class TimelineMediaStandIn : ITimelineMedia, INotifyPropertyChanged
+    {
+        private bool _isSelected;
+
+        internal TimelineMediaStandIn(string path, long start, long length)
+        {
+            (Path, Start, Length) = (path, start, length);
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public ObjectId MediaId { get; } = new ObjectId();
+        public string Path { get; }
+        public string Name => System.IO.Path.GetFileName(Path);
+        internal long Start { get; }
+        internal long Length { get; }
+        internal List<EffectType> Effects { get; } = new List<EffectType>();
+
+        /// <summary>Animations and visual effects go on pictures and video, not on sound.</summary>
+        internal bool CanAnimate => Path.MediaKind() != BinItemTypes.Audio;
+
+        public bool EffectBeingAdded { get; set; }
+
+        public bool IsSelected
+        {
+            get => _isSelected;
+            set
+            {
+                _isSelected = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(IsSelected)));
+            }
+        }
+
+        public void ShowEffectAddedPopup(bool show) { }
     }
 }

@@ -297,10 +297,11 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 
         public IHotkeyProvider HotkeyProvider => _hotkeyProvider.Value;
         public IMediaProvider MediaProvider => _mediaProvider.Value;
-        public IEffectManager EffectManager { get; set; }
-        public IQuizManager QuizManager { get; set; }
-        public IMarkerManager MarkerManager { get; set; }
-        public IList<ITimelineTrack> Tracks { get; } = new List<ITimelineTrack>();
+        // The timeline's managers and its one track answer from the engine's timeline.
+        public IEffectManager EffectManager { get; set; } = new WPFTimeline.ViewModel.EffectViewModel.EffectManager();
+        public IQuizManager QuizManager { get; set; } = new WPFCommonFiles.QuizManager();
+        public IMarkerManager MarkerManager { get; set; } = new WPFCommonFiles.MarkerManager();
+        public IList<ITimelineTrack> Tracks { get; } = new List<ITimelineTrack> { TimelineStandIn.Instance.Track };
         public IPropertiesState PropertiesState { get; private set; }
 
         private bool _isRecoveryFile;
@@ -390,14 +391,24 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 
 namespace WPFTimeline.TimelineUI
 {
+    using WPFCommonFiles.DataTypes;
     using WPFTimeline.ViewModel.TimelineViewModel;
 
+    /// <summary>The timeline control shows the media on the engine's track in order; picking them
+    /// selects them on the track.</summary>
     public partial class Timeline : UserControl
     {
         public Timeline(TimelineViewModel viewModel)
         {
             ViewModel = viewModel;
             DataContext = viewModel;
+            var selection = new Style(typeof(ListBoxItem));
+            selection.Setters.Add(new Setter(ListBoxItem.IsSelectedProperty, new System.Windows.Data.Binding(nameof(TimelineMediaStandIn.IsSelected)) { Mode = System.Windows.Data.BindingMode.TwoWay }));
+            Content = new ListBox
+            {
+                ItemsSource = TimelineStandIn.Instance.Track.Media, DisplayMemberPath = nameof(TimelineMediaStandIn.Name),
+                SelectionMode = SelectionMode.Extended, ItemContainerStyle = selection
+            };
         }
 
         public TimelineViewModel ViewModel { get; }
@@ -531,6 +542,9 @@ namespace WPFCommonFiles.DataTypes
         }
 
         public CalloutStyleItem CurrentCalloutStyleItem { get; private set; }
+
+        /// <summary>A callout of the current style, as the callouts panel offers it for dragging.</summary>
+        public WPFCommonFiles.ViewModel.CalloutViewModel CurrentCallout => new WPFCommonFiles.ViewModel.CalloutViewModel { Type = CurrentCalloutStyleItem.Style.ToString() };
         public int CurrentAnnotationTabIndex { get; private set; }
 
         public void InitializeDefaultCallout()

@@ -56,6 +56,15 @@ namespace WPFCommonFiles.Helpers
 
         public static bool IsValidMediaFileExtension(this string path)
             => MediaExtensions.Contains(Path.GetExtension(path) ?? string.Empty, StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>What a media file holds, told by its extension: a picture, sound only, or video.</summary>
+        internal static WPFCommonFiles.DataTypes.BinItemTypes MediaKind(this string path)
+        {
+            var extension = (Path.GetExtension(path) ?? string.Empty).ToLowerInvariant();
+            if (new[] { ".png", ".jpg", ".jpeg", ".bmp", ".gif", ".tif", ".tiff" }.Contains(extension))
+                return WPFCommonFiles.DataTypes.BinItemTypes.Image;
+            return new[] { ".mp3", ".wav", ".wma", ".m4a", ".aac" }.Contains(extension) ? WPFCommonFiles.DataTypes.BinItemTypes.Audio : WPFCommonFiles.DataTypes.BinItemTypes.Video;
+        }
     }
 }
 

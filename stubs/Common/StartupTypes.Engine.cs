@@ -1,6 +1,7 @@
 // Stand-ins for the editor engine's start-up side: the engine factory, the native checks and the interop manager's gates.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using EditorInterop;
 using FeatureSwitching;
 using InteropDependencies.Analytics;
@@ -217,9 +218,9 @@ namespace WPFCommonFiles.DataTypes
         public bool HasUnsavedChanges { get; private set; }
         /// <summary>The editor may close when nothing is left unsaved, or the user saves or gives up the changes.</summary>
         public bool CanClose() => ConfirmDiscardChanges();
-        public bool CanMoveToAnimation(bool forward) => default;
-        public bool CanMoveToMarker(bool forward, bool extendSelection) => default;
-        public bool CanMoveToQuiz(bool forward, bool extendSelection) => default;
+        public bool CanMoveToAnimation(bool forward) => TimelineStandIn.Instance.Next(TimelineStandIn.Instance.Animations, forward) != null;
+        public bool CanMoveToMarker(bool forward, bool extendSelection) => TimelineStandIn.Instance.Next(TimelineStandIn.Instance.Markers, forward) != null;
+        public bool CanMoveToQuiz(bool forward, bool extendSelection) => TimelineStandIn.Instance.Next(TimelineStandIn.Instance.Quizzes, forward) != null;
         public bool CanProduceSelection() => default;
         public void CancelNoiseProfileGeneration() { }
         public event EventHandler<CanvasZoomEventArgs> CanvasZoomUpdated;
@@ -230,7 +231,13 @@ namespace WPFCommonFiles.DataTypes
         public void CleanupLibrary() { }
         public void CreateZoomPanPreviewWndObject(IntPtr hwndHost, int width, int height) { }
         public void DoStartupTasks() { }
-        public void DropFromExplorerToLibrary(List<string> filePaths, string destinationName) { }
+        /// <summary>Files dropped from the desktop on the library are added to it.</summary>
+        public void DropFromExplorerToLibrary(List<string> filePaths, string destinationName)
+        {
+            AssetLibraryGateStandIn.Instance.AddMediaToFolder(filePaths, destinationName);
+            ExplorerDropped?.Invoke(this, EventArgs.Empty);
+        }
+
         public void EffectDragFinished(bool dropped) { }
         public void EffectDragStarted(EffectType effectType) { }
         public event EventHandler ExplorerDropped;
@@ -268,7 +275,7 @@ namespace WPFCommonFiles.DataTypes
         public bool IsFirstRunAfterInstallOrUpgrade() => _isFirstRun;
         public bool IsGettingStartedProjectLoaded() => default;
         public bool IsLectoraMode() => default;
-        public bool IsMediaInSource(string filePath) => default;
+        public bool IsMediaInSource(string filePath) => MediaBinGateStandIn.Instance.Media.Contains(filePath, StringComparer.OrdinalIgnoreCase);
         public bool IsOneDriveAvailable() => default;
         public event EventHandler<IsPropertiesOpenEventArgs> IsPropertiesOpen;
         public bool IsSteamMode() => default;
@@ -276,9 +283,9 @@ namespace WPFCommonFiles.DataTypes
         public void MediaDragFinished(bool dropped) { }
         public void MediaDragStarted() { }
         public event EventHandler<MenuItemChangedEventArgs> MenuItemChangeUpdate;
-        public void MoveToAnimation(bool forward) { }
-        public void MoveToMarker(bool forward, bool extendSelection) { }
-        public void MoveToQuiz(bool forward, bool extendSelection) { }
+        public void MoveToAnimation(bool forward) => TimelineStandIn.Instance.MoveTo(TimelineStandIn.Instance.Animations, forward);
+        public void MoveToMarker(bool forward, bool extendSelection) => TimelineStandIn.Instance.MoveTo(TimelineStandIn.Instance.Markers, forward);
+        public void MoveToQuiz(bool forward, bool extendSelection) => TimelineStandIn.Instance.MoveTo(TimelineStandIn.Instance.Quizzes, forward);
         public void NextMedia(bool extendSelection) { }
         public event EventHandler<ProgressUpdateEventArgs> NoiseRemovalProgressUpdate;
         public void OpenAbout() { }

@@ -116,24 +116,6 @@ namespace WPFCommonFiles.DataTypes
         }
     }
 
-    /// <summary>The engine's AssetLibraryGate: keeps what it is given, does no engine work.</summary>
-    public class AssetLibraryGateStandIn : IAssetLibraryGate
-    {
-        internal static readonly AssetLibraryGateStandIn Instance = new AssetLibraryGateStandIn();
-
-        public void CopyAssetToLibrary(string assetFullPath) { }
-        public event EventHandler<LibraryAssetEventArgs> UpdateAsset;
-        public void BeginLoadLibrary() { }
-        public void AddAssetsToTimeline(List<string> filePaths) { }
-        public void AddMediaToFolder(List<string> filePaths, string folderName) { }
-        public void CreateFolder(string folderName) { }
-        public void RenameAsset(string path, string oldDisplayName, string newDisplayName, bool isFolder) { }
-        public void MoveAssetsToFolder(List<string> filePaths, string folderName) { }
-        public void RemoveAssetsFromLibrary(List<string> filePaths, List<string> folderNames) { }
-        public void ExportAssetsToLibzip(List<string> filePaths) { }
-        public void ImportAssetsFromLibzip(string libzipPath) { }
-    }
-
     /// <summary>The engine's EditingDimensionsDlg: the project's canvas size and background colour.
     /// The dialog hands its choices over while it is open; they are kept when it is accepted.</summary>
     public class EditingDimensionsDlgStandIn : IEditingDimensionsDlg
@@ -216,13 +198,19 @@ namespace WPFCommonFiles.DataTypes
             }
         }
 
-        public void AddMediaToTimeline(List<string> filePaths) => AddMediaToBin(filePaths?.ToArray(), false);
+        /// <summary>The media go into the bin and onto the timeline's track.</summary>
+        public void AddMediaToTimeline(List<string> filePaths)
+        {
+            AddMediaToBin(filePaths?.ToArray(), false);
+            TimelineStandIn.Instance.AddMedia(filePaths ?? new List<string>());
+        }
 
         public void RemoveMediaFromBin(string[] filePaths)
         {
             foreach (var path in _media.Where(media => filePaths.Contains(media, StringComparer.OrdinalIgnoreCase)).ToList())
             {
                 _media.Remove(path);
+                TimelineStandIn.Instance.RemoveMedia(path);
                 UpdateBinItem?.Invoke(this, new MediaBinItemEventArgs { UpdateType = BinItemUpdateType.Remove, Path = path });
             }
         }
@@ -258,7 +246,7 @@ namespace WPFCommonFiles.DataTypes
         public int GetZoomScaleFactor() => default;
         public void ApplyOneToOneScaling() { }
         public void ExpandZoomTrackerToFitMedias(bool allMedia, bool selectedMedia) { }
-        public bool IsValidMediaForAddAnimation(ObjectId mediaId) => default;
+        public bool IsValidMediaForAddAnimation(ObjectId mediaId) => TimelineStandIn.Instance.Find(mediaId)?.CanAnimate == true;
     }
 
     /// <summary>The engine's TrackerbirdGate: keeps what it is given, does no engine work.</summary>

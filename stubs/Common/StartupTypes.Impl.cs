@@ -120,12 +120,12 @@ namespace WPFCommonFiles
 {
     public partial class MarkerManager
     {
-        public IList<ObjectId> MarkersOnUnhiddenMediaAndTimelineAtTime(long frame) => default;
+        public IList<ObjectId> MarkersOnUnhiddenMediaAndTimelineAtTime(long frame) => WPFCommonFiles.DataTypes.TimelineStandIn.Instance.MarkersAt(frame);
     }
 
     public partial class QuizManager
     {
-        public IList<ObjectId> QuizzesOnUnhiddenMediaAndTimelineAtTime(long frame) => default;
+        public IList<ObjectId> QuizzesOnUnhiddenMediaAndTimelineAtTime(long frame) => WPFCommonFiles.DataTypes.TimelineStandIn.Instance.QuizzesAt(frame);
     }
 
     public partial class ToolOrderRepository
@@ -293,7 +293,7 @@ namespace WPFTimeline.ViewModel.EffectViewModel
 {
     public partial class EffectManager
     {
-        public IEnumerable<ObjectId> AddEffectToSelectedMedia(EffectType effectType) => default;
-        public bool IsValidMediaForEffect(ObjectId mediaId, EffectType effectType) => default;
+        public IEnumerable<ObjectId> AddEffectToSelectedMedia(EffectType effectType) => WPFCommonFiles.DataTypes.TimelineStandIn.Instance.AddEffect(effectType);
+        public bool IsValidMediaForEffect(ObjectId mediaId, EffectType effectType) => WPFCommonFiles.DataTypes.TimelineStandIn.Instance.Find(mediaId)?.CanAnimate == true;
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
@@ -7,10 +8,12 @@ using Moq;
 using WPFCamtasia.DragState;
 using WPFCamtasia.FlowDocumentUtil;
 using WPFCamtasia.Helpers;
+using WPFCamtasia.LeftSidePanel.MediaBin.ThumbnailProvider;
 using WPFCamtasia.ViewModel;
 using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
+using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel.TimelineViewModel;
 using Xunit;
 
@@ -75,6 +78,27 @@ namespace Editor.Tests
 
             animations.ShowAnimationTab(AnimationTab.Animations);
             Assert.Equal((int)AnimationTab.Animations, animations.CurrentAnimationTab);
+        }
+
+        [Fact]
+        public void An_animation_can_be_added_once_video_on_the_timeline_is_selected_but_not_to_sound_alone()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            var (video, sound) = (Path.Combine(folder, "clip.mp4"), Path.Combine(folder, "voice.wav"));
+            File.WriteAllText(video, string.Empty);
+            File.WriteAllText(sound, string.Empty);
+            TimelineViewModel timeline = null;
+            timeline = new TimelineViewModel(null, new System.Lazy<IMediaProvider>(() => new MediaProvider(timeline)));
+            var interop = new Mock<IEditorInterop>();
+            interop.Setup(i => i.GetTrackGate()).Returns(new TrackStandIn());
+            var add = new ToolPanelAnimationControlViewModel(CannedAnimationType.Emphasis, timeline, interop.Object).AddAnimationToTimelineCommand;
+            var bin = new MediaBinGateStandIn();
+
+            // Media added to the timeline is selected there in place of what was.
+            bin.AddMediaToTimeline(new List<string> { sound });
+            Assert.False(add.CanExecute(null));
+            bin.AddMediaToTimeline(new List<string> { video });
+            Assert.True(add.CanExecute(null));
         }
 
         [Fact]

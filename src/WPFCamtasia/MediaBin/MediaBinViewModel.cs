@@ -109,7 +109,7 @@ namespace WPFCamtasia.MediaBin
             var selected = SelectedItems.FirstOrDefault();
             if (selected != null)
             {
-                PreviewManager.PreviewInstance.ShowPreviewWindow(selected.ItemPath, selected.ItemType == BinItemTypes.Video, true);
+                PreviewManager.PreviewInstance.ShowPreviewWindow(selected.ItemPath, selected.ItemType == BinItemTypes.Audio, true);
             }
         }
 

@@ -223,7 +223,7 @@ namespace WPFCamtasia.ViewModel
             if (selectedAssetVm != null)
             {
                 PreviewManager.PreviewInstance.ShowPreviewWindow(selectedAssetVm.ItemPath,
-                    selectedAssetVm.ItemType == BinItemTypes.Video, true);
+                    selectedAssetVm.ItemType == BinItemTypes.Audio, true);
             }
         }
 
