@@ -286,6 +286,15 @@ namespace WPFCamtasia.ViewModel
         /// </summary>
         public CaptionSyncState CurrentSyncState { get => _captionSyncer.CurrentSyncState; }
 
+        /// <summary>
+        /// True while the captions are being synced, when a click on a word splits its caption at
+        /// the playhead; raised with CurrentSyncState.
+        /// </summary>
+        public bool IsSyncing
+        {
+            get { return CurrentSyncState == CaptionSyncState.Syncing; }
+        }
+
         public CaptionViewModel SelectedCaption
         {
             get
@@ -1171,6 +1180,7 @@ namespace WPFCamtasia.ViewModel
         {
             adjustCaptionModeForSyncState(e.SyncState);
             OnPropertyChanged(nameof(CurrentSyncState));
+            OnPropertyChanged(nameof(IsSyncing));
             OnPropertyChanged(nameof(ShowCaptionPopup));
         }
 
