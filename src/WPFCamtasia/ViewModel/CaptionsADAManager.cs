@@ -86,6 +86,7 @@ namespace WPFCamtasia.ViewModel
         void Warnings_CollectionChanged (object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
             OnPropertyChanged(nameof(ADACompliant));
+            OnPropertyChanged(nameof(WarningTexts));
         }
 
         void MakeCompliant ()
@@ -154,6 +155,14 @@ namespace WPFCamtasia.ViewModel
                     OnPropertyChanged(nameof(ADACompliant));
                 }
             }
+        }
+
+        /// <summary>
+        /// The text of each warning, in the list's order, as the panel shows it.
+        /// </summary>
+        public string[] WarningTexts
+        {
+            get { return Warnings.Select(GetWarningTextForEnum).ToArray(); }
         }
         #endregion
 
