@@ -255,8 +255,8 @@ namespace WPFCommonFiles.DataTypes
             Changed?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>Writes the captions as SubRip (.srt), bold and italic as tags; false when the file
-        /// cannot be written.</summary>
+        /// <summary>Writes the captions as SAMI when the path ends in .smi or .sami, else as SubRip (.srt),
+        /// bold and italic as tags; false when the file cannot be written.</summary>
         public bool ExportCaptions(string filePath)
         {
             var srt = new StringBuilder();
@@ -269,13 +269,27 @@ namespace WPFCommonFiles.DataTypes
             }
             try
             {
-                File.WriteAllText(filePath, srt.ToString(), Encoding.UTF8);
+                var extension = Path.GetExtension(filePath).ToLowerInvariant();
+                File.WriteAllText(filePath, extension == ".smi" || extension == ".sami" ? ToSami() : srt.ToString(), Encoding.UTF8);
                 return true;
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is NotSupportedException)
             {
                 return false;
             }
+        }
+
+        /// <summary>A SYNC block at each caption's start with its text, and a blank one at its end.</summary>
+        private string ToSami()
+        {
+            var sami = new StringBuilder("<SAMI>" + Environment.NewLine + "<BODY>" + Environment.NewLine);
+            for (var i = 0; i < _captions.Count; i++)
+            {
+                var text = ToTagged(_captions[i].Text).Replace("\r\n", "\n").Replace("\n", "<br>");
+                sami.AppendLine($"<SYNC Start={_captions[i].Frame * 1000 / TimelineStandIn.FramesPerSecond}><P>{text}</P></SYNC>");
+                sami.AppendLine($"<SYNC Start={EndOf(i) * 1000 / TimelineStandIn.FramesPerSecond}><P>&nbsp;</P></SYNC>");
+            }
+            return sami.AppendLine("</BODY>").AppendLine("</SAMI>").ToString();
         }
 
         /// <summary>Adds the captions of a SubRip (.srt) or SAMI (.smi, .sami) file; false when the file

@@ -202,14 +202,14 @@ namespace WPFCommonFiles.DataTypes
 
     public static partial class CaptionHelper
     {
-        /// <summary>Asks the user where to export captions; empty when nothing was chosen.</summary>
+        /// <summary>Asks the user where to export captions, as SubRip or SAMI; empty when nothing was chosen.</summary>
         public static string GetExportFilePath(EditorConfig config, string projectFolder)
         {
             var dialog = new Microsoft.Win32.SaveFileDialog
             {
                 InitialDirectory = projectFolder,
                 DefaultExt = ".srt",
-                Filter = "SubRip captions (*.srt)|*.srt|All files (*.*)|*.*"
+                Filter = "SubRip captions (*.srt)|*.srt|SAMI captions (*.smi)|*.smi|All files (*.*)|*.*"
             };
             return dialog.ShowDialog() == true ? dialog.FileName : string.Empty;
         }
