@@ -575,7 +575,8 @@ namespace WPFCommonFiles.Dialogs
     /// <summary>
     /// A window around a content view with a row of action buttons taken from the content's
     /// ReusableDialogViewModel (an OK button when it has none). Primary is Accept, secondary is
-    /// Reject, third is OK; closing the window otherwise leaves Cancel.
+    /// Reject, third is OK; closing the window otherwise leaves Cancel, unless the content asks for no
+    /// close button: then only its buttons close it.
     /// </summary>
     public partial class ReusableDialog : Window
     {
@@ -601,6 +602,7 @@ namespace WPFCommonFiles.Dialogs
                 buttons.Children.Add(ActionButton(WPFElementsRes.Properties.Resources.IDS_OK, ReusableDialogButtonType.OK, true));
             else
             {
+                Closing += (sender, e) => e.Cancel = !dialogViewModel.ShowWindowCloseButton && ButtonClicked == ReusableDialogButtonType.Cancel;
                 if (dialogViewModel.ShowPrimaryActionButton)
                     buttons.Children.Add(ActionButton(dialogViewModel.PrimaryButtonText, ReusableDialogButtonType.Accept, true));
                 if (dialogViewModel.ShowSecondaryActionButton)
