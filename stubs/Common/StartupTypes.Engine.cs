@@ -281,10 +281,10 @@ namespace WPFCommonFiles.DataTypes
         public void MoveToQuiz(bool forward, bool extendSelection) { }
         public void NextMedia(bool extendSelection) { }
         public event EventHandler<ProgressUpdateEventArgs> NoiseRemovalProgressUpdate;
-        public void OpenAbout() { }
+        public void OpenAbout() => UrlLauncherGateStandIn.Open("About");
         public void OpenAutoSaveFolder() { }
         public string OpenBrowseForFolder(IntPtr ownerHwnd, string initialFolder) => default;
-        public void OpenTechSupport() { }
+        public void OpenTechSupport() => UrlLauncherGateStandIn.Open("TechSupport");
         public event EventHandler PopupClose;
         public void PreviousMedia(bool extendSelection) { }
         public void ProduceBatch() { }

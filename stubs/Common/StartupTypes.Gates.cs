@@ -555,24 +555,46 @@ namespace WPFCommonFiles.DataTypes
         public string GetLUTsUserFolder() => EngineFolders.Get("LUTsUserFolder");
     }
 
-    /// <summary>The engine's UrlLauncherGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>The engine's UrlLauncherGate: forms the web redirect address of each item as the
+    /// program's RedirectHelper forms its own (the target is the item's name, the product and
+    /// version the running program's, the language the user's) and opens it in the browser.</summary>
     public class UrlLauncherGateStandIn : IUrlLauncherGate
     {
         internal static readonly UrlLauncherGateStandIn Instance = new UrlLauncherGateStandIn();
 
-        public void LaunchOnlineHelp(WPFCommonFiles.DataTypes.HelpTopics helpTopic) { }
-        public string GetRedirectUrl(UrlLauncherTarget target) => string.Empty;
-        public void LaunchDownloadMoreAssets() { }
-        public void LaunchUsageDataMoreInfo() { }
-        public void LaunchTutorials() { }
-        public void LaunchFeedback() { }
-        public void LaunchRegister() { }
-        public void LaunchKeyLookup() { }
-        public void LaunchObsaDexHome() { }
-        public void LaunchCamtasiaHome() { }
-        public void LaunchObsaDexProducts() { }
-        public void LaunchTellAFriend() { }
-        public void LaunchHotkeys() { }
-        public void LaunchSaveTemplateTipHelp() { }
+        public void LaunchOnlineHelp(WPFCommonFiles.DataTypes.HelpTopics helpTopic) => Open(helpTopic.ToString());
+        public string GetRedirectUrl(UrlLauncherTarget target) => RedirectUrl(target.ToString());
+        public void LaunchDownloadMoreAssets() => Launch();
+        public void LaunchUsageDataMoreInfo() => Launch();
+        public void LaunchTutorials() => Launch();
+        public void LaunchFeedback() => Launch();
+        public void LaunchRegister() => Launch();
+        public void LaunchKeyLookup() => Launch();
+        public void LaunchObsaDexHome() => Launch();
+        public void LaunchCamtasiaHome() => Launch();
+        public void LaunchObsaDexProducts() => Launch();
+        public void LaunchTellAFriend() => Launch();
+        public void LaunchHotkeys() => Launch();
+        public void LaunchSaveTemplateTipHelp() => Launch();
+
+        /// <summary>The redirect address of a target, in RedirectHelper.FormRedirectUri's form.</summary>
+        internal static string RedirectUrl(string target)
+        {
+            var program = Assembly.GetEntryAssembly().GetName();
+            return "https://www.vendor-redirects.example/redirect.asp?target=" + target.ToLowerInvariant() + "&product=" + program.Name.ToLowerInvariant()
+                + "&ver=" + program.Version + "&lang=" + Thread.CurrentThread.CurrentUICulture.ThreeLetterWindowsLanguageName + "&os=win";
+        }
+
+        /// <summary>Opens a target's redirect address in the user's browser.</summary>
+        internal static void Open(string target)
+        {
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(RedirectUrl(target)) { UseShellExecute = true });
+        }
+
+        /// <summary>Opens the item a Launch member names: LaunchTutorials opens "tutorials".</summary>
+        private static void Launch([System.Runtime.CompilerServices.CallerMemberName] string member = null)
+        {
+            Open(member.Replace(nameof(Launch), string.Empty));
+        }
     }
 }
