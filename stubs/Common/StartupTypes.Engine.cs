@@ -261,7 +261,7 @@ namespace WPFCommonFiles.DataTypes
         public bool HasGettingStartedProjectPlayed() => default;
         public void HideZoomWnd() { }
         public event EventHandler<IdentitySignInStateChangedEventArgs> IdentitySignInStateChanged;
-        public bool IsCheckForUpdatesEnabled() => default;
+        public bool IsCheckForUpdatesEnabled() => GetNativeConfigBoolValue(NativeConfigType.EnableWebUpdateChecks);
         public event EventHandler<IsEditAllAnimationsEnabledEventArgs> IsEditAllAnimationsEnabled;
         public bool IsEditingProjectBasedOnTemplate() => default;
         public bool IsEditingText() => default;

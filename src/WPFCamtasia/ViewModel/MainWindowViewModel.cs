@@ -2377,6 +2377,7 @@ namespace WPFCamtasia.ViewModel
             TimelineVM.DrawDoubleSidedWaveforms = programChoices.MirrorWaveform;
             HotkeyManager.UpdateHotkeys();
             ToolManager.ToolPanelAnimationsManager.UpdateHotkeys();
+            OnPropertyChanged(nameof(ExposeCheckForUpdatesCommand));
         }
 
         private ICommand _LaunchPreferencesDialogCommand;
