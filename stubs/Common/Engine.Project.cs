@@ -42,6 +42,7 @@ namespace WPFCommonFiles.DataTypes
         private bool _loading;
         private bool _canvasCreated;
         private IntPtr _canvasHost;
+        private CanvasWindow _canvasWindow;
         private int _canvasWidth, _canvasHeight;
         private double _zoomLevel = 1;
         private bool _fitCanvas;
@@ -254,6 +255,8 @@ namespace WPFCommonFiles.DataTypes
         {
             (_canvasHost, _canvasWidth, _canvasHeight) = (hwndHost, width, height);
             _canvasCreated = true;
+            _canvasWindow?.ReleaseHandle();
+            _canvasWindow = new CanvasWindow(this, hwndHost);
             CaptionsGateStandIn.Instance.SetReady();
         }
 
@@ -367,6 +370,34 @@ namespace WPFCommonFiles.DataTypes
                 folder = Path.Combine(ProgramInfoInteropStandIn.Instance.GetProjectFolder(), $"{Path.GetFileNameWithoutExtension(zipPath)} ({i})");
             ZipFile.ExtractToDirectory(zipPath, folder);
             return Directory.GetFiles(folder, "*.proj").FirstOrDefault() ?? throw new InvalidDataException("The zipped project holds no project file.");
+        }
+
+        /// <summary>The window the canvas is drawn in: a right-click there asks for the canvas menu,
+        /// the media menu while media is selected (the timeline's selection can be added to the
+        /// library), the player view's otherwise.</summary>
+        private class CanvasWindow : System.Windows.Forms.NativeWindow
+        {
+            private const int WM_NCHITTEST = 0x84, HTCLIENT = 1, WM_RBUTTONUP = 0x205;
+            private readonly EditorInteropManager _editor;
+
+            public CanvasWindow(EditorInteropManager editor, IntPtr hwndHost)
+            {
+                _editor = editor;
+                AssignHandle(hwndHost);
+            }
+
+            protected override void WndProc(ref System.Windows.Forms.Message m)
+            {
+                // The host is a static window, which lets the mouse through unless it claims its area.
+                if (m.Msg == WM_NCHITTEST)
+                {
+                    m.Result = (IntPtr)HTCLIENT;
+                    return;
+                }
+                if (m.Msg == WM_RBUTTONUP)
+                    _editor.ShowContextMenu?.Invoke(_editor, new ShowContextMenuEventArgs { MenuChoice = Timeline.CanAddSelectionToLibrary() ? ContextMenuType.kMedia : ContextMenuType.kPlayerView });
+                base.WndProc(ref m);
+            }
         }
 
         private static string RelativePath(string folder, string path)
