@@ -124,7 +124,7 @@ namespace WPFCommonFiles.DataTypes
                 var folder = Path.GetDirectoryName(Path.GetFullPath(fileName));
                 media = project.Media.Select(path => Path.GetFullPath(Path.Combine(folder, path))).ToArray();
             }
-            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is JsonException || e is ArgumentException || e is NotSupportedException)
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is JsonException || e is ArgumentException || e is NotSupportedException || e is InvalidDataException)
             {
                 ShowError($"The project {fileName} cannot be opened: {e.Message}");
                 return false;
@@ -362,14 +362,23 @@ namespace WPFCommonFiles.DataTypes
             ProjectFileNameChanged?.Invoke(this, new ProjectFileNameChangedEventArgs { ProjectFileName = _projectPath });
         }
 
-        /// <summary>Unpacks a zipped project into a new folder of the project folder; the project file in it.</summary>
+        /// <summary>Unpacks a zipped project into a new folder of the project folder; the project file in it.
+        /// A damaged zip, or one with no project file, leaves no folder behind.</summary>
         private static string UnzipProject(string zipPath)
         {
             var folder = Path.Combine(ProgramInfoInteropStandIn.Instance.GetProjectFolder(), Path.GetFileNameWithoutExtension(zipPath));
             for (var i = 2; Directory.Exists(folder); i++)
                 folder = Path.Combine(ProgramInfoInteropStandIn.Instance.GetProjectFolder(), $"{Path.GetFileNameWithoutExtension(zipPath)} ({i})");
-            ZipFile.ExtractToDirectory(zipPath, folder);
-            return Directory.GetFiles(folder, "*.proj").FirstOrDefault() ?? throw new InvalidDataException("The zipped project holds no project file.");
+            try
+            {
+                ZipFile.ExtractToDirectory(zipPath, folder);
+                return Directory.GetFiles(folder, "*.proj").FirstOrDefault() ?? throw new InvalidDataException("The zipped project holds no project file.");
+            }
+            catch (Exception) when (Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+                throw;
+            }
         }
 
         /// <summary>The window the canvas is drawn in: a right-click there asks for the canvas menu,
