@@ -104,7 +104,7 @@ namespace WPFCommonFiles.DataTypes
     public partial class UpdateVolumeEventArgs : System.EventArgs { }
     public partial class UpdateNarrationScriptEventArgs : System.EventArgs { }
     public partial class UpdateVolumeSliderEventArgs : System.EventArgs { }
-    public enum PowerPointSlideNotesImportType { }
+    public enum PowerPointSlideNotesImportType { DoNotImport, ImportAsCaptions, Ask }
     public enum TrackerbirdEventTypes { DeactivateSplitTrackHotkey, Import, Tracker_Click_Sound_Classic, Tracker_Click_Sound_None, Tracker_Click_Sound_Regular, Tracker_Cursor_Blue, Tracker_Cursor_Green, Tracker_Cursor_Red, Tracker_Cursor_Yellow, Tracker_Mouse_Trail, Tracker_Spotlight }
 }
 

@@ -59,6 +59,20 @@ namespace WPFCommonFiles.DataTypes
             public Dictionary<NativeConfigType, string> StringValues = new Dictionary<NativeConfigType, string>();
             public Dictionary<NativeConfigType, bool> BoolValues = new Dictionary<NativeConfigType, bool>();
 
+            /// <summary>A new install's values where it has one: durations in milliseconds, hotkeys as
+            /// the preferences write them.</summary>
+            public static readonly Dictionary<NativeConfigType, int> IntDefaults = new Dictionary<NativeConfigType, int>
+            {
+                [NativeConfigType.TransitionDuration] = 1000, [NativeConfigType.ImageDuration] = 5000, [NativeConfigType.CalloutDuration] = 5000,
+                [NativeConfigType.AnimationDuration] = 1000, [NativeConfigType.ProductionPreviewDuration] = 10000, [NativeConfigType.CaptionsDuration] = 4000,
+            };
+            public static readonly Dictionary<NativeConfigType, string> StringDefaults = new Dictionary<NativeConfigType, string>
+            {
+                [NativeConfigType.CalloutKey] = "Control+Shift+L", [NativeConfigType.AnimationKey] = "Control+Shift+A", [NativeConfigType.CaptionKey] = "Control+Shift+C",
+                [NativeConfigType.TransitionKey] = "Control+Shift+T", [NativeConfigType.MarkerKey] = "Control+Shift+M", [NativeConfigType.QuizKey] = "Control+Shift+Q",
+                [NativeConfigType.SplitMediaKey] = "Control+Shift+X", [NativeConfigType.ExtendFrameKey] = "Control+Shift+E",
+            };
+
             public static NativeSettings Read() => EngineFolders.ReadJson<NativeSettings>(FileName);
 
             /// <summary>Sets one value and writes the settings at once.</summary>

@@ -247,8 +247,8 @@ namespace WPFCommonFiles.DataTypes
         public bool GetMobileSharingIsEnabled() => default;
         public string GetMobileSharingServerStatus() => default;
         public IVoiceNarrationGate GetNarrationGate() => VoiceNarrationGateStandIn.Instance;
-        public int GetNativeConfigDefaultIntValue(NativeConfigType configType) => default;
-        public string GetNativeConfigDefaultStringValue(NativeConfigType configType) => default;
+        public int GetNativeConfigDefaultIntValue(NativeConfigType configType) => NativeSettings.IntDefaults.TryGetValue(configType, out var value) ? value : default;
+        public string GetNativeConfigDefaultStringValue(NativeConfigType configType) => NativeSettings.StringDefaults.TryGetValue(configType, out var value) ? value : default;
         public int GetNativeConfigIntValue(NativeConfigType configType) => _nativeSettings.IntValues.TryGetValue(configType, out var value) ? value : GetNativeConfigDefaultIntValue(configType);
         public string GetNativeConfigStringValue(NativeConfigType configType) => _nativeSettings.StringValues.TryGetValue(configType, out var value) ? value : GetNativeConfigDefaultStringValue(configType);
         public IProjectCompatibilityGate GetProjectCompatibilityGate() => ProjectCompatibilityGateStandIn.Instance;
@@ -283,7 +283,12 @@ namespace WPFCommonFiles.DataTypes
         public event EventHandler<ProgressUpdateEventArgs> NoiseRemovalProgressUpdate;
         public void OpenAbout() => UrlLauncherGateStandIn.Open("About");
         public void OpenAutoSaveFolder() { }
-        public string OpenBrowseForFolder(IntPtr ownerHwnd, string initialFolder) => default;
+        /// <summary>Asks for a folder, starting at the one given (the active window owns the picker); null when none is chosen.</summary>
+        public string OpenBrowseForFolder(IntPtr ownerHwnd, string initialFolder)
+        {
+            using (var dialog = new System.Windows.Forms.FolderBrowserDialog { SelectedPath = initialFolder })
+                return dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK ? dialog.SelectedPath : null;
+        }
         public void OpenTechSupport() => UrlLauncherGateStandIn.Open("TechSupport");
         public event EventHandler PopupClose;
         public void PreviousMedia(bool extendSelection) { }
