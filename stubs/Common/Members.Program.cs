@@ -93,7 +93,7 @@ namespace WPFCommonFiles.DataTypes
 {
     public partial class HotkeyManager
     {
-        public Hotkey HotkeyAddAnimation { get; private set; } = new Hotkey(System.Windows.Input.Key.None, System.Windows.Input.ModifierKeys.None);
+        public Hotkey HotkeyAddAnimation => this[NativeConfigType.AnimationKey];
     }
 }
 

@@ -158,19 +158,37 @@ namespace WPFCommonFiles.DataTypes
         public string DisplayString => HotkeyHelper.KeystrokeToString(Key, Modifiers);
     }
 
-    /// <summary>A key binding of the main window whose gesture the user may change.</summary>
+    /// <summary>A key binding of the main window: the preferences let the user change those on a hotkey
+    /// and refuse a hotkey that another one already uses.</summary>
     public partial class CamtasiaKeyBinding : KeyBinding
     {
         public static FeatureSwitching.ICamtasiaFeatureManager CamtasiaFeatureManager { get; set; }
     }
 
-    /// <summary>Tells the panels when the user's hotkeys change.</summary>
-    public partial class HotkeyManager : IHotkeyProvider
+    /// <summary>The user's hotkeys, read from the engine's settings where the preferences save them;
+    /// UpdateHotkeys has the panels and the main window's key bindings read them again.</summary>
+    public partial class HotkeyManager : IHotkeyProvider, System.ComponentModel.INotifyPropertyChanged
     {
-        public string HotkeyAddCaption { get; private set; } = string.Empty;
-        public event EventHandler HotkeysChanged;
+        private readonly WPFCommonFiles.Interfaces.IEditorInterop _editorInterop;
 
-        public void UpdateHotkeys() => HotkeysChanged?.Invoke(this, EventArgs.Empty);
+        public HotkeyManager(WPFCommonFiles.Interfaces.IEditorInterop editorInterop)
+        {
+            _editorInterop = editorInterop;
+        }
+
+        /// <summary>The hotkey saved under a setting, CalloutKey to ExtendFrameKey.</summary>
+        public Hotkey this[NativeConfigType configType] => new Hotkey(_editorInterop.GetNativeConfigStringValue(configType));
+
+        public string HotkeyAddCaption => this[NativeConfigType.CaptionKey].DisplayString;
+        public event EventHandler HotkeysChanged;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>Tells whoever shows or binds the hotkeys to read them again.</summary>
+        public void UpdateHotkeys()
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(string.Empty));
+            HotkeysChanged?.Invoke(this, EventArgs.Empty);
+        }
     }
 
     public partial class FeatureUpdateEventArgs

@@ -78,6 +78,21 @@ namespace Editor.Tests
         }
 
         [Fact]
+        public void A_hotkey_saved_by_the_preferences_is_read_again_when_they_are_applied()
+        {
+            var interop = new Mock<IEditorInterop>();
+            interop.Setup(i => i.GetNativeConfigStringValue(NativeConfigType.AnimationKey)).Returns("Control+Alt+A");
+            var hotkeys = new HotkeyManager(interop.Object);
+            var animations = new ToolPanelAnimationsManager(new TimelineViewModel(new System.Lazy<IHotkeyProvider>(() => hotkeys), null), interop.Object);
+            Assert.Equal("Ctrl+Alt+A", animations.MenuAnimations[0].AnimationMenuHotkeyText);
+
+            interop.Setup(i => i.GetNativeConfigStringValue(NativeConfigType.AnimationKey)).Returns("Control+Shift+N");
+            hotkeys.UpdateHotkeys();
+            animations.UpdateHotkeys();
+            Assert.Equal("Ctrl+Shift+N", animations.MenuAnimations[0].AnimationMenuHotkeyText);
+        }
+
+        [Fact]
         public void A_sync_or_a_recording_turns_off_playback_drops_and_key_bindings_until_both_end()
         {
             var state = new EnabledStateManager();
