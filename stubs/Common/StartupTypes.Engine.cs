@@ -201,7 +201,8 @@ namespace WPFCommonFiles.DataTypes
         public void StopTextEditing() { }
 
         // The engine's settings (in the editor's folder), project data and recent files, kept here;
-        // everything else the engine does is the host's and does nothing.
+        // the help addresses and the folder picker are opened here too; everything else the engine
+        // does is the host's and does nothing.
         private readonly NativeSettings _nativeSettings = NativeSettings.Read();
         private readonly Dictionary<string, string> _projectMetaData = new Dictionary<string, string>();
         private readonly List<string> _recentRecordings = new List<string>();
