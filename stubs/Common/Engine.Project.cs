@@ -45,6 +45,7 @@ namespace WPFCommonFiles.DataTypes
         private bool _loading;
         private bool _canvasCreated;
         private IntPtr _canvasHost;
+        private CanvasWindow _canvasWindow;
         private int _canvasWidth, _canvasHeight;
         private double _zoomLevel = 1;
         private bool _fitCanvas;
@@ -60,6 +61,20 @@ namespace WPFCommonFiles.DataTypes
             public Dictionary<NativeConfigType, int> IntValues = new Dictionary<NativeConfigType, int>();
             public Dictionary<NativeConfigType, string> StringValues = new Dictionary<NativeConfigType, string>();
             public Dictionary<NativeConfigType, bool> BoolValues = new Dictionary<NativeConfigType, bool>();
+
+            /// <summary>A new install's values where it has one: durations in milliseconds, hotkeys as
+            /// the preferences write them.</summary>
+            public static readonly Dictionary<NativeConfigType, int> IntDefaults = new Dictionary<NativeConfigType, int>
+            {
+                [NativeConfigType.TransitionDuration] = 1000, [NativeConfigType.ImageDuration] = 5000, [NativeConfigType.CalloutDuration] = 5000,
+                [NativeConfigType.AnimationDuration] = 1000, [NativeConfigType.ProductionPreviewDuration] = 10000, [NativeConfigType.CaptionsDuration] = 4000,
+            };
+            public static readonly Dictionary<NativeConfigType, string> StringDefaults = new Dictionary<NativeConfigType, string>
+            {
+                [NativeConfigType.CalloutKey] = "Control+Shift+L", [NativeConfigType.AnimationKey] = "Control+Shift+A", [NativeConfigType.CaptionKey] = "Control+Shift+C",
+                [NativeConfigType.TransitionKey] = "Control+Shift+T", [NativeConfigType.MarkerKey] = "Control+Shift+M", [NativeConfigType.QuizKey] = "Control+Shift+Q",
+                [NativeConfigType.SplitMediaKey] = "Control+Shift+X", [NativeConfigType.ExtendFrameKey] = "Control+Shift+E",
+            };
 
             public static NativeSettings Read() => EngineFolders.ReadJson<NativeSettings>(FileName);
 
@@ -129,7 +144,7 @@ namespace WPFCommonFiles.DataTypes
                 media = project.Media.Select(path => Path.GetFullPath(Path.Combine(folder, path))).ToArray();
                 project.Timeline.ForEach(clip => clip.Path = Path.GetFullPath(Path.Combine(folder, clip.Path)));
             }
-            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is JsonException || e is ArgumentException || e is NotSupportedException)
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is JsonException || e is ArgumentException || e is NotSupportedException || e is InvalidDataException)
             {
                 ShowError($"The project {fileName} cannot be opened: {e.Message}");
                 return false;
@@ -268,6 +283,8 @@ namespace WPFCommonFiles.DataTypes
         {
             (_canvasHost, _canvasWidth, _canvasHeight) = (hwndHost, width, height);
             _canvasCreated = true;
+            _canvasWindow?.ReleaseHandle();
+            _canvasWindow = new CanvasWindow(this, hwndHost);
             CaptionsGateStandIn.Instance.SetReady();
         }
 
@@ -376,14 +393,51 @@ namespace WPFCommonFiles.DataTypes
             ProjectFileNameChanged?.Invoke(this, new ProjectFileNameChangedEventArgs { ProjectFileName = _projectPath });
         }
 
-        /// <summary>Unpacks a zipped project into a new folder of the project folder; the project file in it.</summary>
+        /// <summary>Unpacks a zipped project into a new folder of the project folder; the project file in it.
+        /// A damaged zip, or one with no project file, leaves no folder behind.</summary>
         private static string UnzipProject(string zipPath)
         {
             var folder = Path.Combine(ProgramInfoInteropStandIn.Instance.GetProjectFolder(), Path.GetFileNameWithoutExtension(zipPath));
             for (var i = 2; Directory.Exists(folder); i++)
                 folder = Path.Combine(ProgramInfoInteropStandIn.Instance.GetProjectFolder(), $"{Path.GetFileNameWithoutExtension(zipPath)} ({i})");
-            ZipFile.ExtractToDirectory(zipPath, folder);
-            return Directory.GetFiles(folder, "*.proj").FirstOrDefault() ?? throw new InvalidDataException("The zipped project holds no project file.");
+            try
+            {
+                ZipFile.ExtractToDirectory(zipPath, folder);
+                return Directory.GetFiles(folder, "*.proj").FirstOrDefault() ?? throw new InvalidDataException("The zipped project holds no project file.");
+            }
+            catch (Exception) when (Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+                throw;
+            }
+        }
+
+        /// <summary>The window the canvas is drawn in: a right-click there asks for the canvas menu,
+        /// the media menu while media is selected (the timeline's selection can be added to the
+        /// library), the player view's otherwise.</summary>
+        private class CanvasWindow : System.Windows.Forms.NativeWindow
+        {
+            private const int WM_NCHITTEST = 0x84, HTCLIENT = 1, WM_RBUTTONUP = 0x205;
+            private readonly EditorInteropManager _editor;
+
+            public CanvasWindow(EditorInteropManager editor, IntPtr hwndHost)
+            {
+                _editor = editor;
+                AssignHandle(hwndHost);
+            }
+
+            protected override void WndProc(ref System.Windows.Forms.Message m)
+            {
+                // The host is a static window, which lets the mouse through unless it claims its area.
+                if (m.Msg == WM_NCHITTEST)
+                {
+                    m.Result = (IntPtr)HTCLIENT;
+                    return;
+                }
+                if (m.Msg == WM_RBUTTONUP)
+                    _editor.ShowContextMenu?.Invoke(_editor, new ShowContextMenuEventArgs { MenuChoice = Timeline.CanAddSelectionToLibrary() ? ContextMenuType.kMedia : ContextMenuType.kPlayerView });
+                base.WndProc(ref m);
+            }
         }
 
         private static string RelativePath(string folder, string path)

@@ -202,7 +202,8 @@ namespace WPFCommonFiles.DataTypes
         public void StopTextEditing() { }
 
         // The engine's settings (in the editor's folder), project data and recent files, kept here;
-        // everything else the engine does is the host's and does nothing.
+        // the help addresses and the folder picker are opened here too; everything else the engine
+        // does is the host's and does nothing.
         private readonly NativeSettings _nativeSettings = NativeSettings.Read();
         private readonly Dictionary<string, string> _projectMetaData = new Dictionary<string, string>();
         private readonly List<string> _recentRecordings = new List<string>();
@@ -254,8 +255,8 @@ namespace WPFCommonFiles.DataTypes
         public bool GetMobileSharingIsEnabled() => default;
         public string GetMobileSharingServerStatus() => default;
         public IVoiceNarrationGate GetNarrationGate() => VoiceNarrationGateStandIn.Instance;
-        public int GetNativeConfigDefaultIntValue(NativeConfigType configType) => default;
-        public string GetNativeConfigDefaultStringValue(NativeConfigType configType) => default;
+        public int GetNativeConfigDefaultIntValue(NativeConfigType configType) => NativeSettings.IntDefaults.TryGetValue(configType, out var value) ? value : default;
+        public string GetNativeConfigDefaultStringValue(NativeConfigType configType) => NativeSettings.StringDefaults.TryGetValue(configType, out var value) ? value : default;
         public int GetNativeConfigIntValue(NativeConfigType configType) => _nativeSettings.IntValues.TryGetValue(configType, out var value) ? value : GetNativeConfigDefaultIntValue(configType);
         public string GetNativeConfigStringValue(NativeConfigType configType) => _nativeSettings.StringValues.TryGetValue(configType, out var value) ? value : GetNativeConfigDefaultStringValue(configType);
         public IProjectCompatibilityGate GetProjectCompatibilityGate() => ProjectCompatibilityGateStandIn.Instance;
@@ -268,7 +269,7 @@ namespace WPFCommonFiles.DataTypes
         public bool HasGettingStartedProjectPlayed() => default;
         public void HideZoomWnd() { }
         public event EventHandler<IdentitySignInStateChangedEventArgs> IdentitySignInStateChanged;
-        public bool IsCheckForUpdatesEnabled() => default;
+        public bool IsCheckForUpdatesEnabled() => GetNativeConfigBoolValue(NativeConfigType.EnableWebUpdateChecks);
         public event EventHandler<IsEditAllAnimationsEnabledEventArgs> IsEditAllAnimationsEnabled;
         public bool IsEditingProjectBasedOnTemplate() => default;
         public bool IsEditingText() => default;
@@ -288,10 +289,15 @@ namespace WPFCommonFiles.DataTypes
         public void MoveToQuiz(bool forward, bool extendSelection) => TimelineStandIn.Instance.MoveTo(TimelineStandIn.Instance.Quizzes, forward);
         public void NextMedia(bool extendSelection) { }
         public event EventHandler<ProgressUpdateEventArgs> NoiseRemovalProgressUpdate;
-        public void OpenAbout() { }
+        public void OpenAbout() => UrlLauncherGateStandIn.Open("About");
         public void OpenAutoSaveFolder() { }
-        public string OpenBrowseForFolder(IntPtr ownerHwnd, string initialFolder) => default;
-        public void OpenTechSupport() { }
+        /// <summary>Asks for a folder, starting at the one given (the active window owns the picker); null when none is chosen.</summary>
+        public string OpenBrowseForFolder(IntPtr ownerHwnd, string initialFolder)
+        {
+            using (var dialog = new System.Windows.Forms.FolderBrowserDialog { SelectedPath = initialFolder })
+                return dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK ? dialog.SelectedPath : null;
+        }
+        public void OpenTechSupport() => UrlLauncherGateStandIn.Open("TechSupport");
         public event EventHandler PopupClose;
         public void PreviousMedia(bool extendSelection) { }
         public void ProduceBatch() { }
