@@ -64,14 +64,8 @@ namespace WPFCommonFiles.DataTypes
             }
         }
 
-        public void CreateFolder(string folderName)
-        {
-            if (_library.Folders.Contains(folderName))
-                return;
-            _library.Folders.Add(folderName);
-            Save();
-            RaiseFolder(BinItemUpdateType.Add, folderName, null, true);
-        }
+        /// <summary>A folder the user makes opens for its name to be typed.</summary>
+        public void CreateFolder(string folderName) => AddFolder(folderName, true);
 
         /// <summary>A folder keeps its assets under its new name; an asset keeps its path.</summary>
         public void RenameAsset(string path, string oldDisplayName, string newDisplayName, bool isFolder)
@@ -170,7 +164,7 @@ namespace WPFCommonFiles.DataTypes
                     {
                         var folder = Path.GetDirectoryName(entry.FullName) ?? string.Empty;
                         if (folder.Length > 0)
-                            CreateFolder(folder);
+                            AddFolder(folder, false);
                         var copy = CopyIntoLibrary(null, entry.Name);
                         entry.ExtractToFile(copy);
                         AddAsset(new Asset { Path = copy, Copy = copy, Name = Path.GetFileNameWithoutExtension(entry.Name), Folder = folder });
@@ -180,6 +174,15 @@ namespace WPFCommonFiles.DataTypes
         }
 
         private Asset Find(string path) => _library.Assets.FirstOrDefault(asset => string.Equals(asset.Path, path, StringComparison.OrdinalIgnoreCase));
+
+        private void AddFolder(string folderName, bool startRenaming)
+        {
+            if (_library.Folders.Contains(folderName))
+                return;
+            _library.Folders.Add(folderName);
+            Save();
+            RaiseFolder(BinItemUpdateType.Add, folderName, null, startRenaming);
+        }
 
         private void AddAsset(Asset asset)
         {
