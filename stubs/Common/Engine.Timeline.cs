@@ -1,6 +1,6 @@
 // Stand-in for the editing engine's timeline: the playhead and the length in frames, playback,
 // which moves the playhead with the clock as the engine's renderer would and tells when it stops,
-// and the media on its track with their selection and effects, its markers, quizzes and animations.
+// and the media on its track with their selection, its markers, quizzes and animations.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -36,7 +36,7 @@ namespace WPFCommonFiles.DataTypes
         /// <summary>The track the media added to the timeline go on, one after another.</summary>
         internal TimelineTrackStandIn Track { get; } = new TimelineTrackStandIn();
 
-        /// <summary>Told of each change to the media, effects, markers, quizzes and animations.</summary>
+        /// <summary>Told of each change to the media, markers, quizzes and animations, and of an effect added.</summary>
         internal event EventHandler Changed;
 
         internal IEnumerable<long> Markers => _markers.Keys;
@@ -86,7 +86,6 @@ namespace WPFCommonFiles.DataTypes
         internal IEnumerable<ObjectId> AddEffect(EffectType effectType)
         {
             var media = Selected.Where(clip => clip.CanAnimate).ToList();
-            media.ForEach(clip => clip.Effects.Add(effectType));
             if (media.Any())
                 Changed?.Invoke(this, EventArgs.Empty);
             return media.Select(clip => clip.MediaId).ToList();
@@ -269,8 +268,8 @@ namespace WPFCommonFiles.DataTypes
         internal long End => Media.Select(media => media.Start + media.Length).DefaultIfEmpty(0).Max();
     }
 
-    /// <summary>A medium on the track: its file, where it starts and how long it lasts, whether it
-    /// is selected, and the effects added to it.</summary>
+    /// <summary>A medium on the track: its file, where it starts and how long it lasts, and whether
+    /// it is selected.</summary>
     public class TimelineMediaStandIn : ITimelineMedia, INotifyPropertyChanged
     {
         private bool _isSelected;
@@ -287,7 +286,6 @@ namespace WPFCommonFiles.DataTypes
         public string Name => System.IO.Path.GetFileName(Path);
         internal long Start { get; }
         internal long Length { get; }
-        internal List<EffectType> Effects { get; } = new List<EffectType>();
 
         /// <summary>Animations and visual effects go on pictures and video, not on sound.</summary>
         internal bool CanAnimate => Path.MediaKind() != BinItemTypes.Audio;
