@@ -130,15 +130,17 @@ namespace WPFCommonFiles.DataTypes
             return ConfirmDiscardChanges();
         }
 
-        /// <summary>Opens a project file, or the project in a zipped project, which is unpacked into the project folder.</summary>
+        /// <summary>Opens a project file, or the project in a zipped project, which is unpacked into the project folder;
+        /// a zipped project that is refused leaves no folder there.</summary>
         public bool OpenProject(string fileName)
         {
             ProjectFile project;
             string[] media;
+            string unpackedFolder = null;
             try
             {
                 if (string.Equals(Path.GetExtension(fileName), ".zip", StringComparison.OrdinalIgnoreCase))
-                    fileName = UnzipProject(fileName);
+                    unpackedFolder = Path.GetDirectoryName(fileName = UnzipProject(fileName));
                 project = JsonConvert.DeserializeObject<ProjectFile>(File.ReadAllText(fileName)) ?? throw new InvalidDataException("The file is empty.");
                 var folder = Path.GetDirectoryName(Path.GetFullPath(fileName));
                 media = project.Media.Select(path => Path.GetFullPath(Path.Combine(folder, path))).ToArray();
@@ -146,6 +148,8 @@ namespace WPFCommonFiles.DataTypes
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is JsonException || e is ArgumentException || e is NotSupportedException || e is InvalidDataException)
             {
+                if (unpackedFolder != null)
+                    Directory.Delete(unpackedFolder, true);
                 ShowError($"The project {fileName} cannot be opened: {e.Message}");
                 return false;
             }
@@ -414,10 +418,11 @@ namespace WPFCommonFiles.DataTypes
 
         /// <summary>The window the canvas is drawn in: a right-click there asks for the canvas menu,
         /// the media menu while media is selected (the timeline's selection can be added to the
-        /// library), the player view's otherwise.</summary>
+        /// library), the player view's otherwise; a left press there closes the editor's popups and
+        /// tells it that the canvas took the focus from it.</summary>
         private class CanvasWindow : System.Windows.Forms.NativeWindow
         {
-            private const int WM_NCHITTEST = 0x84, HTCLIENT = 1, WM_RBUTTONUP = 0x205;
+            private const int WM_NCHITTEST = 0x84, HTCLIENT = 1, WM_LBUTTONDOWN = 0x201, WM_RBUTTONUP = 0x205;
             private readonly EditorInteropManager _editor;
 
             public CanvasWindow(EditorInteropManager editor, IntPtr hwndHost)
@@ -433,6 +438,11 @@ namespace WPFCommonFiles.DataTypes
                 {
                     m.Result = (IntPtr)HTCLIENT;
                     return;
+                }
+                if (m.Msg == WM_LBUTTONDOWN)
+                {
+                    _editor.PopupClose?.Invoke(_editor, EventArgs.Empty);
+                    _editor.ForceLostFocus?.Invoke(_editor, new ForceLostFocusEventArgs { Hwnd = m.HWnd });
                 }
                 if (m.Msg == WM_RBUTTONUP)
                     _editor.ShowContextMenu?.Invoke(_editor, new ShowContextMenuEventArgs { MenuChoice = Timeline.CanAddSelectionToLibrary() ? ContextMenuType.kMedia : ContextMenuType.kPlayerView });

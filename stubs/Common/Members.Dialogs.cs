@@ -430,7 +430,7 @@ namespace WPFCommonFiles.ViewModel
             set
             {
                 if (SetProperty(ref _canvasWidth, value))
-                    SendCanvasSize();
+                    ChooseTypedSize();
             }
         }
 
@@ -440,8 +440,22 @@ namespace WPFCommonFiles.ViewModel
             set
             {
                 if (SetProperty(ref _canvasHeight, value))
-                    SendCanvasSize();
+                    ChooseTypedSize();
             }
+        }
+
+        /// <summary>
+        /// A typed size chooses the listed size it matches, or Custom when it matches none, so the
+        /// choice always names the size shown; the size is then handed to the model.
+        /// </summary>
+        private void ChooseTypedSize()
+        {
+            if (_canvasDimensionChoice != null && (_canvasDimensionChoice.Width != CanvasWidth || _canvasDimensionChoice.Height != CanvasHeight))
+            {
+                var match = CanvasDimensionOptions.FirstOrDefault(option => !option.IsHeader && option.Width == CanvasWidth && option.Height == CanvasHeight);
+                SetProperty(ref _canvasDimensionChoice, match ?? _CustomCanvasDimensionOption, nameof(CanvasDimensionChoice));
+            }
+            SendCanvasSize();
         }
 
         private void SendCanvasSize()

@@ -63,7 +63,7 @@ namespace WPFElementsRes.Properties
         public static string IDS_HotkeyAdd => "Hotkey add";
         public static string IDS_HotkeyPressAKeyText => "Hotkey press akey text";
         public static string IDS_Import_Filter_Extended => "Media files|*.trec;*.mp4;*.mov;*.avi;*.wmv;*.m4v;*.mpg;*.mpeg;*.gif;*.mp3;*.wav;*.m4a;*.wma;*.png;*.jpg;*.jpeg;*.bmp;*.tif;*.tiff|All files (*.*)|*.*";
-        public static string IDS_Invalid_Filename_Characters => "Invalid filename characters";
+        public static string IDS_Invalid_Filename_Characters => "\\/:*?\"<>|";
         public static string IDS_Jumplist_RecordPowerPoint_Description => "Jumplist record power point description";
         public static string IDS_Jumplist_RecordPowerPoint_Title => "Jumplist record power point title";
         public static string IDS_Jumplist_RecordScreen_Description => "Jumplist record screen description";

@@ -200,5 +200,19 @@ namespace Editor.Tests
             Assert.Equal(ProjectDimensionType.Custom, editing.CanvasDimensionChoice.enumVal);
             Assert.Equal((1000, 720), (editing.CanvasWidth, editing.CanvasHeight));
         }
+
+        [Fact]
+        public void A_width_typed_over_a_preset_is_kept_as_a_custom_size_that_opens_again()
+        {
+            var canvas = new PreferencesCanvasViewModel();
+            canvas.SetCanvasDefaultDimension(new CanvasArgs { CanvasDefaultDimension = ProjectDimensionType.HD, CanvasWidth = 1920, CanvasHeight = 1080 });
+            canvas.CanvasWidth = 1000;
+
+            // As the preferences dialog saves the choice on OK and loads it on the next opening.
+            var reopened = new PreferencesCanvasViewModel();
+            reopened.SetCanvasDefaultDimension(new CanvasArgs { CanvasDefaultDimension = canvas.CanvasDimensionChoice.enumVal, CanvasWidth = canvas.CanvasWidth, CanvasHeight = canvas.CanvasHeight });
+
+            Assert.Equal((ProjectDimensionType.Custom, 1000, 1080), (reopened.CanvasDimensionChoice.enumVal, reopened.CanvasWidth, reopened.CanvasHeight));
+        }
 }
 }

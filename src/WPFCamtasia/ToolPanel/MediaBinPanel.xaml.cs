@@ -1,4 +1,6 @@
+using System.Windows;
 using System.Windows.Controls;
+using WPFCamtasia.ViewModel;
 
 namespace WPFCamtasia.ToolPanel
 {
@@ -8,6 +10,22 @@ namespace WPFCamtasia.ToolPanel
         public MediaBinPanel()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Shows the details of the bin item whose button was clicked.
+        /// </summary>
+        private void OnItemDetailsClick(object sender, RoutedEventArgs e)
+        {
+            ((MediaSourceViewModel)((FrameworkElement)sender).DataContext).ShowDetailsDialog();
+        }
+
+        /// <summary>
+        /// Opens Explorer at the file of the bin item whose button was clicked.
+        /// </summary>
+        private void OnItemOpenFileLocationClick(object sender, RoutedEventArgs e)
+        {
+            ((MediaSourceViewModel)((FrameworkElement)sender).DataContext).OpenFileLocation();
         }
     }
 }
