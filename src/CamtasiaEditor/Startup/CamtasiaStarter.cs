@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
@@ -83,6 +84,10 @@ namespace CamtasiaEditor.Startup
 		/// home path or from the editor path.
 		/// </summary>
 		private bool _hasRefreshedSignIn;
+		/// <summary>
+		/// The command lines later launches forwarded during the editor's launch, in their order.
+		/// </summary>
+		private readonly List<CommandLineParser> _forwardedCommands = new List<CommandLineParser>();
 
 		public CamtasiaStarter(StartupInitializationRunner startupInitializationRunner, IEditorConfig editorConfig, FirstInstance firstInstance, IAgenticWorkflowFirstInstance agenticWorkflowFirstInstance,
 			IEventAggregator eventAggregator, IEditorInterop editorInterop, IEventManager eventManager, 
@@ -178,15 +183,16 @@ namespace CamtasiaEditor.Startup
 		/// <summary>
 		/// A later launch's command line until the main window's view model is initialized: while
 		/// the home window is shown it starts the editor the way the home window's own start does;
-		/// during the editor's launch its file joins the start-up's own arguments.
+		/// during the editor's launch it is kept whole, and the kept ones are handed in order to the
+		/// view model once it becomes the executor, as a launch forwarded after that is.
 		/// </summary>
 		public void ExecuteCommands(CommandLineParser commands)
 		{
 			var args = new StartEditorWithCommandLineEventArgs { CommandLineArgs = new CommandLineArgs { FileName = commands.m_strFileName } };
 			_eventAggregator.GetEvent<StartEditorWithCommandLineArgsFromHomeWindowEvent>().Publish(args);
-			if (!args.Handled && !string.IsNullOrEmpty(commands.m_strFileName))
+			if (!args.Handled)
 			{
-				_commandLineArgs.FileName = commands.m_strFileName;
+				_forwardedCommands.Add(commands);
 			}
 		}
 
@@ -259,6 +265,7 @@ namespace CamtasiaEditor.Startup
             _editorInterop.ChangeFirstRunStatus();
             _mainWindowResolver.ResolveMainWindowViewModel().Initialize();
             _firstInstance.SetCommandExecutor((ICommandLineExecutor)_mainWindowResolver.ResolveMainWindowViewModel());
+            _forwardedCommands.ForEach(((ICommandLineExecutor)_mainWindowResolver.ResolveMainWindowViewModel()).ExecuteCommands);
 
             IMainWindow mainWindow = _mainWindowResolver.ResolveMainWindow();
             var horizontalScrollHook = new HorizontalScrollHook(_eventManager);
