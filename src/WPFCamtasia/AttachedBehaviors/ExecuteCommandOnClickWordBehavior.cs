@@ -57,7 +57,7 @@ namespace WPFCamtasia.AttachedBehaviors
 				return;
 			}
 
-			ClickCommand.Execute(AssociatedObject.Document.ToCharIndex(textRange.Start));
+			ClickCommand.Execute(Wrapper.ToWrapIgnoringCharIndex(AssociatedObject.Document, textRange.Start));
 			// Marking the event handled stops it routing further once the click has become a
 			// command.
 			mouseButtonEventArgs.Handled = true;

@@ -127,6 +127,14 @@ namespace WPFCamtasia.FlowDocumentUtil
             return null;
         }
 
+        /// <summary>
+        /// The index of the pointer in the text GetText returns, where WrapStr characters are
+        /// ignored: a pointer just after wraps at document indexes 5 and 11 gives its index less 2.
+        /// </summary>
+        public static int ToWrapIgnoringCharIndex(FlowDocument doc, TextPointer ptr) {
+            return new TextRange(doc.ContentStart, ptr).Text.Replace(WrapStr, "").Length;
+        }
+
         // Precondition: wrapIgnoringIndex is a 0-based index relative to the beginning of the string.
         public static int FromWrapIgnoringCharIndexToCharIndex(string text, int wrapIgnoringIndex)
         {
