@@ -279,13 +279,15 @@ namespace WPFCommonFiles.DataTypes
             }
         }
 
-        /// <summary>A SYNC block at each caption's start with its text, and a blank one at its end.</summary>
+        /// <summary>A SYNC block at each caption's start with its text, &amp;, &lt; and &gt; escaped, and a
+        /// blank one (&amp;nbsp;) at its end.</summary>
         private string ToSami()
         {
             var sami = new StringBuilder("<SAMI>" + Environment.NewLine + "<BODY>" + Environment.NewLine);
             for (var i = 0; i < _captions.Count; i++)
             {
-                var text = ToTagged(_captions[i].Text).Replace("\r\n", "\n").Replace("\n", "<br>");
+                var text = Regex.Replace(ToTagged(_captions[i].Text), "</?[bi]>|[&<>]", m => m.Length > 1 ? m.Value : WebUtility.HtmlEncode(m.Value))
+                    .Replace("\r\n", "\n").Replace("\n", "<br>");
                 sami.AppendLine($"<SYNC Start={_captions[i].Frame * 1000 / TimelineStandIn.FramesPerSecond}><P>{text}</P></SYNC>");
                 sami.AppendLine($"<SYNC Start={EndOf(i) * 1000 / TimelineStandIn.FramesPerSecond}><P>&nbsp;</P></SYNC>");
             }
@@ -534,7 +536,8 @@ namespace WPFCommonFiles.DataTypes
             }).ToList();
         }
 
-        /// <summary>Each SYNC block starts a caption that lasts to the next one; a blank block only ends the one before.</summary>
+        /// <summary>Each SYNC block starts a caption that lasts to the next one, an empty one too; a blank
+        /// block (&amp;nbsp;) only ends the one before.</summary>
         private static List<Caption> ReadSami(string content)
         {
             string Text(string html)
@@ -543,11 +546,12 @@ namespace WPFCommonFiles.DataTypes
                 return WebUtility.HtmlDecode(Regex.Replace(html, @"<(?!/?[bi]>)[^>]*>", string.Empty, RegexOptions.IgnoreCase)).Trim();
             }
             var syncs = Regex.Matches(content, @"<sync\s+start\s*=\s*""?(\d+)""?[^>]*>(.*?)(?=<sync|</body|$)", RegexOptions.IgnoreCase | RegexOptions.Singleline)
-                .Cast<Match>().Select(m => (Start: ToFrame(double.Parse(m.Groups[1].Value)), Text: Text(m.Groups[2].Value))).ToList();
+                .Cast<Match>().Select(m => (Start: ToFrame(double.Parse(m.Groups[1].Value)), Text: Text(m.Groups[2].Value),
+                    Blank: m.Groups[2].Value.IndexOf("&nbsp;", StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
             var captions = new List<Caption>();
             for (var i = 0; i < syncs.Count; i++)
             {
-                if (syncs[i].Text.Length == 0)
+                if (syncs[i].Text.Length == 0 && syncs[i].Blank)
                     continue;
                 var end = i + 1 < syncs.Count ? syncs[i + 1].Start : syncs[i].Start + DefaultDurationSeconds * TimelineStandIn.FramesPerSecond;
                 captions.Add(new Caption { Frame = syncs[i].Start, Duration = Math.Max(1, end - syncs[i].Start), Text = FromTagged(syncs[i].Text) });
@@ -578,14 +582,14 @@ namespace WPFCommonFiles.DataTypes
             return tagged.ToString();
         }
 
-        /// <summary>Reads &lt;b&gt; and &lt;i&gt; tags into bold and italic ranges and drops other tags.</summary>
+        /// <summary>Reads &lt;b&gt; and &lt;i&gt; tags into bold and italic ranges; any other text is kept as it is.</summary>
         private static RichText FromTagged(string tagged)
         {
             var text = new StringBuilder();
             var bold = new List<IntegerRange>();
             var italic = new List<IntegerRange>();
             int boldStart = -1, italicStart = -1, position = 0;
-            foreach (Match tag in Regex.Matches(tagged ?? string.Empty, "<[^>]*>"))
+            foreach (Match tag in Regex.Matches(tagged ?? string.Empty, "</?[bi]>", RegexOptions.IgnoreCase))
             {
                 text.Append(tagged, position, tag.Index - position);
                 position = tag.Index + tag.Length;
