@@ -1,5 +1,6 @@
 // Stand-in for the editing engine's captions: the captions of the project's one caption track,
-// timed in the engine's frames, with their line wraps, and read from and written to caption files.
+// timed in the engine's frames, with their line wraps and their global style, and read from and
+// written to caption files.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,9 +13,9 @@ using WPFCommonFiles.Interfaces;
 
 namespace WPFCommonFiles.DataTypes
 {
-    /// <summary>The engine's CaptionsGate: keeps the captions it is handed, ordered by start; a
-    /// caption shows for its duration or until the next one starts. Each change is told through the
-    /// gate's events, during which IsUIUpdating is true.</summary>
+    /// <summary>The engine's CaptionsGate: keeps the captions it is handed, ordered by start, and
+    /// their global style; a caption shows for its duration or until the next one starts. Each
+    /// change is told through the gate's events, during which IsUIUpdating is true.</summary>
     public class CaptionsGateStandIn : ICaptionsGate
     {
         internal static readonly CaptionsGateStandIn Instance = new CaptionsGateStandIn();
@@ -337,11 +338,64 @@ namespace WPFCommonFiles.DataTypes
         public List<string> GetADAFontList() => new List<string>();
         public string GetDefaultADAFont() => string.Empty;
         public void MakeCompliant() { }
-        public void SetGlobalFontFamily(string fontFamily) { }
-        public void SetGlobalFontSize(int fontSize) { }
-        public void SetGlobalTextColor(Color color) { }
-        public void SetGlobalFillColor(Color color) { }
-        public void SetGlobalTextAlignment(FontAlignment alignment) { }
+        public void SetGlobalFontFamily(string fontFamily) => SetStyle(ref _style.FontFamily, fontFamily);
+        public void SetGlobalFontSize(int fontSize) => SetStyle(ref _style.FontSize, fontSize);
+        public void SetGlobalTextColor(Color color) => SetStyle(ref _style.TextColor, color);
+        public void SetGlobalFillColor(Color color) => SetStyle(ref _style.FillColor, color);
+        public void SetGlobalTextAlignment(FontAlignment alignment) => SetStyle(ref _style.Alignment, alignment);
+
+        /// <summary>
+        /// The global style of the captions as the project file keeps it; a new project's is white
+        /// Arial of size 16, centred, on a black fill 75% opaque.
+        /// </summary>
+        internal class SavedStyle
+        {
+            public string FontFamily = "Arial";
+            public int FontSize = 16;
+            public Color TextColor = Colors.White, FillColor = Color.FromArgb(191, 0, 0, 0);
+            public FontAlignment Alignment = FontAlignment.Center;
+        }
+
+        private SavedStyle _style = new SavedStyle();
+
+        internal SavedStyle SaveStyle() => _style;
+
+        /// <summary>
+        /// Takes the style a project kept (a new project's when it kept none) and tells it.
+        /// </summary>
+        internal void LoadStyle(SavedStyle style)
+        {
+            _style = style ?? new SavedStyle();
+            NotifyStyle();
+        }
+
+        /// <summary>
+        /// A new value of the style is told and changes the project; the same value again does
+        /// nothing.
+        /// </summary>
+        private void SetStyle<T>(ref T field, T value)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value))
+                return;
+            field = value;
+            NotifyStyle();
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Tells the whole style; the compliance rules are the engine's, so the stand-in finds none
+        /// broken.
+        /// </summary>
+        private void NotifyStyle()
+            => Notify(() => CaptionGlobalPropertiesChanged?.Invoke(this, new CaptionGlobalPropertiesChangedUIEventArgs
+            {
+                FontFamily = _style.FontFamily, FontSize = _style.FontSize, TextColor = _style.TextColor, FillColor = _style.FillColor, Alignment = _style.Alignment,
+                ComplianceStatus = new ADAComplianceStatus
+                {
+                    AlignmentCompliant = true, BackgroundColorCompliant = true, BackgroundOpacityCompliant = true,
+                    FontColorCompliant = true, FontFamilyCompliant = true, FontSizeCompliant = true
+                }
+            }));
 
         /// <summary>Adds a caption of plain text, as speech to text finds one.</summary>
         internal void Add(long frame, long duration, string text)

@@ -1,6 +1,6 @@
 // Stand-in for the editing engine's project, canvas and playback: the project is a small JSON file
-// of its media, captions, canvas size and metadata; the recent lists and the engine's settings are
-// kept in the editor's folder.
+// of its media, captions and their style, canvas size and metadata; the recent lists and the
+// engine's settings are kept in the editor's folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,6 +33,7 @@ namespace WPFCommonFiles.DataTypes
         {
             public List<string> Media = new List<string>();
             public List<CaptionsGateStandIn.SavedCaption> Captions = new List<CaptionsGateStandIn.SavedCaption>();
+            public CaptionsGateStandIn.SavedStyle CaptionStyle = new CaptionsGateStandIn.SavedStyle();
             public int Width = 1920, Height = 1080, Red, Green, Blue;
             public long Length;
             public Dictionary<string, string> MetaData = new Dictionary<string, string>();
@@ -345,6 +346,7 @@ namespace WPFCommonFiles.DataTypes
                 MediaBinGateStandIn.Instance.Clear();
                 MediaBinGateStandIn.Instance.AddMediaToBin(media, false);
                 CaptionsGateStandIn.Instance.Load(project.Captions);
+                CaptionsGateStandIn.Instance.LoadStyle(project.CaptionStyle);
                 var dimensions = EditingDimensionsDlgStandIn.Instance;
                 (dimensions.Width, dimensions.Height, dimensions.Red, dimensions.Green, dimensions.Blue) = (project.Width, project.Height, project.Red, project.Green, project.Blue);
                 Timeline.Load(project.Timeline, project.Markers, project.Quizzes, project.Animations);
@@ -377,6 +379,7 @@ namespace WPFCommonFiles.DataTypes
             {
                 Media = MediaBinGateStandIn.Instance.Media.Select(mediaPath).ToList(),
                 Captions = CaptionsGateStandIn.Instance.Save(),
+                CaptionStyle = CaptionsGateStandIn.Instance.SaveStyle(),
                 Width = dimensions.Width, Height = dimensions.Height, Red = dimensions.Red, Green = dimensions.Green, Blue = dimensions.Blue,
                 Length = Timeline.Length,
                 MetaData = new Dictionary<string, string>(_projectMetaData),
