@@ -1,5 +1,6 @@
 // Stand-in for the editing engine's captions: the captions of the project's one caption track,
-// timed in the engine's frames, with their line wraps, and read from and written to caption files.
+// timed in the engine's frames, with their line wraps and their global style, and read from and
+// written to caption files.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,9 +13,9 @@ using WPFCommonFiles.Interfaces;
 
 namespace WPFCommonFiles.DataTypes
 {
-    /// <summary>The engine's CaptionsGate: keeps the captions it is handed, ordered by start; a
-    /// caption shows for its duration or until the next one starts. Each change is told through the
-    /// gate's events, during which IsUIUpdating is true.</summary>
+    /// <summary>The engine's CaptionsGate: keeps the captions it is handed, ordered by start, and
+    /// their global style; a caption shows for its duration or until the next one starts. Each
+    /// change is told through the gate's events, during which IsUIUpdating is true.</summary>
     public class CaptionsGateStandIn : ICaptionsGate
     {
         internal static readonly CaptionsGateStandIn Instance = new CaptionsGateStandIn();
@@ -279,13 +280,15 @@ namespace WPFCommonFiles.DataTypes
             }
         }
 
-        /// <summary>A SYNC block at each caption's start with its text, and a blank one at its end.</summary>
+        /// <summary>A SYNC block at each caption's start with its text, &amp;, &lt; and &gt; escaped, and a
+        /// blank one (&amp;nbsp;) at its end.</summary>
         private string ToSami()
         {
             var sami = new StringBuilder("<SAMI>" + Environment.NewLine + "<BODY>" + Environment.NewLine);
             for (var i = 0; i < _captions.Count; i++)
             {
-                var text = ToTagged(_captions[i].Text).Replace("\r\n", "\n").Replace("\n", "<br>");
+                var text = Regex.Replace(ToTagged(_captions[i].Text), "</?[bi]>|[&<>]", m => m.Length > 1 ? m.Value : WebUtility.HtmlEncode(m.Value))
+                    .Replace("\r\n", "\n").Replace("\n", "<br>");
                 sami.AppendLine($"<SYNC Start={_captions[i].Frame * 1000 / TimelineStandIn.FramesPerSecond}><P>{text}</P></SYNC>");
                 sami.AppendLine($"<SYNC Start={EndOf(i) * 1000 / TimelineStandIn.FramesPerSecond}><P>&nbsp;</P></SYNC>");
             }
@@ -335,11 +338,64 @@ namespace WPFCommonFiles.DataTypes
         public List<string> GetADAFontList() => new List<string>();
         public string GetDefaultADAFont() => string.Empty;
         public void MakeCompliant() { }
-        public void SetGlobalFontFamily(string fontFamily) { }
-        public void SetGlobalFontSize(int fontSize) { }
-        public void SetGlobalTextColor(Color color) { }
-        public void SetGlobalFillColor(Color color) { }
-        public void SetGlobalTextAlignment(FontAlignment alignment) { }
+        public void SetGlobalFontFamily(string fontFamily) => SetStyle(ref _style.FontFamily, fontFamily);
+        public void SetGlobalFontSize(int fontSize) => SetStyle(ref _style.FontSize, fontSize);
+        public void SetGlobalTextColor(Color color) => SetStyle(ref _style.TextColor, color);
+        public void SetGlobalFillColor(Color color) => SetStyle(ref _style.FillColor, color);
+        public void SetGlobalTextAlignment(FontAlignment alignment) => SetStyle(ref _style.Alignment, alignment);
+
+        /// <summary>
+        /// The global style of the captions as the project file keeps it; a new project's is white
+        /// Arial of size 16, centred, on a black fill 75% opaque.
+        /// </summary>
+        internal class SavedStyle
+        {
+            public string FontFamily = "Arial";
+            public int FontSize = 16;
+            public Color TextColor = Colors.White, FillColor = Color.FromArgb(191, 0, 0, 0);
+            public FontAlignment Alignment = FontAlignment.Center;
+        }
+
+        private SavedStyle _style = new SavedStyle();
+
+        internal SavedStyle SaveStyle() => _style;
+
+        /// <summary>
+        /// Takes the style a project kept (a new project's when it kept none) and tells it.
+        /// </summary>
+        internal void LoadStyle(SavedStyle style)
+        {
+            _style = style ?? new SavedStyle();
+            NotifyStyle();
+        }
+
+        /// <summary>
+        /// A new value of the style is told and changes the project; the same value again does
+        /// nothing.
+        /// </summary>
+        private void SetStyle<T>(ref T field, T value)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value))
+                return;
+            field = value;
+            NotifyStyle();
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Tells the whole style; the compliance rules are the engine's, so the stand-in finds none
+        /// broken.
+        /// </summary>
+        private void NotifyStyle()
+            => Notify(() => CaptionGlobalPropertiesChanged?.Invoke(this, new CaptionGlobalPropertiesChangedUIEventArgs
+            {
+                FontFamily = _style.FontFamily, FontSize = _style.FontSize, TextColor = _style.TextColor, FillColor = _style.FillColor, Alignment = _style.Alignment,
+                ComplianceStatus = new ADAComplianceStatus
+                {
+                    AlignmentCompliant = true, BackgroundColorCompliant = true, BackgroundOpacityCompliant = true,
+                    FontColorCompliant = true, FontFamilyCompliant = true, FontSizeCompliant = true
+                }
+            }));
 
         /// <summary>Adds a caption of plain text, as speech to text finds one.</summary>
         internal void Add(long frame, long duration, string text)
@@ -534,7 +590,8 @@ namespace WPFCommonFiles.DataTypes
             }).ToList();
         }
 
-        /// <summary>Each SYNC block starts a caption that lasts to the next one; a blank block only ends the one before.</summary>
+        /// <summary>Each SYNC block starts a caption that lasts to the next one, an empty one too; a blank
+        /// block (&amp;nbsp;) only ends the one before.</summary>
         private static List<Caption> ReadSami(string content)
         {
             string Text(string html)
@@ -543,11 +600,12 @@ namespace WPFCommonFiles.DataTypes
                 return WebUtility.HtmlDecode(Regex.Replace(html, @"<(?!/?[bi]>)[^>]*>", string.Empty, RegexOptions.IgnoreCase)).Trim();
             }
             var syncs = Regex.Matches(content, @"<sync\s+start\s*=\s*""?(\d+)""?[^>]*>(.*?)(?=<sync|</body|$)", RegexOptions.IgnoreCase | RegexOptions.Singleline)
-                .Cast<Match>().Select(m => (Start: ToFrame(double.Parse(m.Groups[1].Value)), Text: Text(m.Groups[2].Value))).ToList();
+                .Cast<Match>().Select(m => (Start: ToFrame(double.Parse(m.Groups[1].Value)), Text: Text(m.Groups[2].Value),
+                    Blank: m.Groups[2].Value.IndexOf("&nbsp;", StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
             var captions = new List<Caption>();
             for (var i = 0; i < syncs.Count; i++)
             {
-                if (syncs[i].Text.Length == 0)
+                if (syncs[i].Text.Length == 0 && syncs[i].Blank)
                     continue;
                 var end = i + 1 < syncs.Count ? syncs[i + 1].Start : syncs[i].Start + DefaultDurationSeconds * TimelineStandIn.FramesPerSecond;
                 captions.Add(new Caption { Frame = syncs[i].Start, Duration = Math.Max(1, end - syncs[i].Start), Text = FromTagged(syncs[i].Text) });
@@ -578,14 +636,14 @@ namespace WPFCommonFiles.DataTypes
             return tagged.ToString();
         }
 
-        /// <summary>Reads &lt;b&gt; and &lt;i&gt; tags into bold and italic ranges and drops other tags.</summary>
+        /// <summary>Reads &lt;b&gt; and &lt;i&gt; tags into bold and italic ranges; any other text is kept as it is.</summary>
         private static RichText FromTagged(string tagged)
         {
             var text = new StringBuilder();
             var bold = new List<IntegerRange>();
             var italic = new List<IntegerRange>();
             int boldStart = -1, italicStart = -1, position = 0;
-            foreach (Match tag in Regex.Matches(tagged ?? string.Empty, "<[^>]*>"))
+            foreach (Match tag in Regex.Matches(tagged ?? string.Empty, "</?[bi]>", RegexOptions.IgnoreCase))
             {
                 text.Append(tagged, position, tag.Index - position);
                 position = tag.Index + tag.Length;
