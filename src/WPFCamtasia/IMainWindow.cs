@@ -1,6 +1,8 @@
 namespace WPFCamtasia
 {
-    /// <summary>The main window as the starter shows it.</summary>
+    /// <summary>
+    /// The main window as the starter shows it.
+    /// </summary>
     public interface IMainWindow
     {
         void Show();

@@ -2,7 +2,9 @@ namespace WPFCamtasia
 {
     public partial class IdentityEventAggregator
     {
-        /// <summary>Answers the identity gate's requests from the identity service until disposed.</summary>
+        /// <summary>
+        /// Answers the identity gate's requests from the identity service until disposed.
+        /// </summary>
         public void Subscribe()
         {
             _identityGate.SignInRequested += SignIn;

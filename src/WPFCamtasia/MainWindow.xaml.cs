@@ -343,7 +343,9 @@ namespace WPFCamtasia
             ViewModel.IsExplorerDragOverWindow = e.Data.GetDataPresent(DataFormats.FileDrop);
         }
 
-        /// <summary>Leaving one element of the window for another is no leaving of the window.</summary>
+        /// <summary>
+        /// Leaving one element of the window for another is no leaving of the window.
+        /// </summary>
         private void OnPreviewDragLeave(object sender, DragEventArgs e)
         {
             var position = e.GetPosition(this);
@@ -351,7 +353,9 @@ namespace WPFCamtasia
                 ViewModel.IsExplorerDragOverWindow = false;
         }
 
-        /// <summary>The drop targets check the drag when the drop reaches them, so the drag ends after.</summary>
+        /// <summary>
+        /// The drop targets check the drag when the drop reaches them, so the drag ends after.
+        /// </summary>
         private void OnPreviewDrop(object sender, DragEventArgs e)
         {
             Dispatcher.BeginInvoke(new Action(() => ViewModel.IsExplorerDragOverWindow = false));

@@ -6,7 +6,9 @@ using WPFSharedFiles.Wrappers;
 
 namespace WPFCamtasia
 {
-    /// <summary>The start-up steps the splash screen reports.</summary>
+    /// <summary>
+    /// The start-up steps the splash screen reports.
+    /// </summary>
     public enum SplashMessage
     {
         LoadingMainWindowViewModel,
@@ -69,7 +71,9 @@ namespace WPFCamtasia
             });
         }
 
-        /// <summary>"LoadingToolManager" reads "Loading tool manager...".</summary>
+        /// <summary>
+        /// "LoadingToolManager" reads "Loading tool manager...".
+        /// </summary>
         private static string TextOf(SplashMessage message)
         {
             var words = Regex.Split(message.ToString().Replace("_", string.Empty), "(?<=[a-z])(?=[A-Z])");

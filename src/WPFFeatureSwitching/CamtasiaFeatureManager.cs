@@ -82,10 +82,14 @@ namespace WPFFeatureSwitching
             UpdateFeature?.Invoke(this, new FeatureUpdateEventArgs { FeatureName = featureName, IsFeatureEnabled = enabled });
         }
 
-        /// <summary>Raised when an override turns a feature on or off.</summary>
+        /// <summary>
+        /// Raised when an override turns a feature on or off.
+        /// </summary>
         public event EventHandler<FeatureUpdateEventArgs>? UpdateFeature;
 
-        /// <summary>The main window's name for registering a feature.</summary>
+        /// <summary>
+        /// The main window's name for registering a feature.
+        /// </summary>
         public void AddFeature(string featureName, bool enabled) => RegisterFeature(featureName, enabled);
 
         public void ClearOverride(string featureName)

@@ -28,9 +28,11 @@ namespace CrashReporting
     {
         public ICrashReporter Create(CrashReporterParameters parameters) => new ManagedCrashReporter(parameters);
 
-        /// <summary>Hooks the process's and the UI thread's unhandled exceptions: each writes a
+        /// <summary>
+        /// Hooks the process's and the UI thread's unhandled exceptions: each writes a
         /// report of the exception under CachedCrashDataPath in the user's local data folder and
-        /// raises CrashDetected. Sending reports is the host's.</summary>
+        /// raises CrashDetected. Sending reports is the host's.
+        /// </summary>
         private class ManagedCrashReporter : ICrashReporter
         {
             private readonly CrashReporterParameters _parameters;
@@ -47,7 +49,9 @@ namespace CrashReporting
 
             public void GetCrashFeedback(ref bool sendCrash, ref string comments, ref string name, ref string email) => sendCrash = _parameters.SendCrashLater;
 
-            /// <summary>One report per exception: a UI-thread exception reaches the process's handler too.</summary>
+            /// <summary>
+            /// One report per exception: a UI-thread exception reaches the process's handler too.
+            /// </summary>
             private void Report(Exception exception)
             {
                 if (exception == null || exception == _reported)

@@ -45,7 +45,9 @@ namespace WPFCommonFiles.DataTypes
     public enum FreezeType { ImmersiveCT }
     public enum EffectType { Blink, Bounce, ClickSoundsClassic, ClickSoundsNone, ClickSoundsRegular, Cursor, CursorBlue, CursorGreen, CursorYellow, DropIn, LeanBack, MouseTrail, Pan, Pivot, Rotate, Skew, Spotlight, Zoom }
     public enum CannedAnimationType { Attention, Emphasis, Entrance, EntranceD, EntranceMmm, EntranceP, Exit, Look, MotionP, None, SmartFocus }
-    /// <summary>Syncing and Playing, NotSyncing and Stopped are one state each, named by two versions of the program.</summary>
+    /// <summary>
+    /// Syncing and Playing, NotSyncing and Stopped are one state each, named by two versions of the program.
+    /// </summary>
     public enum CaptionSyncState { NotSyncing, Syncing, Paused, Playing = Syncing, Stopped = NotSyncing }
     public partial class CaptionSyncStateChangedEventArgs : System.EventArgs { }
     public partial class TimelinePlayStateEventArgs : System.EventArgs { }
@@ -56,8 +58,10 @@ namespace WPFCommonFiles.DataTypes
     public partial class ForceLostFocusEventArgs : System.EventArgs { }
     public enum LibraryMediaBinTabMode { Library, MediaBin }
     public enum AnimationTab { ZoomNPan, Animations }
-    /// <summary>The tool panels. The k-prefixed names and ModeLibrary, CaptionsMode are the same panels named by
-    /// another version of the program.</summary>
+    /// <summary>
+    /// The tool panels. The k-prefixed names and ModeLibrary, CaptionsMode are the same panels named by
+    /// another version of the program.
+    /// </summary>
     public enum ToolMode
     {
         Invalid, MediaBin, Callouts, Transitions, Behaviors, ZoomNPan, CursorEffects, VoiceNarration, AudioEffects, VisualEffects,
@@ -68,9 +72,13 @@ namespace WPFCommonFiles.DataTypes
     public partial class FeatureUpdateEventArgs : System.EventArgs { }
     public partial interface ITranscodingService { }
     public partial class BinItemOfflineStatus { }
-    /// <summary>kAudio is Audio, named by another version of the program.</summary>
+    /// <summary>
+    /// kAudio is Audio, named by another version of the program.
+    /// </summary>
     public enum BinItemTypes { Audio, Image, Video, kProject, kAudio = Audio }
-    /// <summary>Standard is Normal, named by another version of the program.</summary>
+    /// <summary>
+    /// Standard is Normal, named by another version of the program.
+    /// </summary>
     public enum CaptionMode { Normal, Simple, Disabled, Highlighting, Standard = Normal }
     public enum CaptionADAWarningType { BackgroundColorWarning, BackgroundOpacityWarning, FontColorWarning, FontSizeWarning, FontTypeWarning, TextAlignmentWarning }
     public enum FontAlignment { Center, Justified, Left, Right }
@@ -149,12 +157,16 @@ namespace WPFCommonFiles.ViewModel
 
 namespace WPFCamtasia
 {
-    /// <summary>Stand-in for the host of the engine's native window.</summary>
+    /// <summary>
+    /// Stand-in for the host of the engine's native window.
+    /// </summary>
 }
 
 namespace WPFTimeline.TimelineUI
 {
-    /// <summary>Stand-in for the host's timeline control.</summary>
+    /// <summary>
+    /// Stand-in for the host's timeline control.
+    /// </summary>
 }
 
 namespace ObsaDex.Win32

@@ -13,14 +13,18 @@ using WPFCommonFiles.Interfaces;
 
 namespace WPFCommonFiles.DataTypes
 {
-    /// <summary>The engine's CaptionsGate: keeps the captions it is handed, ordered by start, and
+    /// <summary>
+    /// The engine's CaptionsGate: keeps the captions it is handed, ordered by start, and
     /// their global style; a caption shows for its duration or until the next one starts. Each
-    /// change is told through the gate's events, during which IsUIUpdating is true.</summary>
+    /// change is told through the gate's events, during which IsUIUpdating is true.
+    /// </summary>
     public class CaptionsGateStandIn : ICaptionsGate
     {
         internal static readonly CaptionsGateStandIn Instance = new CaptionsGateStandIn();
 
-        /// <summary>A caption holds two lines of at most 32 characters; the rest is past its split index.</summary>
+        /// <summary>
+        /// A caption holds two lines of at most 32 characters; the rest is past its split index.
+        /// </summary>
         private const int CharactersPerLine = 32, LinesPerCaption = 2;
         private const int DefaultDurationSeconds = 4;
 
@@ -38,9 +42,13 @@ namespace WPFCommonFiles.DataTypes
         private bool _updateSelection;
         private int _uiUpdating;
 
-        /// <summary>Raised for every change to the captions, which are part of the project.</summary>
+        /// <summary>
+        /// Raised for every change to the captions, which are part of the project.
+        /// </summary>
         internal event EventHandler Changed;
-        /// <summary>The length of a new caption from the preferences, in milliseconds; 0 when not set.</summary>
+        /// <summary>
+        /// The length of a new caption from the preferences, in milliseconds; 0 when not set.
+        /// </summary>
         internal Func<int> DefaultDurationMilliseconds = () => 0;
 
         public bool IsReady { get; private set; }
@@ -58,7 +66,9 @@ namespace WPFCommonFiles.DataTypes
         public event EventHandler<CaptionDimensionsChangedEventArgs> CaptionDimensionsChanged;
         public event EventHandler<CaptionGlobalPropertiesChangedUIEventArgs> CaptionGlobalPropertiesChanged;
 
-        /// <summary>The gate is ready once the engine has a canvas to show captions on.</summary>
+        /// <summary>
+        /// The gate is ready once the engine has a canvas to show captions on.
+        /// </summary>
         internal void SetReady()
         {
             if (IsReady)
@@ -70,7 +80,9 @@ namespace WPFCommonFiles.DataTypes
         internal void RaisePlayStateChanged(bool isPlaying)
             => PlayStateChanged?.Invoke(this, new TimelinePlayStateEventArgs { IsPlaying = isPlaying });
 
-        /// <summary>Where the last caption ends; 0 without captions.</summary>
+        /// <summary>
+        /// Where the last caption ends; 0 without captions.
+        /// </summary>
         internal long EndFrame => _captions.Count == 0 ? 0 : EndOf(_captions.Count - 1);
 
         private static long Playhead => TimelineStandIn.Instance.CurrentFrame;
@@ -95,7 +107,9 @@ namespace WPFCommonFiles.DataTypes
 
         public ObjectId GetSelectedCaptionId() => _selected?.Id;
 
-        /// <summary>Selecting the caption track selects the caption at the playhead, if none is.</summary>
+        /// <summary>
+        /// Selecting the caption track selects the caption at the playhead, if none is.
+        /// </summary>
         public void SelectCaptionMedia(ObjectId captionableMediaId)
         {
             if (_selected == null)
@@ -154,8 +168,10 @@ namespace WPFCommonFiles.DataTypes
             Select(caption);
         }
 
-        /// <summary>The caption starts at the playhead and still ends where it did; the playhead must
-        /// lie after the previous caption's start and before this one's end.</summary>
+        /// <summary>
+        /// The caption starts at the playhead and still ends where it did; the playhead must
+        /// lie after the previous caption's start and before this one's end.
+        /// </summary>
         public void MoveStartOfCaptionToPlayhead(ObjectId captionableMediaId, ObjectId captionKeyframeId)
         {
             var caption = Find(captionKeyframeId);
@@ -170,8 +186,10 @@ namespace WPFCommonFiles.DataTypes
             Changed?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>Splits the text where it no longer fits, or else between the words nearest its
-        /// middle; the time is shared in proportion to the text.</summary>
+        /// <summary>
+        /// Splits the text where it no longer fits, or else between the words nearest its
+        /// middle; the time is shared in proportion to the text.
+        /// </summary>
         public void SplitCaption(ObjectId captionableMediaId, ObjectId captionKeyframeId, RichText richText)
         {
             var caption = Find(captionKeyframeId);
@@ -193,8 +211,10 @@ namespace WPFCommonFiles.DataTypes
         public void SplitTextAtPlayhead(ObjectId captionableMediaId, ObjectId captionKeyframeId, int splitIndex)
             => Split(Find(captionKeyframeId), splitIndex, Playhead);
 
-        /// <summary>Where the text wraps onto a new line, and in splitIndex where it passes the
-        /// caption's last line (-1 when it fits).</summary>
+        /// <summary>
+        /// Where the text wraps onto a new line, and in splitIndex where it passes the
+        /// caption's last line (-1 when it fits).
+        /// </summary>
         public int[] WordWrapIndexes(RichText richText, ref int splitIndex)
         {
             var text = richText?.Text ?? string.Empty;
@@ -226,8 +246,10 @@ namespace WPFCommonFiles.DataTypes
 
         public bool AreThereCaptionsPastPlayhead() => EndFrame > Playhead;
 
-        /// <summary>Joins the captions from the start chosen into one that lasts to the end of the
-        /// timeline, for a sync to cut up again; a sync that starts moves the playhead to that start.</summary>
+        /// <summary>
+        /// Joins the captions from the start chosen into one that lasts to the end of the
+        /// timeline, for a sync to cut up again; a sync that starts moves the playhead to that start.
+        /// </summary>
         public void CombineAllCaptionsPastOption(SyncCaptionsStart startAt, bool isStartingSync)
         {
             var playhead = Playhead;
@@ -256,8 +278,10 @@ namespace WPFCommonFiles.DataTypes
             Changed?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>Writes the captions as SAMI when the path ends in .smi or .sami, else as SubRip (.srt),
-        /// bold and italic as tags; false when the file cannot be written.</summary>
+        /// <summary>
+        /// Writes the captions as SAMI when the path ends in .smi or .sami, else as SubRip (.srt),
+        /// bold and italic as tags; false when the file cannot be written.
+        /// </summary>
         public bool ExportCaptions(string filePath)
         {
             var srt = new StringBuilder();
@@ -280,8 +304,10 @@ namespace WPFCommonFiles.DataTypes
             }
         }
 
-        /// <summary>A SYNC block at each caption's start with its text, &amp;, &lt; and &gt; escaped, and a
-        /// blank one (&amp;nbsp;) at its end.</summary>
+        /// <summary>
+        /// A SYNC block at each caption's start with its text, &amp;, &lt; and &gt; escaped, and a
+        /// blank one (&amp;nbsp;) at its end.
+        /// </summary>
         private string ToSami()
         {
             var sami = new StringBuilder("<SAMI>" + Environment.NewLine + "<BODY>" + Environment.NewLine);
@@ -295,8 +321,10 @@ namespace WPFCommonFiles.DataTypes
             return sami.AppendLine("</BODY>").AppendLine("</SAMI>").ToString();
         }
 
-        /// <summary>Adds the captions of a SubRip (.srt) or SAMI (.smi, .sami) file; false when the file
-        /// cannot be read or holds none.</summary>
+        /// <summary>
+        /// Adds the captions of a SubRip (.srt) or SAMI (.smi, .sami) file; false when the file
+        /// cannot be read or holds none.
+        /// </summary>
         public bool ImportCaptions(string filePath)
         {
             List<Caption> captions;
@@ -320,7 +348,9 @@ namespace WPFCommonFiles.DataTypes
         public void EnablePlaybackStopper() { }
         public void DisablePlaybackStopper() { }
 
-        /// <summary>While on, selection and add-after changes are told; turning it on tells the current ones.</summary>
+        /// <summary>
+        /// While on, selection and add-after changes are told; turning it on tells the current ones.
+        /// </summary>
         public void SetShouldUpdateSelectionAndAddAfter(bool shouldUpdate)
         {
             if (_updateSelection == shouldUpdate)
@@ -397,11 +427,15 @@ namespace WPFCommonFiles.DataTypes
                 }
             }));
 
-        /// <summary>Adds a caption of plain text, as speech to text finds one.</summary>
+        /// <summary>
+        /// Adds a caption of plain text, as speech to text finds one.
+        /// </summary>
         internal void Add(long frame, long duration, string text)
             => Insert(new Caption { Frame = frame, Duration = duration, Text = new RichText(text, new List<IntegerRange>(), new List<IntegerRange>()) });
 
-        /// <summary>A caption as a project file keeps it: bold and italic are tags in its text.</summary>
+        /// <summary>
+        /// A caption as a project file keeps it: bold and italic are tags in its text.
+        /// </summary>
         internal class SavedCaption
         {
             public long Frame;
@@ -412,7 +446,9 @@ namespace WPFCommonFiles.DataTypes
         internal List<SavedCaption> Save()
             => _captions.Select(c => new SavedCaption { Frame = c.Frame, Duration = c.Duration, Text = ToTagged(c.Text) }).ToList();
 
-        /// <summary>Replaces the captions with those a project kept.</summary>
+        /// <summary>
+        /// Replaces the captions with those a project kept.
+        /// </summary>
         internal void Load(IEnumerable<SavedCaption> captions)
         {
             DeleteAllCaptions();
@@ -496,7 +532,9 @@ namespace WPFCommonFiles.DataTypes
                 Notify(() => CaptionAddAfterChanged?.Invoke(this, new CaptionUIEventArgs { CaptionKeyframeId = caption?.Id }));
         }
 
-        /// <summary>The caption at index takes the next one's text and lasts to its end.</summary>
+        /// <summary>
+        /// The caption at index takes the next one's text and lasts to its end.
+        /// </summary>
         private void Merge(int index)
         {
             Caption first = _captions[index], second = _captions[index + 1];
@@ -512,8 +550,10 @@ namespace WPFCommonFiles.DataTypes
             Changed?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>The text before splitIndex stays; the rest starts a caption at the frame given, or
-        /// at the share of the time the text before it takes.</summary>
+        /// <summary>
+        /// The text before splitIndex stays; the rest starts a caption at the frame given, or
+        /// at the share of the time the text before it takes.
+        /// </summary>
         private void Split(Caption caption, int splitIndex, long? atFrame)
         {
             if (caption == null)
@@ -553,8 +593,10 @@ namespace WPFCommonFiles.DataTypes
             return new RichText(a.Text + separator + b.Text, Shifted(a.BoldRanges, b.BoldRanges), Shifted(a.ItalicRanges, b.ItalicRanges));
         }
 
-        /// <summary>The text from start to end (to its end when not given), spaces at the cut trimmed,
-        /// with the bold and italic ranges inside it.</summary>
+        /// <summary>
+        /// The text from start to end (to its end when not given), spaces at the cut trimmed,
+        /// with the bold and italic ranges inside it.
+        /// </summary>
         private static RichText Cut(RichText richText, int start, int? end = null)
         {
             var text = richText.Text;
@@ -590,8 +632,10 @@ namespace WPFCommonFiles.DataTypes
             }).ToList();
         }
 
-        /// <summary>Each SYNC block starts a caption that lasts to the next one, an empty one too; a blank
-        /// block (&amp;nbsp;) only ends the one before.</summary>
+        /// <summary>
+        /// Each SYNC block starts a caption that lasts to the next one, an empty one too; a blank
+        /// block (&amp;nbsp;) only ends the one before.
+        /// </summary>
         private static List<Caption> ReadSami(string content)
         {
             string Text(string html)
@@ -613,7 +657,9 @@ namespace WPFCommonFiles.DataTypes
             return captions;
         }
 
-        /// <summary>The text with its bold ranges in &lt;b&gt; tags and its italic ranges in &lt;i&gt; tags.</summary>
+        /// <summary>
+        /// The text with its bold ranges in &lt;b&gt; tags and its italic ranges in &lt;i&gt; tags.
+        /// </summary>
         private static string ToTagged(RichText richText)
         {
             var text = richText.Text;
@@ -636,7 +682,9 @@ namespace WPFCommonFiles.DataTypes
             return tagged.ToString();
         }
 
-        /// <summary>Reads &lt;b&gt; and &lt;i&gt; tags into bold and italic ranges; any other text is kept as it is.</summary>
+        /// <summary>
+        /// Reads &lt;b&gt; and &lt;i&gt; tags into bold and italic ranges; any other text is kept as it is.
+        /// </summary>
         private static RichText FromTagged(string tagged)
         {
             var text = new StringBuilder();

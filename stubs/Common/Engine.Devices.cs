@@ -16,8 +16,10 @@ using WPFCommonFiles.Interfaces;
 
 namespace WPFCommonFiles.DataTypes
 {
-    /// <summary>The engine's VoiceNarrationGate: the recording devices the machine reports (none
-    /// without Windows audio), and the device, muting and level chosen.</summary>
+    /// <summary>
+    /// The engine's VoiceNarrationGate: the recording devices the machine reports (none
+    /// without Windows audio), and the device, muting and level chosen.
+    /// </summary>
     public class VoiceNarrationGateStandIn : IVoiceNarrationGate
     {
         internal static readonly VoiceNarrationGateStandIn Instance = new VoiceNarrationGateStandIn();
@@ -32,8 +34,10 @@ namespace WPFCommonFiles.DataTypes
         public event EventHandler UpdateDeviceEvent;
         public event EventHandler<UpdateNarrationScriptEventArgs> UpdateScriptEvent;
 
-        /// <summary>Fills the list with the machine's recording devices; a chosen device that is gone
-        /// gives way to the first one.</summary>
+        /// <summary>
+        /// Fills the list with the machine's recording devices; a chosen device that is gone
+        /// gives way to the first one.
+        /// </summary>
         public void LoadAudioDevices(IList<string> audioDevices)
         {
             audioDevices.Clear();
@@ -95,8 +99,10 @@ namespace WPFCommonFiles.DataTypes
         }
     }
 
-    /// <summary>The engine's SpeechToTextGate over the machine's speech recogniser: ready when one is
-    /// installed; it turns the project's wave audio into captions, with the words added to its dictionary.</summary>
+    /// <summary>
+    /// The engine's SpeechToTextGate over the machine's speech recogniser: ready when one is
+    /// installed; it turns the project's wave audio into captions, with the words added to its dictionary.
+    /// </summary>
     public class SpeechToTextGateStandIn : ISpeechToTextGate
     {
         internal static readonly SpeechToTextGateStandIn Instance = new SpeechToTextGateStandIn();
@@ -112,13 +118,17 @@ namespace WPFCommonFiles.DataTypes
 
         public bool CanApplySpeechToText() => IsReady && WaveMedia().Any();
 
-        /// <summary>The engine's timeline here holds the project's media and selects none apart, so
-        /// its audio files are the audio media there are to choose.</summary>
+        /// <summary>
+        /// The engine's timeline here holds the project's media and selects none apart, so
+        /// its audio files are the audio media there are to choose.
+        /// </summary>
         public bool HasSelectedAudioMedia()
             => MediaBinGateStandIn.Instance.Media.Any(path => AudioExtensions.Contains(Path.GetExtension(path).ToLowerInvariant()));
 
-        /// <summary>Turns the speech in the project's wave files into captions from the playhead on,
-        /// one file after another; the recognising runs apart from the window.</summary>
+        /// <summary>
+        /// Turns the speech in the project's wave files into captions from the playhead on,
+        /// one file after another; the recognising runs apart from the window.
+        /// </summary>
         public void ApplySpeechToText(SpeechToTextOption option)
         {
             var files = WaveMedia().ToList();
@@ -156,7 +166,9 @@ namespace WPFCommonFiles.DataTypes
 
         public bool ShowMicSetupDialog() => RunSpeechWizard("MicTraining");
 
-        /// <summary>Shows the dictionary's words, one a line, to change; true when the change is accepted.</summary>
+        /// <summary>
+        /// Shows the dictionary's words, one a line, to change; true when the change is accepted.
+        /// </summary>
         public bool ShowAddRemoveWordsDialog()
         {
             var words = new System.Windows.Controls.TextBox { AcceptsReturn = true, Text = string.Join(Environment.NewLine, _words), MinWidth = 300, MinHeight = 150 };
@@ -172,7 +184,9 @@ namespace WPFCommonFiles.DataTypes
 
         private static long ToFrames(TimeSpan time) => (long)(time.TotalSeconds * TimelineStandIn.FramesPerSecond);
 
-        /// <summary>True when the wizard page ran to its end.</summary>
+        /// <summary>
+        /// True when the wizard page ran to its end.
+        /// </summary>
         private static bool RunSpeechWizard(string page)
         {
             var wizard = Path.Combine(SpeechFolder, "SpeechUXWiz.exe");

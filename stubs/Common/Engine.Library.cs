@@ -12,26 +12,32 @@ using WPFCommonFiles.Helpers;
 
 namespace WPFCommonFiles.DataTypes
 {
-    /// <summary>The engine's AssetLibraryGate: the library's folders and assets, each change told
+    /// <summary>
+    /// The engine's AssetLibraryGate: the library's folders and assets, each change told
     /// through UpdateAsset. An imported file is copied into the library when the engine's
     /// CopyAssetsToLibrary setting says so, and linked where it lies otherwise; a file that does
-    /// not exist is not added.</summary>
+    /// not exist is not added.
+    /// </summary>
     public class AssetLibraryGateStandIn : IAssetLibraryGate
     {
         internal static readonly AssetLibraryGateStandIn Instance = new AssetLibraryGateStandIn();
 
         private const string FileName = "Library.json", LibzipFilter = "Library (*.libzip)|*.libzip";
 
-        /// <summary>What the library file holds: folders at the root, and assets at the root
-        /// (an empty Folder) or in a folder.</summary>
+        /// <summary>
+        /// What the library file holds: folders at the root, and assets at the root
+        /// (an empty Folder) or in a folder.
+        /// </summary>
         internal class LibraryFile
         {
             public List<string> Folders = new List<string>();
             public List<Asset> Assets = new List<Asset>();
         }
 
-        /// <summary>An asset: the path the library knows it by, its name, its folder and its copy
-        /// in the library, when it has one.</summary>
+        /// <summary>
+        /// An asset: the path the library knows it by, its name, its folder and its copy
+        /// in the library, when it has one.
+        /// </summary>
         internal class Asset
         {
             public string Path, Name, Folder = string.Empty, Copy;
@@ -42,7 +48,9 @@ namespace WPFCommonFiles.DataTypes
 
         private readonly LibraryFile _library = EngineFolders.ReadJson<LibraryFile>(FileName);
 
-        /// <summary>Whether imported files are copied into the library; the engine's setting.</summary>
+        /// <summary>
+        /// Whether imported files are copied into the library; the engine's setting.
+        /// </summary>
         internal Func<bool> CopyAssets = () => true;
 
         public event EventHandler<LibraryAssetEventArgs> UpdateAsset;
@@ -64,10 +72,14 @@ namespace WPFCommonFiles.DataTypes
             }
         }
 
-        /// <summary>A folder the user makes opens for its name to be typed.</summary>
+        /// <summary>
+        /// A folder the user makes opens for its name to be typed.
+        /// </summary>
         public void CreateFolder(string folderName) => AddFolder(folderName, true);
 
-        /// <summary>A folder keeps its assets under its new name; an asset keeps its path.</summary>
+        /// <summary>
+        /// A folder keeps its assets under its new name; an asset keeps its path.
+        /// </summary>
         public void RenameAsset(string path, string oldDisplayName, string newDisplayName, bool isFolder)
         {
             if (isFolder)
@@ -99,7 +111,9 @@ namespace WPFCommonFiles.DataTypes
             Save();
         }
 
-        /// <summary>Removes the assets, with their copies in the library, and the folders.</summary>
+        /// <summary>
+        /// Removes the assets, with their copies in the library, and the folders.
+        /// </summary>
         public void RemoveAssetsFromLibrary(List<string> filePaths, List<string> folderNames)
         {
             foreach (var asset in filePaths.Select(Find).Where(asset => asset != null).ToList())
@@ -117,7 +131,9 @@ namespace WPFCommonFiles.DataTypes
         public void AddAssetsToTimeline(List<string> filePaths)
             => MediaBinGateStandIn.Instance.AddMediaToTimeline(filePaths.Select(path => Find(path)?.File ?? path).ToList());
 
-        /// <summary>A linked asset gets its copy in the library and keeps its path.</summary>
+        /// <summary>
+        /// A linked asset gets its copy in the library and keeps its path.
+        /// </summary>
         public void CopyAssetToLibrary(string assetFullPath)
         {
             var asset = Find(assetFullPath);
@@ -128,7 +144,9 @@ namespace WPFCommonFiles.DataTypes
             RaiseAsset(BinItemUpdateType.UpdateCopyToLibrary, asset);
         }
 
-        /// <summary>Writes the assets to a .libzip the user names, each in its folder.</summary>
+        /// <summary>
+        /// Writes the assets to a .libzip the user names, each in its folder.
+        /// </summary>
         public void ExportAssetsToLibzip(List<string> filePaths)
         {
             var dialog = new Microsoft.Win32.SaveFileDialog { Filter = LibzipFilter, DefaultExt = ".libzip" };
@@ -145,8 +163,10 @@ namespace WPFCommonFiles.DataTypes
             }, $"The library cannot be exported to {dialog.FileName}");
         }
 
-        /// <summary>Copies the assets of a .libzip into the library, into the folders the archive
-        /// holds them in; an empty path asks for the archive.</summary>
+        /// <summary>
+        /// Copies the assets of a .libzip into the library, into the folders the archive
+        /// holds them in; an empty path asks for the archive.
+        /// </summary>
         public void ImportAssetsFromLibzip(string libzipPath)
         {
             if (string.IsNullOrEmpty(libzipPath))
@@ -191,7 +211,9 @@ namespace WPFCommonFiles.DataTypes
             RaiseAsset(BinItemUpdateType.Add, asset);
         }
 
-        /// <summary>A free name in the library's folder for a copy of the file (or for an archive's entry when source is null).</summary>
+        /// <summary>
+        /// A free name in the library's folder for a copy of the file (or for an archive's entry when source is null).
+        /// </summary>
         private static string CopyIntoLibrary(string source, string name)
         {
             var copy = Path.Combine(EngineFolders.Get("Library"), name);
@@ -202,7 +224,9 @@ namespace WPFCommonFiles.DataTypes
             return copy;
         }
 
-        /// <summary>Runs a file operation; one that fails is told to the user and leaves the library as it got.</summary>
+        /// <summary>
+        /// Runs a file operation; one that fails is told to the user and leaves the library as it got.
+        /// </summary>
         private static void Refuse(Action operation, string message)
         {
             try

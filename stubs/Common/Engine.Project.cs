@@ -14,7 +14,9 @@ namespace WPFCommonFiles.Interfaces
 {
     public partial interface IEditorInterop
     {
-        /// <summary>Saves the project to the file given, which becomes the project's file.</summary>
+        /// <summary>
+        /// Saves the project to the file given, which becomes the project's file.
+        /// </summary>
         WPFCommonFiles.DataTypes.SaveProjectStatus SaveProjectAs(string fileName);
     }
 }
@@ -28,7 +30,9 @@ namespace WPFCommonFiles.DataTypes
         private const int MaxRecent = 10;
         private static readonly double[] ZoomSteps = { 0.25, 0.5, 0.75, 1, 2, 3 };
 
-        /// <summary>What a project file holds; media paths are relative to the file where they can be.</summary>
+        /// <summary>
+        /// What a project file holds; media paths are relative to the file where they can be.
+        /// </summary>
         internal class ProjectFile
         {
             public List<string> Media = new List<string>();
@@ -53,8 +57,10 @@ namespace WPFCommonFiles.DataTypes
 
         private static TimelineStandIn Timeline => TimelineStandIn.Instance;
 
-        /// <summary>The engine's settings, kept in EngineSettings.json in the editor's folder so that
-        /// the next start reads them back; a missing or unreadable file gives a new install's.</summary>
+        /// <summary>
+        /// The engine's settings, kept in EngineSettings.json in the editor's folder so that
+        /// the next start reads them back; a missing or unreadable file gives a new install's.
+        /// </summary>
         internal class NativeSettings
         {
             private const string FileName = "EngineSettings.json";
@@ -63,8 +69,10 @@ namespace WPFCommonFiles.DataTypes
             public Dictionary<NativeConfigType, string> StringValues = new Dictionary<NativeConfigType, string>();
             public Dictionary<NativeConfigType, bool> BoolValues = new Dictionary<NativeConfigType, bool>();
 
-            /// <summary>A new install's values where it has one: durations in milliseconds, hotkeys as
-            /// the preferences write them.</summary>
+            /// <summary>
+            /// A new install's values where it has one: durations in milliseconds, hotkeys as
+            /// the preferences write them.
+            /// </summary>
             public static readonly Dictionary<NativeConfigType, int> IntDefaults = new Dictionary<NativeConfigType, int>
             {
                 [NativeConfigType.TransitionDuration] = 1000, [NativeConfigType.ImageDuration] = 5000, [NativeConfigType.CalloutDuration] = 5000,
@@ -79,7 +87,9 @@ namespace WPFCommonFiles.DataTypes
 
             public static NativeSettings Read() => EngineFolders.ReadJson<NativeSettings>(FileName);
 
-            /// <summary>Sets one value and writes the settings at once.</summary>
+            /// <summary>
+            /// Sets one value and writes the settings at once.
+            /// </summary>
             public void Write<T>(Dictionary<NativeConfigType, T> values, NativeConfigType configType, T value)
             {
                 values[configType] = value;
@@ -87,8 +97,10 @@ namespace WPFCommonFiles.DataTypes
             }
         }
 
-        /// <summary>The recent lists are read from the editor's folder; media and captions handed to
-        /// the engine's gates are changes to the project.</summary>
+        /// <summary>
+        /// The recent lists are read from the editor's folder; media and captions handed to
+        /// the engine's gates are changes to the project.
+        /// </summary>
         private void AttachProject()
         {
             _recentProjects.AddRange(ReadList("RecentProjectsPath"));
@@ -120,7 +132,9 @@ namespace WPFCommonFiles.DataTypes
             return true;
         }
 
-        /// <summary>A project is opened only from a file that exists, once the changes to the open one are saved or given up.</summary>
+        /// <summary>
+        /// A project is opened only from a file that exists, once the changes to the open one are saved or given up.
+        /// </summary>
         public bool PrepareForProjectLoad(string fileName)
         {
             if (!File.Exists(fileName))
@@ -131,8 +145,10 @@ namespace WPFCommonFiles.DataTypes
             return ConfirmDiscardChanges();
         }
 
-        /// <summary>Opens a project file, or the project in a zipped project, which is unpacked into the project folder;
-        /// a zipped project that is refused leaves no folder there.</summary>
+        /// <summary>
+        /// Opens a project file, or the project in a zipped project, which is unpacked into the project folder;
+        /// a zipped project that is refused leaves no folder there.
+        /// </summary>
         public bool OpenProject(string fileName)
         {
             ProjectFile project;
@@ -166,7 +182,9 @@ namespace WPFCommonFiles.DataTypes
                 ShowError(_saveError);
         }
 
-        /// <summary>Asks where to save the project: cancelled when nothing is chosen, failed when the file cannot be written.</summary>
+        /// <summary>
+        /// Asks where to save the project: cancelled when nothing is chosen, failed when the file cannot be written.
+        /// </summary>
         public SaveProjectStatus SaveProjectAs()
         {
             var dialog = new Microsoft.Win32.SaveFileDialog
@@ -201,8 +219,10 @@ namespace WPFCommonFiles.DataTypes
             return SaveProjectStatus.kOK;
         }
 
-        /// <summary>Closing, or replacing the project, goes ahead when nothing is unsaved or the user
-        /// saves or gives up the changes.</summary>
+        /// <summary>
+        /// Closing, or replacing the project, goes ahead when nothing is unsaved or the user
+        /// saves or gives up the changes.
+        /// </summary>
         private bool ConfirmDiscardChanges()
         {
             if (!HasUnsavedChanges)
@@ -223,7 +243,9 @@ namespace WPFCommonFiles.DataTypes
             return dialog.ShowDialog() == true ? dialog.FileName : null;
         }
 
-        /// <summary>Zips the project file with its media, which the zipped project refers to by name.</summary>
+        /// <summary>
+        /// Zips the project file with its media, which the zipped project refers to by name.
+        /// </summary>
         public void ExportAsZip()
         {
             var dialog = new Microsoft.Win32.SaveFileDialog { Filter = ZipFilter, DefaultExt = ".zip", FileName = Path.GetFileNameWithoutExtension(_projectPath ?? "Project") };
@@ -253,8 +275,10 @@ namespace WPFCommonFiles.DataTypes
 
         public void ExtractToDirectory(string source, string destination) => ZipFile.ExtractToDirectory(source, destination);
 
-        /// <summary>A project or zipped project dropped on the editor is opened as if asked for; a
-        /// library archive is imported into the library.</summary>
+        /// <summary>
+        /// A project or zipped project dropped on the editor is opened as if asked for; a
+        /// library archive is imported into the library.
+        /// </summary>
         public void DropProjectOrZipFromExplorer(string filePath)
         {
             if (filePath.IsValidLibzipExtension())
@@ -266,7 +290,9 @@ namespace WPFCommonFiles.DataTypes
 
         public List<string> GetRecentRecordings() => new List<string>(_recentRecordings);
 
-        /// <summary>Puts an existing recording first in the recent list; one that no longer exists leaves it.</summary>
+        /// <summary>
+        /// Puts an existing recording first in the recent list; one that no longer exists leaves it.
+        /// </summary>
         public bool UpdateRecentRecording(string recordingPath)
         {
             var exists = File.Exists(recordingPath);
@@ -274,7 +300,9 @@ namespace WPFCommonFiles.DataTypes
             return exists;
         }
 
-        /// <summary>The project's canvas size and colour; accepted changes are changes to the project.</summary>
+        /// <summary>
+        /// The project's canvas size and colour; accepted changes are changes to the project.
+        /// </summary>
         public void EditingDimensions()
         {
             if (!EditingDimensionsDlgStandIn.Instance.Show(Timeline.Duration == 0 && MediaBinGateStandIn.Instance.Media.Count == 0))
@@ -307,7 +335,9 @@ namespace WPFCommonFiles.DataTypes
         public void CanvasZoomIn() => SetZoom(ZoomSteps.Where(step => step > _zoomLevel + 0.001).DefaultIfEmpty(ZoomSteps.Last()).First(), false);
         public void CanvasZoomOut() => SetZoom(ZoomSteps.Where(step => step < _zoomLevel - 0.001).DefaultIfEmpty(ZoomSteps[0]).Last(), false);
 
-        /// <summary>The zoom at which the whole canvas fits the window hosting it.</summary>
+        /// <summary>
+        /// The zoom at which the whole canvas fits the window hosting it.
+        /// </summary>
         public void CanvasZoomToFit()
         {
             var dimensions = EditingDimensionsDlgStandIn.Instance;
@@ -400,8 +430,10 @@ namespace WPFCommonFiles.DataTypes
             ProjectFileNameChanged?.Invoke(this, new ProjectFileNameChangedEventArgs { ProjectFileName = _projectPath });
         }
 
-        /// <summary>Unpacks a zipped project into a new folder of the project folder; the project file in it.
-        /// A damaged zip, or one with no project file, leaves no folder behind.</summary>
+        /// <summary>
+        /// Unpacks a zipped project into a new folder of the project folder; the project file in it.
+        /// A damaged zip, or one with no project file, leaves no folder behind.
+        /// </summary>
         private static string UnzipProject(string zipPath)
         {
             var folder = Path.Combine(ProgramInfoInteropStandIn.Instance.GetProjectFolder(), Path.GetFileNameWithoutExtension(zipPath));
@@ -419,10 +451,12 @@ namespace WPFCommonFiles.DataTypes
             }
         }
 
-        /// <summary>The window the canvas is drawn in: a right-click there asks for the canvas menu,
+        /// <summary>
+        /// The window the canvas is drawn in: a right-click there asks for the canvas menu,
         /// the media menu while media is selected (the timeline's selection can be added to the
         /// library), the player view's otherwise; a left press there closes the editor's popups and
-        /// tells it that the canvas took the focus from it.</summary>
+        /// tells it that the canvas took the focus from it.
+        /// </summary>
         private class CanvasWindow : System.Windows.Forms.NativeWindow
         {
             private const int WM_NCHITTEST = 0x84, HTCLIENT = 1, WM_LBUTTONDOWN = 0x201, WM_RBUTTONUP = 0x205;

@@ -15,10 +15,12 @@ using WPFTimeline.Interfaces;
 
 namespace WPFCommonFiles.DataTypes
 {
-    /// <summary>The engine's Timeline: the playhead, the length (what a project kept, a recording
+    /// <summary>
+    /// The engine's Timeline: the playhead, the length (what a project kept, a recording
     /// reached or the media on the track last, and at least to the end of the captions), playback,
     /// thirty frames to the second, and one track of media, each lasting ClipSeconds (reading a
-    /// medium's own length is the engine's), with the markers, quizzes and animations added.</summary>
+    /// medium's own length is the engine's), with the markers, quizzes and animations added.
+    /// </summary>
     public class TimelineStandIn : ITimeline
     {
         internal const int FramesPerSecond = 30, ClipSeconds = 5;
@@ -33,10 +35,14 @@ namespace WPFCommonFiles.DataTypes
         private readonly SortedDictionary<long, ObjectId> _markers = new SortedDictionary<long, ObjectId>(), _quizzes = new SortedDictionary<long, ObjectId>();
         private readonly SortedSet<long> _animations = new SortedSet<long>();
 
-        /// <summary>The track the media added to the timeline go on, one after another.</summary>
+        /// <summary>
+        /// The track the media added to the timeline go on, one after another.
+        /// </summary>
         internal TimelineTrackStandIn Track { get; } = new TimelineTrackStandIn();
 
-        /// <summary>Told of each change to the media, markers, quizzes and animations, and of an effect added.</summary>
+        /// <summary>
+        /// Told of each change to the media, markers, quizzes and animations, and of an effect added.
+        /// </summary>
         internal event EventHandler Changed;
 
         internal IEnumerable<long> Markers => _markers.Keys;
@@ -61,8 +67,10 @@ namespace WPFCommonFiles.DataTypes
                 AddAnimation(CurrentFrame);
         }
 
-        /// <summary>Puts each file that exists on the track after the media already there; the
-        /// added media are selected in place of what was.</summary>
+        /// <summary>
+        /// Puts each file that exists on the track after the media already there; the
+        /// added media are selected in place of what was.
+        /// </summary>
         internal void AddMedia(IEnumerable<string> filePaths)
         {
             var added = filePaths.Where(File.Exists).ToList();
@@ -75,14 +83,18 @@ namespace WPFCommonFiles.DataTypes
             Changed?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>Takes a medium the project no longer holds off the track.</summary>
+        /// <summary>
+        /// Takes a medium the project no longer holds off the track.
+        /// </summary>
         internal void RemoveMedia(string filePath)
         {
             foreach (var media in Track.Media.Where(media => string.Equals(media.Path, filePath, StringComparison.OrdinalIgnoreCase)).ToList())
                 Track.Media.Remove(media);
         }
 
-        /// <summary>The clips that accept an effect among the selected ones receive it; their ids.</summary>
+        /// <summary>
+        /// The clips that accept an effect among the selected ones receive it; their ids.
+        /// </summary>
         internal IEnumerable<ObjectId> AddEffect(EffectType effectType)
         {
             var media = Selected.Where(clip => clip.CanAnimate).ToList();
@@ -96,7 +108,9 @@ namespace WPFCommonFiles.DataTypes
         internal IList<ObjectId> MarkersAt(long frame) => PointsAt(_markers, frame);
         internal IList<ObjectId> QuizzesAt(long frame) => PointsAt(_quizzes, frame);
 
-        /// <summary>The first of the frames after the playhead, or the last before it.</summary>
+        /// <summary>
+        /// The first of the frames after the playhead, or the last before it.
+        /// </summary>
         internal long? Next(IEnumerable<long> frames, bool forward)
         {
             var playhead = CurrentFrame;
@@ -110,7 +124,9 @@ namespace WPFCommonFiles.DataTypes
                 Seek(frame.Value);
         }
 
-        /// <summary>What a project file keeps of a medium on the track.</summary>
+        /// <summary>
+        /// What a project file keeps of a medium on the track.
+        /// </summary>
         internal class SavedMedia
         {
             public string Path;
@@ -120,7 +136,9 @@ namespace WPFCommonFiles.DataTypes
         internal List<SavedMedia> SaveMedia(Func<string, string> mediaPath)
             => Track.Media.Select(media => new SavedMedia { Path = mediaPath(media.Path), Start = media.Start, Length = media.Length }).ToList();
 
-        /// <summary>The track, markers, quizzes and animations a project kept, in place of the present ones.</summary>
+        /// <summary>
+        /// The track, markers, quizzes and animations a project kept, in place of the present ones.
+        /// </summary>
         internal void Load(IEnumerable<SavedMedia> media, IEnumerable<long> markers, IEnumerable<long> quizzes, IEnumerable<long> animations)
         {
             Track.Media.Clear();
@@ -153,7 +171,9 @@ namespace WPFCommonFiles.DataTypes
         private static IList<ObjectId> PointsAt(SortedDictionary<long, ObjectId> points, long frame)
             => points.TryGetValue(frame, out var id) ? new List<ObjectId> { id } : new List<ObjectId>();
 
-        /// <summary>The length a project file kept or a recording reached.</summary>
+        /// <summary>
+        /// The length a project file kept or a recording reached.
+        /// </summary>
         internal long Length
         {
             get { lock (_lock) return _length; }
@@ -183,7 +203,9 @@ namespace WPFCommonFiles.DataTypes
             }
         }
 
-        /// <summary>Moves the playhead within the timeline; playback goes on from there.</summary>
+        /// <summary>
+        /// Moves the playhead within the timeline; playback goes on from there.
+        /// </summary>
         internal void Seek(long frame)
         {
             var duration = Duration;
@@ -197,7 +219,9 @@ namespace WPFCommonFiles.DataTypes
             }
         }
 
-        /// <summary>Plays from one frame to another, or over and over between them.</summary>
+        /// <summary>
+        /// Plays from one frame to another, or over and over between them.
+        /// </summary>
         internal void Play(long from, long to, bool loop)
         {
             lock (_lock)
@@ -208,7 +232,9 @@ namespace WPFCommonFiles.DataTypes
             CaptionsGateStandIn.Instance.RaisePlayStateChanged(true);
         }
 
-        /// <summary>Stops where the playhead is; a recording that played past the end lengthens the timeline.</summary>
+        /// <summary>
+        /// Stops where the playhead is; a recording that played past the end lengthens the timeline.
+        /// </summary>
         internal void Pause()
         {
             lock (_lock)
@@ -221,7 +247,9 @@ namespace WPFCommonFiles.DataTypes
             CaptionsGateStandIn.Instance.RaisePlayStateChanged(false);
         }
 
-        /// <summary>Stops and puts the playhead back where the last playback started.</summary>
+        /// <summary>
+        /// Stops and puts the playhead back where the last playback started.
+        /// </summary>
         internal void ReturnToPlayStart()
         {
             Pause();
@@ -258,7 +286,9 @@ namespace WPFCommonFiles.DataTypes
         }
     }
 
-    /// <summary>The timeline's track: its media, in order.</summary>
+    /// <summary>
+    /// The timeline's track: its media, in order.
+    /// </summary>
     public class TimelineTrackStandIn : ITimelineTrack
     {
         internal ObservableCollection<TimelineMediaStandIn> Media { get; } = new ObservableCollection<TimelineMediaStandIn>();
@@ -268,8 +298,10 @@ namespace WPFCommonFiles.DataTypes
         internal long End => Media.Select(media => media.Start + media.Length).DefaultIfEmpty(0).Max();
     }
 
-    /// <summary>A medium on the track: its file, where it starts and how long it lasts, and whether
-    /// it is selected.</summary>
+    /// <summary>
+    /// A medium on the track: its file, where it starts and how long it lasts, and whether
+    /// it is selected.
+    /// </summary>
     public class TimelineMediaStandIn : ITimelineMedia, INotifyPropertyChanged
     {
         private bool _isSelected;
@@ -287,7 +319,9 @@ namespace WPFCommonFiles.DataTypes
         internal long Start { get; }
         internal long Length { get; }
 
-        /// <summary>Animations and visual effects go on pictures and video, not on sound.</summary>
+        /// <summary>
+        /// Animations and visual effects go on pictures and video, not on sound.
+        /// </summary>
         internal bool CanAnimate => Path.MediaKind() != BinItemTypes.Audio;
 
         public bool EffectBeingAdded { get; set; }

@@ -16,7 +16,9 @@ namespace FeatureSwitching
         bool IsEnabledStateOverridden(string featureName);
     }
 
-    /// <summary>The feature manager for code outside dependency injection; set at start-up.</summary>
+    /// <summary>
+    /// The feature manager for code outside dependency injection; set at start-up.
+    /// </summary>
     public static class FeatureSwitch
     {
         public static ICamtasiaFeatureManager CamtasiaFeatureManager { get; set; }
@@ -60,7 +62,9 @@ namespace EditionConstantsCS
 
 namespace NeverTranslateNS
 {
-    /// <summary>Marks a string as not to be translated; returns it unchanged.</summary>
+    /// <summary>
+    /// Marks a string as not to be translated; returns it unchanged.
+    /// </summary>
     public static partial class NeverTranslateClass
     {
         public static string NeverTranslate(this string text) => text;

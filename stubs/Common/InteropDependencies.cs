@@ -76,8 +76,10 @@ namespace InteropDependencies.Registration
         LICENSE_LOCAL_ERROR_FAILED_TO_PERSIST,
     }
 
-    /// <summary>The licence gate of the engine. Its stand-in, <see cref="RegistrationGate"/>,
-    /// always refuses.</summary>
+    /// <summary>
+    /// The licence gate of the engine. Its stand-in, <see cref="RegistrationGate"/>,
+    /// always refuses.
+    /// </summary>
     public partial interface IRegistrationGate
     {
         bool IsRegistrationValid();
@@ -85,7 +87,9 @@ namespace InteropDependencies.Registration
         ActivationErrorCode GetActivationErrorCode();
     }
 
-    /// <summary>Stand-in for the licence server's answer: no licence is ever valid.</summary>
+    /// <summary>
+    /// Stand-in for the licence server's answer: no licence is ever valid.
+    /// </summary>
     public partial class RegistrationGate : IRegistrationGate
     {
         public bool IsRegistrationValid() => false;
@@ -113,7 +117,9 @@ namespace InteropDependencies.TSCLicensing
 
 namespace EditorInterop
 {
-    /// <summary>Stand-in for the engine's server-environment bridge.</summary>
+    /// <summary>
+    /// Stand-in for the engine's server-environment bridge.
+    /// </summary>
     public partial class ServerEnvironmentGate
     {
         public virtual void Initialize() { }

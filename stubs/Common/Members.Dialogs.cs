@@ -142,7 +142,9 @@ namespace WPFCommonFiles.DataTypes
         public int CurrentVolumeLevel { get; set; }
     }
 
-    /// <summary>A canvas size entry; headers and separators are -1 x -1.</summary>
+    /// <summary>
+    /// A canvas size entry; headers and separators are -1 x -1.
+    /// </summary>
     public partial class CanvasDimensionOption : HeaderSeparatorComboBoxItemBase
     {
         public ProjectDimensionType enumVal { get; set; }
@@ -150,7 +152,9 @@ namespace WPFCommonFiles.DataTypes
         public int Height { get; set; }
     }
 
-    /// <summary>A named canvas size; -1 x -1 marks a group header.</summary>
+    /// <summary>
+    /// A named canvas size; -1 x -1 marks a group header.
+    /// </summary>
     public partial class DimensionInfo
     {
         public string DimensionName { get; set; }
@@ -175,7 +179,9 @@ namespace WPFCommonFiles.DataTypes
         }
     }
 
-    /// <summary>Font names as the captions gate (English) and the user (UI language) see them.</summary>
+    /// <summary>
+    /// Font names as the captions gate (English) and the user (UI language) see them.
+    /// </summary>
     public static partial class FontHelper
     {
         public static List<HeaderSeparatorComboBoxItemBase> LoadFontFamilies()
@@ -202,7 +208,9 @@ namespace WPFCommonFiles.DataTypes
 
     public static partial class CaptionHelper
     {
-        /// <summary>Asks the user where to export captions, as SubRip or SAMI; empty when nothing was chosen.</summary>
+        /// <summary>
+        /// Asks the user where to export captions, as SubRip or SAMI; empty when nothing was chosen.
+        /// </summary>
         public static string GetExportFilePath(EditorConfig config, string projectFolder)
         {
             var dialog = new Microsoft.Win32.SaveFileDialog
@@ -351,7 +359,9 @@ namespace WPFCommonFiles.Interfaces
 
 namespace WPFCommonFiles.ViewModel
 {
-    /// <summary>The header, buttons and check box a reusable dialog shows for its content.</summary>
+    /// <summary>
+    /// The header, buttons and check box a reusable dialog shows for its content.
+    /// </summary>
     public abstract partial class ReusableDialogViewModel
     {
         private string _headerText;
@@ -403,8 +413,10 @@ namespace WPFCommonFiles.ViewModel
             set => SetProperty(ref _canvasDimensionOptions, value);
         }
 
-        /// <summary>A listed size becomes the canvas size, fit to visible takes the media's bounds,
-        /// and custom keeps the size typed; each size is handed to the model.</summary>
+        /// <summary>
+        /// A listed size becomes the canvas size, fit to visible takes the media's bounds,
+        /// and custom keeps the size typed; each size is handed to the model.
+        /// </summary>
         public CanvasDimensionOption CanvasDimensionChoice
         {
             get => _canvasDimensionChoice;
@@ -501,7 +513,9 @@ namespace WPFCommonFiles.ViewModel
 
 namespace WPFCommonFiles.Helpers
 {
-    /// <summary>The canvas sizes offered per dimension type, each group led by a -1 x -1 header.</summary>
+    /// <summary>
+    /// The canvas sizes offered per dimension type, each group led by a -1 x -1 header.
+    /// </summary>
     public partial class ProjectDimensionProvider
     {
         public static List<DimensionInfo> GetDimensionListFromType(ProjectDimensionType type)
@@ -530,7 +544,9 @@ namespace WPFCommonFiles.Helpers
 
     public partial class ValueRestorer
     {
-        /// <summary>Runs the action and puts the value back as it was before, even on an exception.</summary>
+        /// <summary>
+        /// Runs the action and puts the value back as it was before, even on an exception.
+        /// </summary>
         public static void CallAction<T>(ref T value, Action action)
         {
             var saved = value;
@@ -545,7 +561,9 @@ namespace WPFCommonFiles.Helpers
         }
     }
 
-    /// <summary>Overrides the mouse cursor until disposed, then restores the previous override.</summary>
+    /// <summary>
+    /// Overrides the mouse cursor until disposed, then restores the previous override.
+    /// </summary>
     public partial class DisposableOverrideCursor : IDisposable
     {
         private readonly System.Windows.Input.Cursor _previous;
@@ -562,7 +580,9 @@ namespace WPFCommonFiles.Helpers
 
 namespace WPFCommonFiles
 {
-    /// <summary>Loads a project modally, raising LoadStarted before and LoadComplete after.</summary>
+    /// <summary>
+    /// Loads a project modally, raising LoadStarted before and LoadComplete after.
+    /// </summary>
     public partial class ProjectLoadCoordinator
     {
         private readonly IEditorInterop _editorInterop;
@@ -636,7 +656,9 @@ namespace WPFCommonFiles.Dialogs
 
         public ReusableDialogButtonType ButtonClicked { get; private set; } = ReusableDialogButtonType.Cancel;
 
-        /// <summary>Shows the content modally over the main window; true when accepted.</summary>
+        /// <summary>
+        /// Shows the content modally over the main window; true when accepted.
+        /// </summary>
         public static bool ShowModal(object content)
         {
             var dialog = new ReusableDialog(content);
@@ -672,7 +694,9 @@ namespace WPFCommonFiles.Dialogs
         }
     }
 
-    /// <summary>Lists the options; the selected one's Data is the result.</summary>
+    /// <summary>
+    /// Lists the options; the selected one's Data is the result.
+    /// </summary>
     public partial class CommandDialog : UserControl
     {
         private readonly ListBox _options;
@@ -709,7 +733,9 @@ namespace WPFCommonFiles.Dialogs
         }
     }
 
-    /// <summary>A message and a progress bar over a ProgressDialogViewModel (0 to 100); Cancel only.</summary>
+    /// <summary>
+    /// A message and a progress bar over a ProgressDialogViewModel (0 to 100); Cancel only.
+    /// </summary>
     public partial class ProgressDialogContent : UserControl
     {
         public ProgressDialogContent(string headerText, string message)
@@ -726,7 +752,9 @@ namespace WPFCommonFiles.Dialogs
 
     public partial class QuizPreview
     {
-        /// <summary>The host's web preview of a quiz; nothing to show here.</summary>
+        /// <summary>
+        /// The host's web preview of a quiz; nothing to show here.
+        /// </summary>
         public static void ShowQuizPreview(string url)
         {
         }

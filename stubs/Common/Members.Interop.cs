@@ -215,17 +215,23 @@ namespace WPFCommonFiles.Interfaces
         event EventHandler<EditingDimensionsDlgArgs> ShowEditingDimensionsDlg;
     }
 
-    /// <summary>The engine's media bin.</summary>
+    /// <summary>
+    /// The engine's media bin.
+    /// </summary>
     public partial interface IMediaBinGate
     {
         void AddMediaToBin(string[] filePaths, bool fromRecorder);
         void AddMediaToTimeline(List<string> filePaths);
         void RemoveMediaFromBin(string[] filePaths);
-        /// <summary>Raised for each medium the project's bin gains or loses.</summary>
+        /// <summary>
+        /// Raised for each medium the project's bin gains or loses.
+        /// </summary>
         event EventHandler<WPFCommonFiles.DataTypes.MediaBinItemEventArgs> UpdateBinItem;
     }
 
-    /// <summary>The engine's project loading.</summary>
+    /// <summary>
+    /// The engine's project loading.
+    /// </summary>
     public partial interface IProjectGate
     {
         event EventHandler<ProjectLoadRequestEventArgs> ProjectLoadRequest;
@@ -233,7 +239,9 @@ namespace WPFCommonFiles.Interfaces
         void SetLoadProjectsModally(bool loadModally);
     }
 
-    /// <summary>The engine's usage-event reporting.</summary>
+    /// <summary>
+    /// The engine's usage-event reporting.
+    /// </summary>
     public partial interface ITrackerbirdGate
     {
         void SignalTrackerbirdEvent(TrackerbirdEventTypes eventType);
@@ -245,8 +253,10 @@ namespace WPFCommonFiles.DataTypes
 {
     using WPFCommonFiles.Interfaces;
 
-    /// <summary>Stand-in for the engine's manager before the main window exists: native settings
-    /// are kept in the editor's folder; the gates are the engine's and there is none here.</summary>
+    /// <summary>
+    /// Stand-in for the engine's manager before the main window exists: native settings
+    /// are kept in the editor's folder; the gates are the engine's and there is none here.
+    /// </summary>
     public partial class EditorInteropManager
     {
         private readonly List<string> _recentProjects = new List<string>();

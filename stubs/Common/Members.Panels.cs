@@ -19,7 +19,9 @@ using System.Windows.Media.Imaging;
 
 namespace StubsPanels
 {
-    /// <summary>The Win32 calls the panel stand-ins make.</summary>
+    /// <summary>
+    /// The Win32 calls the panel stand-ins make.
+    /// </summary>
     internal static class PanelsNativeMethods
     {
         internal const int MONITOR_DEFAULTTONEAREST = 2;
@@ -55,7 +57,9 @@ namespace StubsPanels
         [DllImport("gdi32.dll")]
         internal static extern bool DeleteObject(IntPtr hObject);
 
-        /// <summary>Work or monitor area of the monitor nearest a device-pixel point or a window.</summary>
+        /// <summary>
+        /// Work or monitor area of the monitor nearest a device-pixel point or a window.
+        /// </summary>
         internal static bool TryGetMonitorInfo(IntPtr hwnd, POINT point, out MONITORINFO info)
         {
             var monitor = hwnd != IntPtr.Zero
@@ -69,7 +73,9 @@ namespace StubsPanels
 
 namespace CSEncodeLibInterop
 {
-    /// <summary>The native preview player; frames arrive through ReceivedVideoFrameMessage.</summary>
+    /// <summary>
+    /// The native preview player; frames arrive through ReceivedVideoFrameMessage.
+    /// </summary>
     public partial class PreviewCLRWrapper
     {
         private string _source;
@@ -165,7 +171,9 @@ namespace CSEncodeLibInterop
 
 namespace EditorInterop
 {
-    /// <summary>The native transcoding service for one production.</summary>
+    /// <summary>
+    /// The native transcoding service for one production.
+    /// </summary>
     public partial class EncodeLibTranscodingServiceInterop : WPFCommonFiles.DataTypes.ITranscodingService
     {
         public EncodeLibTranscodingServiceInterop(string outputPath, string projectPath, string options, WPFCommonFiles.ProductionInterop.RenderMode renderMode)
@@ -191,7 +199,9 @@ namespace ObsaDex.Win32
         public static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, SetWindowPosFlags uFlags);
     }
 
-    /// <summary>A Win32 RECT; Right and Bottom keep the native layout GetWindowRect writes.</summary>
+    /// <summary>
+    /// A Win32 RECT; Right and Bottom keep the native layout GetWindowRect writes.
+    /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public partial struct RECT
     {
@@ -223,14 +233,18 @@ namespace WPFTimeline.Interfaces
 {
     using WPFCommonFiles.DataTypes;
 
-    /// <summary>The timeline's media, looked up by selection or id.</summary>
+    /// <summary>
+    /// The timeline's media, looked up by selection or id.
+    /// </summary>
     public partial interface IMediaProvider
     {
         IList<ITimelineMedia> SelectedMedia();
         ITimelineMedia MediaFromId(ObjectId mediaId);
     }
 
-    /// <summary>One clip on the timeline.</summary>
+    /// <summary>
+    /// One clip on the timeline.
+    /// </summary>
     public partial interface ITimelineMedia
     {
         ObjectId MediaId { get; }
@@ -248,7 +262,9 @@ namespace WPFTimeline.Interfaces
     {
         bool IsValidMediaForEffect(ObjectId mediaId, EffectType effectType);
 
-        /// <summary>Returns the ids of the clips that received the effect.</summary>
+        /// <summary>
+        /// Returns the ids of the clips that received the effect.
+        /// </summary>
         IEnumerable<ObjectId> AddEffectToSelectedMedia(EffectType effectType);
     }
 
@@ -285,8 +301,10 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         private readonly Lazy<IHotkeyProvider> _hotkeyProvider;
         private readonly Lazy<IMediaProvider> _mediaProvider;
 
-        /// <summary>The providers are the container's, taken when first read: the hotkey provider is
-        /// registered after this view model is built.</summary>
+        /// <summary>
+        /// The providers are the container's, taken when first read: the hotkey provider is
+        /// registered after this view model is built.
+        /// </summary>
         public TimelineViewModel(Lazy<IHotkeyProvider> hotkeyProvider, Lazy<IMediaProvider> mediaProvider)
         {
             _hotkeyProvider = hotkeyProvider;
@@ -313,8 +331,10 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         public long Duration => TimelineStandIn.Instance.Duration;
         public bool IsPlaying => TimelineStandIn.Instance.IsPlaying;
 
-        /// <summary>The bound scrub bar is told where the engine has moved the playhead, as often as
-        /// the timeline is drawn.</summary>
+        /// <summary>
+        /// The bound scrub bar is told where the engine has moved the playhead, as often as
+        /// the timeline is drawn.
+        /// </summary>
         private void RefreshPlayhead()
         {
             if (_shownFrame != CurrentFrame)
@@ -378,7 +398,9 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         {
         }
 
-        /// <summary>The hotspot tip is shown once.</summary>
+        /// <summary>
+        /// The hotspot tip is shown once.
+        /// </summary>
         public bool ShouldShowHotspotTipDialog(EffectType effectType) => !_hotspotTipShown;
 
         public void ShowHotspotTipDialog() => _hotspotTipShown = true;
@@ -394,8 +416,10 @@ namespace WPFTimeline.TimelineUI
     using WPFCommonFiles.DataTypes;
     using WPFTimeline.ViewModel.TimelineViewModel;
 
-    /// <summary>The timeline control shows the media on the engine's track in order; picking them
-    /// selects them on the track.</summary>
+    /// <summary>
+    /// The timeline control shows the media on the engine's track in order; picking them
+    /// selects them on the track.
+    /// </summary>
     public partial class Timeline : UserControl
     {
         public Timeline(TimelineViewModel viewModel)
@@ -494,7 +518,9 @@ namespace WPFCommonFiles.ViewModel
 {
     using WPFCommonViewModel.ViewModel;
 
-    /// <summary>Position, size and visibility of the rubber-band selection rectangle.</summary>
+    /// <summary>
+    /// Position, size and visibility of the rubber-band selection rectangle.
+    /// </summary>
     public partial class MultiSelectRectangleManagerBase : ViewModelBase
     {
         private double _left;
@@ -521,13 +547,17 @@ namespace WPFCommonFiles.DataTypes
     using WPFCommonFiles.Interfaces;
     using WPFCommonViewModel.ViewModel;
 
-    /// <summary>The callout style last chosen in the annotations panel.</summary>
+    /// <summary>
+    /// The callout style last chosen in the annotations panel.
+    /// </summary>
     public partial class CalloutStyleItem
     {
         public CalloutStyle Style { get; set; }
     }
 
-    /// <summary>A transition of the transitions panel.</summary>
+    /// <summary>
+    /// A transition of the transitions panel.
+    /// </summary>
     public partial class TransitionViewModel
     {
         public string InternalName { get; set; }
@@ -543,7 +573,9 @@ namespace WPFCommonFiles.DataTypes
 
         public CalloutStyleItem CurrentCalloutStyleItem { get; private set; }
 
-        /// <summary>A callout of the current style, as the callouts panel offers it for dragging.</summary>
+        /// <summary>
+        /// A callout of the current style, as the callouts panel offers it for dragging.
+        /// </summary>
         public WPFCommonFiles.ViewModel.CalloutViewModel CurrentCallout => new WPFCommonFiles.ViewModel.CalloutViewModel { Type = CurrentCalloutStyleItem.Style.ToString() };
         public int CurrentAnnotationTabIndex { get; private set; }
 
@@ -567,13 +599,17 @@ namespace WPFCommonFiles.DataTypes
         {
         }
 
-        /// <summary>Null until a transition has been applied.</summary>
+        /// <summary>
+        /// Null until a transition has been applied.
+        /// </summary>
         public TransitionViewModel GetLastAppliedTransition() => _lastAppliedTransition;
 
         public void CleanUp() => _lastAppliedTransition = null;
     }
 
-    /// <summary>A button of the tool panel.</summary>
+    /// <summary>
+    /// A button of the tool panel.
+    /// </summary>
     public partial class ToolViewModel : ViewModelBase
     {
         private bool _isSelected;
@@ -593,7 +629,9 @@ namespace WPFCommonFiles.DataTypes
 
         public bool VisibleInMainPanel { get => _visibleInMainPanel; set => SetProperty(ref _visibleInMainPanel, value); }
 
-        /// <summary>Refreshes the overflow ("More") button showing this tool.</summary>
+        /// <summary>
+        /// Refreshes the overflow ("More") button showing this tool.
+        /// </summary>
         public void OverflowButtonContentsChanged() => OnPropertyChanged(string.Empty);
     }
 
@@ -642,7 +680,9 @@ namespace WPFCommonFiles.DataTypes
 
     public static partial class RecorderHelper
     {
-        /// <summary>Starts the recorder; false when it is missing or fails to start.</summary>
+        /// <summary>
+        /// Starts the recorder; false when it is missing or fails to start.
+        /// </summary>
         public static bool LaunchRecorder(string recorderPath)
         {
             if (string.IsNullOrEmpty(recorderPath) || !File.Exists(recorderPath))
@@ -666,7 +706,9 @@ namespace WPFCommonFiles.DataTypes
         public static bool HasValidProjectExtension(string fileName)
             => string.Equals(Path.GetExtension(fileName ?? string.Empty), ProjectExtension, StringComparison.OrdinalIgnoreCase);
 
-        /// <summary>Asks for a project file; returns an empty string when cancelled.</summary>
+        /// <summary>
+        /// Asks for a project file; returns an empty string when cancelled.
+        /// </summary>
         public static string OpenProjectPrompt(string initialDirectory)
         {
             var dialog = new Microsoft.Win32.OpenFileDialog
@@ -680,7 +722,9 @@ namespace WPFCommonFiles.DataTypes
 
     public static partial class ProductionHelper
     {
-        /// <summary>Runs a production started through the editor interop.</summary>
+        /// <summary>
+        /// Runs a production started through the editor interop.
+        /// </summary>
         public static void Produce(IEditorInterop editorInterop, Action produce, bool selectionOnly)
         {
             produce();
@@ -692,7 +736,9 @@ namespace WPFCommonFiles.AttachedBehaviors
 {
     public partial class ForceLostFocusBehavior
     {
-        /// <summary>Moves keyboard focus to the window itself, so the focused control loses it.</summary>
+        /// <summary>
+        /// Moves keyboard focus to the window itself, so the focused control loses it.
+        /// </summary>
         public static void SetFocusToWindow(Window window)
         {
             if (window == null)
@@ -746,7 +792,9 @@ namespace WPFCommonFiles.Helpers
     {
         private static readonly string[] CaptionFileExtensions = { ".srt", ".smi", ".sami" };
 
-        /// <summary>True while files dragged from the shell are over the element's window.</summary>
+        /// <summary>
+        /// True while files dragged from the shell are over the element's window.
+        /// </summary>
         public static bool IsValidExplorerDrag(FrameworkElement element)
         {
             var window = element == null ? null : Window.GetWindow(element);
@@ -759,7 +807,9 @@ namespace WPFCommonFiles.Helpers
 
     public static partial class DPIHelper
     {
-        /// <summary>The screen's scale factors: 1.0 at 96 dots per inch.</summary>
+        /// <summary>
+        /// The screen's scale factors: 1.0 at 96 dots per inch.
+        /// </summary>
         public static void GetDPI(out double xScaling, out double yScaling)
         {
             using (var graphics = System.Drawing.Graphics.FromHwnd(IntPtr.Zero))
@@ -772,7 +822,9 @@ namespace WPFCommonFiles.Helpers
 
     public static partial class ScreenHelper
     {
-        /// <summary>Centre, in device pixels, of the monitor nearest a point in device-independent units.</summary>
+        /// <summary>
+        /// Centre, in device pixels, of the monitor nearest a point in device-independent units.
+        /// </summary>
         public static Tuple<double, double> GetCurrentMonitorCenterCoordinates(double left, double top)
         {
             DPIHelper.GetDPI(out var xScaling, out var yScaling);
@@ -783,7 +835,9 @@ namespace WPFCommonFiles.Helpers
             return Tuple.Create((bounds.Left + bounds.Right) / 2.0, (bounds.Top + bounds.Bottom) / 2.0);
         }
 
-        /// <summary>Shrinks and moves the window so it lies inside the working area of its monitor.</summary>
+        /// <summary>
+        /// Shrinks and moves the window so it lies inside the working area of its monitor.
+        /// </summary>
         public static void ResizeWindowToCurrentMonitorWorkingArea(Window window)
         {
             DPIHelper.GetDPI(out var xScaling, out var yScaling);
@@ -817,7 +871,9 @@ namespace WPFCommonFiles.Helpers
 
 namespace WPFCommonViewModel.Command
 {
-    /// <summary>A command that runs a delegate; CanExecuteChanged follows CommandManager.RequerySuggested.</summary>
+    /// <summary>
+    /// A command that runs a delegate; CanExecuteChanged follows CommandManager.RequerySuggested.
+    /// </summary>
     public partial class RelayCommand : ICommand
     {
         private readonly Action _execute;
@@ -840,7 +896,9 @@ namespace WPFCommonViewModel.Command
         public void Execute(object parameter) => _execute();
     }
 
-    /// <summary>A command with a typed parameter; XAML string parameters are converted to T.</summary>
+    /// <summary>
+    /// A command with a typed parameter; XAML string parameters are converted to T.
+    /// </summary>
     public partial class RelayCommand<T> : ICommand
     {
         private readonly Action<T> _execute;
@@ -877,7 +935,9 @@ namespace WPFCommonViewModel.Command
         }
     }
 
-    /// <summary>The hotkey form of RelayCommand; it runs the same way.</summary>
+    /// <summary>
+    /// The hotkey form of RelayCommand; it runs the same way.
+    /// </summary>
     public partial class AudibleRelayCommand : RelayCommand
     {
         public AudibleRelayCommand(Action execute, Func<bool> canExecute = null)
@@ -899,10 +959,14 @@ namespace WPFCommonControls.ExtensionMethods
 {
     using StubsPanels;
 
-    /// <summary>Visual-tree and mouse helpers for WPF elements.</summary>
+    /// <summary>
+    /// Visual-tree and mouse helpers for WPF elements.
+    /// </summary>
     public static partial class VisualTreeExtensions
     {
-        /// <summary>The nearest ancestor of type T, the element itself excluded; null if none.</summary>
+        /// <summary>
+        /// The nearest ancestor of type T, the element itself excluded; null if none.
+        /// </summary>
         public static T FindVisualAncestor<T>(this DependencyObject element) where T : DependencyObject
         {
             var current = element == null ? null : GetParent(element);
@@ -925,11 +989,15 @@ namespace WPFCommonControls.ExtensionMethods
             return element.PointFromScreen(new Point(cursor.X, cursor.Y));
         }
 
-        /// <summary>The element's bounds in the coordinates of relativeTo.</summary>
+        /// <summary>
+        /// The element's bounds in the coordinates of relativeTo.
+        /// </summary>
         public static Rect GetBounds(this FrameworkElement element, Visual relativeTo)
             => element.TransformToVisual(relativeTo).TransformBounds(new Rect(0, 0, element.ActualWidth, element.ActualHeight));
 
-        /// <summary>Translates a rectangle from the element's coordinates into those of relativeTo.</summary>
+        /// <summary>
+        /// Translates a rectangle from the element's coordinates into those of relativeTo.
+        /// </summary>
         public static Rect TranslateBounds(this FrameworkElement element, Rect bounds, Visual relativeTo)
             => element.TransformToVisual(relativeTo).TransformBounds(bounds);
 
@@ -979,7 +1047,9 @@ namespace WPFCommonFiles.Extensions
 {
     public static partial class TaskExtensions
     {
-        /// <summary>Lets a task run on without awaiting it; a failure is observed, not rethrown.</summary>
+        /// <summary>
+        /// Lets a task run on without awaiting it; a failure is observed, not rethrown.
+        /// </summary>
         public static void NonAwaited(this Task task)
         {
             task?.ContinueWith(t => t.Exception, TaskContinuationOptions.OnlyOnFaulted);

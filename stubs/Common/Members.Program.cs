@@ -8,7 +8,9 @@ namespace WPFCommonFiles.Interfaces
 {
     public partial interface IAssetLibraryGate
     {
-        /// <summary>Makes a copy in the library of an asset that was only linked.</summary>
+        /// <summary>
+        /// Makes a copy in the library of an asset that was only linked.
+        /// </summary>
         void CopyAssetToLibrary(string assetFullPath);
     }
 
@@ -24,16 +26,22 @@ namespace WPFCommonFiles.Extensions
 {
     public static class TextExtensions
     {
-        /// <summary>The first character, as a string; empty for an empty string.</summary>
+        /// <summary>
+        /// The first character, as a string; empty for an empty string.
+        /// </summary>
         public static string First(this string text) => string.IsNullOrEmpty(text) ? string.Empty : text.Substring(0, 1);
 
-        /// <summary>The last character, as a string; empty for an empty string.</summary>
+        /// <summary>
+        /// The last character, as a string; empty for an empty string.
+        /// </summary>
         public static string Last(this string text) => string.IsNullOrEmpty(text) ? string.Empty : text.Substring(text.Length - 1);
 
         public static bool IsLineFeed(this string text) => text == "\n" || text == "\r" || text == "\r\n";
 
-        /// <summary>True when every character is of a script written without spaces between words
-        /// (CJK ideographs, kana, Hangul).</summary>
+        /// <summary>
+        /// True when every character is of a script written without spaces between words
+        /// (CJK ideographs, kana, Hangul).
+        /// </summary>
         public static bool IsGlyphLangugeString(this string text)
             => !string.IsNullOrEmpty(text) && text.All(c => (c >= '\u3040' && c <= '\u30FF') || (c >= '\u3400' && c <= '\u9FFF') || (c >= '\uAC00' && c <= '\uD7AF') || (c >= '\uF900' && c <= '\uFAFF'));
 
@@ -57,7 +65,9 @@ namespace WPFCommonFiles.Helpers
         public static bool IsValidMediaFileExtension(this string path)
             => MediaExtensions.Contains(Path.GetExtension(path) ?? string.Empty, StringComparer.OrdinalIgnoreCase);
 
-        /// <summary>What a media file holds, told by its extension: a picture, sound only, or video.</summary>
+        /// <summary>
+        /// What a media file holds, told by its extension: a picture, sound only, or video.
+        /// </summary>
         internal static WPFCommonFiles.DataTypes.BinItemTypes MediaKind(this string path)
         {
             var extension = (Path.GetExtension(path) ?? string.Empty).ToLowerInvariant();
@@ -74,7 +84,9 @@ namespace WPFCommonFiles.ViewModel
     {
         private bool _isRenaming;
 
-        /// <summary>True while the item's name is being edited in place.</summary>
+        /// <summary>
+        /// True while the item's name is being edited in place.
+        /// </summary>
         public bool IsRenaming
         {
             get => _isRenaming;

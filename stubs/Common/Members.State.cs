@@ -37,8 +37,10 @@ namespace WPFCommonFiles.DataTypes
 {
     using WPFCommonFiles.Interfaces;
 
-    /// <summary>The user's editor settings, grouped by area, kept in Settings.json in the editor's
-    /// folder: read at the first use, written by Save.</summary>
+    /// <summary>
+    /// The user's editor settings, grouped by area, kept in Settings.json in the editor's
+    /// folder: read at the first use, written by Save.
+    /// </summary>
     public partial class EditorConfig : IEditorConfig
     {
         private const string FileName = "Settings.json";
@@ -59,7 +61,9 @@ namespace WPFCommonFiles.DataTypes
 
         public void Save() => EngineFolders.WriteJson(FileName, Shared);
 
-        /// <summary>What the settings file holds: one object per area.</summary>
+        /// <summary>
+        /// What the settings file holds: one object per area.
+        /// </summary>
         internal class Sections
         {
             public GeneralConfig GeneralConfig = new GeneralConfig();
@@ -88,7 +92,9 @@ namespace WPFCommonFiles.DataTypes
 
         private bool[] Tips => new[] { ShowSyncCaptionsTip, ShowImproveSpeechToTextTip, ShowProjectSaveTip };
 
-        /// <summary>All when every tip is shown, None when none is, Any for a mix.</summary>
+        /// <summary>
+        /// All when every tip is shown, None when none is, Any for a mix.
+        /// </summary>
         public TipsEnabled GetTipsEnabled()
         {
             var tips = Tips;
@@ -127,7 +133,9 @@ namespace WPFCommonFiles.DataTypes
         public bool AddWordsDone { get; set; }
     }
 
-    /// <summary>A key with its modifiers; an unassigned hotkey has Key.None.</summary>
+    /// <summary>
+    /// A key with its modifiers; an unassigned hotkey has Key.None.
+    /// </summary>
     public partial class Hotkey
     {
         public Hotkey(Key key, ModifierKeys modifiers)
@@ -136,7 +144,9 @@ namespace WPFCommonFiles.DataTypes
             Modifiers = modifiers;
         }
 
-        /// <summary>Reads a gesture such as "Control+Shift+S"; an empty gesture is no hotkey.</summary>
+        /// <summary>
+        /// Reads a gesture such as "Control+Shift+S"; an empty gesture is no hotkey.
+        /// </summary>
         public Hotkey(string gesture)
         {
             if (string.IsNullOrWhiteSpace(gesture))
@@ -158,15 +168,19 @@ namespace WPFCommonFiles.DataTypes
         public string DisplayString => HotkeyHelper.KeystrokeToString(Key, Modifiers);
     }
 
-    /// <summary>A key binding of the main window: the preferences let the user change those on a hotkey
-    /// and refuse a hotkey that another one already uses.</summary>
+    /// <summary>
+    /// A key binding of the main window: the preferences let the user change those on a hotkey
+    /// and refuse a hotkey that another one already uses.
+    /// </summary>
     public partial class CamtasiaKeyBinding : KeyBinding
     {
         public static FeatureSwitching.ICamtasiaFeatureManager CamtasiaFeatureManager { get; set; }
     }
 
-    /// <summary>The user's hotkeys, read from the engine's settings where the preferences save them;
-    /// UpdateHotkeys has the panels and the main window's key bindings read them again.</summary>
+    /// <summary>
+    /// The user's hotkeys, read from the engine's settings where the preferences save them;
+    /// UpdateHotkeys has the panels and the main window's key bindings read them again.
+    /// </summary>
     public partial class HotkeyManager : IHotkeyProvider, System.ComponentModel.INotifyPropertyChanged
     {
         private readonly WPFCommonFiles.Interfaces.IEditorInterop _editorInterop;
@@ -176,14 +190,18 @@ namespace WPFCommonFiles.DataTypes
             _editorInterop = editorInterop;
         }
 
-        /// <summary>The hotkey saved under a setting, CalloutKey to ExtendFrameKey.</summary>
+        /// <summary>
+        /// The hotkey saved under a setting, CalloutKey to ExtendFrameKey.
+        /// </summary>
         public Hotkey this[NativeConfigType configType] => new Hotkey(_editorInterop.GetNativeConfigStringValue(configType));
 
         public string HotkeyAddCaption => this[NativeConfigType.CaptionKey].DisplayString;
         public event EventHandler HotkeysChanged;
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
-        /// <summary>Tells whoever shows or binds the hotkeys to read them again.</summary>
+        /// <summary>
+        /// Tells whoever shows or binds the hotkeys to read them again.
+        /// </summary>
         public void UpdateHotkeys()
         {
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(string.Empty));
@@ -274,7 +292,9 @@ namespace WPFCommonFiles.Helpers
 {
     using WPFCommonFiles.Interfaces;
 
-    /// <summary>Reads keystrokes for the hotkey editor and turns them into display text.</summary>
+    /// <summary>
+    /// Reads keystrokes for the hotkey editor and turns them into display text.
+    /// </summary>
     public static partial class HotkeyHelper
     {
         private static readonly Dictionary<Key, string> KeyTexts = new Dictionary<Key, string>
@@ -284,8 +304,10 @@ namespace WPFCommonFiles.Helpers
             { Key.OemOpenBrackets, "[" }, { Key.OemCloseBrackets, "]" }, { Key.OemPipe, "\\" }, { Key.OemTilde, "`" },
         };
 
-        /// <summary>The keys a hotkey may end with: letters, digits, function keys, punctuation and
-        /// the navigation block.</summary>
+        /// <summary>
+        /// The keys a hotkey may end with: letters, digits, function keys, punctuation and
+        /// the navigation block.
+        /// </summary>
         public static ISet<Key> KeyWhiteList { get; } = new HashSet<Key>(
             Enumerable.Range((int)Key.A, 26)
                 .Concat(Enumerable.Range((int)Key.D0, 10))
@@ -295,7 +317,9 @@ namespace WPFCommonFiles.Helpers
                 .Concat(new[] { Key.Insert, Key.Home, Key.End, Key.PageUp, Key.PageDown })
                 .Concat(KeyTexts.Keys));
 
-        /// <summary>The key really pressed: Alt combinations, IME and dead keys report it apart.</summary>
+        /// <summary>
+        /// The key really pressed: Alt combinations, IME and dead keys report it apart.
+        /// </summary>
         public static Key GetKey(KeyEventArgs e)
         {
             switch (e.Key)
@@ -329,7 +353,9 @@ namespace WPFCommonFiles.Helpers
             }
         }
 
-        /// <summary>For example "Ctrl+Shift+S"; empty for Key.None.</summary>
+        /// <summary>
+        /// For example "Ctrl+Shift+S"; empty for Key.None.
+        /// </summary>
         public static string KeystrokeToString(Key key, ModifierKeys modifiers)
         {
             if (key == Key.None)
@@ -358,7 +384,9 @@ namespace WPFCommonFiles.Helpers
         }
     }
 
-    /// <summary>Checks the connection by asking the given address for its headers.</summary>
+    /// <summary>
+    /// Checks the connection by asking the given address for its headers.
+    /// </summary>
     public partial class WebClientConnectionStrategy : IConnectionStrategy
     {
         private readonly string _url;

@@ -18,7 +18,9 @@ namespace SharedManagedTypes.IOHelpers
 
     public static partial class MigrationPathModifier
     {
-        /// <summary>The previous version kept its data in a folder with "2025" in its name.</summary>
+        /// <summary>
+        /// The previous version kept its data in a folder with "2025" in its name.
+        /// </summary>
         public static string ChangeVersionlessPathToV25Path(string path)
             => Path.Combine(Path.GetDirectoryName(path.TrimEnd(Path.DirectorySeparatorChar)) ?? string.Empty,
                             Path.GetFileName(path.TrimEnd(Path.DirectorySeparatorChar)) + " 2025");

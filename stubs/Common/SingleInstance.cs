@@ -40,7 +40,9 @@ namespace WPFCommonFiles.Services
         void Invoke(Action action, DispatcherPriority priority);
     }
 
-    /// <summary>Runs work on the dispatcher of the thread that created it, the UI thread.</summary>
+    /// <summary>
+    /// Runs work on the dispatcher of the thread that created it, the UI thread.
+    /// </summary>
     public partial class DispatcherService : IDispatcherService
     {
         private readonly Dispatcher _dispatcher = Dispatcher.CurrentDispatcher;
@@ -207,8 +209,10 @@ namespace WPFCommonFiles.AgenticWorkflow
             }
         }
 
-        /// <summary>Answers one request, waits for the sender to close its end so the answer is read,
-        /// then listens for the next.</summary>
+        /// <summary>
+        /// Answers one request, waits for the sender to close its end so the answer is read,
+        /// then listens for the next.
+        /// </summary>
         private void AnswerRequest(IAsyncResult result)
         {
             var pipe = (INamedPipeServerStream)result.AsyncState;

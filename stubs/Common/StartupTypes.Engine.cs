@@ -51,7 +51,9 @@ using WPFCommonFiles.Zip;
 
 namespace EditorInterop
 {
-    /// <summary>The engine instance the factory builds; the engine is the host's.</summary>
+    /// <summary>
+    /// The engine instance the factory builds; the engine is the host's.
+    /// </summary>
     public partial class EditorMaster
     {
     }
@@ -61,8 +63,10 @@ namespace EditorInterop
         EditorMaster CreateEditorMaster();
     }
 
-    /// <summary>Builds the engine over the feature switches, server environment, error log and
-    /// resources it is handed, which the host's engine reads.</summary>
+    /// <summary>
+    /// Builds the engine over the feature switches, server environment, error log and
+    /// resources it is handed, which the host's engine reads.
+    /// </summary>
     public partial class EditorMasterFactory : IEditorMasterFactory
     {
         public EditorMasterFactory(FeatureSwitchStatusRetriever featureSwitchStatusRetriever, ServerEnvironmentGate serverEnvironmentRetriever,
@@ -75,7 +79,9 @@ namespace EditorInterop
 
     public partial class ServerEnvironmentGate
     {
-        /// <summary>The gate answers the engine's server-environment questions itself.</summary>
+        /// <summary>
+        /// The gate answers the engine's server-environment questions itself.
+        /// </summary>
         public ServerEnvironmentGate GetServerEnvironmentRetriever() => this;
     }
 }
@@ -150,7 +156,9 @@ namespace WPFCommonFiles
         bool DoNativeStartupChecks();
     }
 
-    /// <summary>The engine runs on Windows only; that is the one check made here.</summary>
+    /// <summary>
+    /// The engine runs on Windows only; that is the one check made here.
+    /// </summary>
     public partial class NativeStartupChecker : INativeStartupChecker
     {
         public bool DoNativeStartupChecks() => Environment.OSVersion.Platform == PlatformID.Win32NT;
@@ -182,9 +190,11 @@ namespace WPFCommonFiles.Interfaces
 
 namespace WPFCommonFiles.DataTypes
 {
-    /// <summary>The interop manager over the engine instance: it is initialized once it has an
+    /// <summary>
+    /// The interop manager over the engine instance: it is initialized once it has an
     /// engine; the gates are the engine's, and there is none here apart from the licence gate,
-    /// which always refuses.</summary>
+    /// which always refuses.
+    /// </summary>
     public partial class EditorInteropManager : IEditorInterop, INativeConfigGate, IEditorState, IProjectPathProvider,
         ISpellCheckGate, IAssetServiceGate, IInteropCrasher
     {
@@ -215,9 +225,13 @@ namespace WPFCommonFiles.DataTypes
         public void AnimationDragStarted() { }
         public void AssetDragFinished(bool dropped) { }
         public void AssetDragStarted() { }
-        /// <summary>Whether the open project has changes that are not saved.</summary>
+        /// <summary>
+        /// Whether the open project has changes that are not saved.
+        /// </summary>
         public bool HasUnsavedChanges { get; private set; }
-        /// <summary>The editor may close when nothing is left unsaved, or the user saves or gives up the changes.</summary>
+        /// <summary>
+        /// The editor may close when nothing is left unsaved, or the user saves or gives up the changes.
+        /// </summary>
         public bool CanClose() => ConfirmDiscardChanges();
         public bool CanMoveToAnimation(bool forward) => TimelineStandIn.Instance.Next(TimelineStandIn.Instance.Animations, forward) != null;
         public bool CanMoveToMarker(bool forward, bool extendSelection) => TimelineStandIn.Instance.Next(TimelineStandIn.Instance.Markers, forward) != null;
@@ -232,7 +246,9 @@ namespace WPFCommonFiles.DataTypes
         public void CleanupLibrary() { }
         public void CreateZoomPanPreviewWndObject(IntPtr hwndHost, int width, int height) { }
         public void DoStartupTasks() { }
-        /// <summary>Files dropped from the desktop on the library are added to it.</summary>
+        /// <summary>
+        /// Files dropped from the desktop on the library are added to it.
+        /// </summary>
         public void DropFromExplorerToLibrary(List<string> filePaths, string destinationName)
         {
             AssetLibraryGateStandIn.Instance.AddMediaToFolder(filePaths, destinationName);
@@ -291,7 +307,9 @@ namespace WPFCommonFiles.DataTypes
         public event EventHandler<ProgressUpdateEventArgs> NoiseRemovalProgressUpdate;
         public void OpenAbout() => UrlLauncherGateStandIn.Open("About");
         public void OpenAutoSaveFolder() { }
-        /// <summary>Asks for a folder, starting at the one given (the active window owns the picker); null when none is chosen.</summary>
+        /// <summary>
+        /// Asks for a folder, starting at the one given (the active window owns the picker); null when none is chosen.
+        /// </summary>
         public string OpenBrowseForFolder(IntPtr ownerHwnd, string initialFolder)
         {
             using (var dialog = new System.Windows.Forms.FolderBrowserDialog { SelectedPath = initialFolder })

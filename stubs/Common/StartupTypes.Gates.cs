@@ -77,8 +77,10 @@ namespace WPFCommonFiles.DataTypes
 {
     internal static class EngineFolders
     {
-        /// <summary>A folder of the editor's own under local app data, created on first use; a name
-        /// ending in "Path" or with an extension is a file path there and is not created.</summary>
+        /// <summary>
+        /// A folder of the editor's own under local app data, created on first use; a name
+        /// ending in "Path" or with an extension is a file path there and is not created.
+        /// </summary>
         public static string Get(string name)
         {
             var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Editor", name);
@@ -87,7 +89,9 @@ namespace WPFCommonFiles.DataTypes
             return path;
         }
 
-        /// <summary>What a JSON file of the editor's folder holds; a new T when the file is missing or unreadable.</summary>
+        /// <summary>
+        /// What a JSON file of the editor's folder holds; a new T when the file is missing or unreadable.
+        /// </summary>
         public static T ReadJson<T>(string name) where T : new()
         {
             try
@@ -101,7 +105,9 @@ namespace WPFCommonFiles.DataTypes
             }
         }
 
-        /// <summary>Writes a JSON file of the editor's folder; one that can't be written keeps the value for this session only.</summary>
+        /// <summary>
+        /// Writes a JSON file of the editor's folder; one that can't be written keeps the value for this session only.
+        /// </summary>
         public static void WriteJson(string name, object value)
         {
             try
@@ -116,8 +122,10 @@ namespace WPFCommonFiles.DataTypes
         }
     }
 
-    /// <summary>The engine's EditingDimensionsDlg: the project's canvas size and background colour.
-    /// The dialog hands its choices over while it is open; they are kept when it is accepted.</summary>
+    /// <summary>
+    /// The engine's EditingDimensionsDlg: the project's canvas size and background colour.
+    /// The dialog hands its choices over while it is open; they are kept when it is accepted.
+    /// </summary>
     public class EditingDimensionsDlgStandIn : IEditingDimensionsDlg
     {
         internal static readonly EditingDimensionsDlgStandIn Instance = new EditingDimensionsDlgStandIn();
@@ -130,7 +138,9 @@ namespace WPFCommonFiles.DataTypes
         public void GetBackgroundColor(ref int r, ref int g, ref int b) { r = Red; g = Green; b = Blue; }
         public void GetCurrentDimensions(ref int width, ref int height) { width = Width; height = Height; }
 
-        /// <summary>The largest width and height among the project's pictures.</summary>
+        /// <summary>
+        /// The largest width and height among the project's pictures.
+        /// </summary>
         public bool GetCanvasMediaBounds(ref int width, ref int height)
         {
             var sizes = MediaBinGateStandIn.Instance.Media.Select(PictureSize).Where(size => size.Width > 0).ToList();
@@ -144,7 +154,9 @@ namespace WPFCommonFiles.DataTypes
         public void OnChangeDimensions(int width, int height) { _newWidth = width; _newHeight = height; }
         public void OnChangeColor(int r, int g, int b) { _newRed = r; _newGreen = g; _newBlue = b; }
 
-        /// <summary>Shows the dialog; true when its choices were accepted and are now the project's.</summary>
+        /// <summary>
+        /// Shows the dialog; true when its choices were accepted and are now the project's.
+        /// </summary>
         internal bool Show(bool isTimelineEmpty)
         {
             (_newWidth, _newHeight, _newRed, _newGreen, _newBlue) = (Width, Height, Red, Green, Blue);
@@ -175,8 +187,10 @@ namespace WPFCommonFiles.DataTypes
         }
     }
 
-    /// <summary>The engine's MediaBinGate: the project's media are the existing files it is handed;
-    /// media added to the timeline join the bin too.</summary>
+    /// <summary>
+    /// The engine's MediaBinGate: the project's media are the existing files it is handed;
+    /// media added to the timeline join the bin too.
+    /// </summary>
     public class MediaBinGateStandIn : IMediaBinGate
     {
         internal static readonly MediaBinGateStandIn Instance = new MediaBinGateStandIn();
@@ -198,7 +212,9 @@ namespace WPFCommonFiles.DataTypes
             }
         }
 
-        /// <summary>The media go into the bin and onto the timeline's track.</summary>
+        /// <summary>
+        /// The media go into the bin and onto the timeline's track.
+        /// </summary>
         public void AddMediaToTimeline(List<string> filePaths)
         {
             AddMediaToBin(filePaths?.ToArray(), false);
@@ -215,11 +231,15 @@ namespace WPFCommonFiles.DataTypes
             }
         }
 
-        /// <summary>Empties the bin, as a new or another project does.</summary>
+        /// <summary>
+        /// Empties the bin, as a new or another project does.
+        /// </summary>
         public void Clear() => RemoveMediaFromBin(_media.ToArray());
     }
 
-    /// <summary>The engine's ProjectCompatibilityGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's ProjectCompatibilityGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class ProjectCompatibilityGateStandIn : IProjectCompatibilityGate
     {
         internal static readonly ProjectCompatibilityGateStandIn Instance = new ProjectCompatibilityGateStandIn();
@@ -228,7 +248,9 @@ namespace WPFCommonFiles.DataTypes
         public event EventHandler<IncompatibleFeaturesFoundEventArgs> IncompatibleFeaturesFoundOnOpening;
     }
 
-    /// <summary>The engine's ProjectGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's ProjectGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class ProjectGateStandIn : IProjectGate
     {
         internal static readonly ProjectGateStandIn Instance = new ProjectGateStandIn();
@@ -238,7 +260,9 @@ namespace WPFCommonFiles.DataTypes
         internal void RequestLoad(string path) => ProjectLoadRequest?.Invoke(this, new ProjectLoadRequestEventArgs { ProjectFullPathToLoad = path });
     }
 
-    /// <summary>The engine's Track: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's Track: keeps what it is given, does no engine work.
+    /// </summary>
     public class TrackStandIn : ITrack
     {
         internal static readonly TrackStandIn Instance = new TrackStandIn();
@@ -249,7 +273,9 @@ namespace WPFCommonFiles.DataTypes
         public bool IsValidMediaForAddAnimation(ObjectId mediaId) => TimelineStandIn.Instance.Find(mediaId)?.CanAnimate == true;
     }
 
-    /// <summary>The engine's TrackerbirdGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's TrackerbirdGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class TrackerbirdGateStandIn : ITrackerbirdGate
     {
         internal static readonly TrackerbirdGateStandIn Instance = new TrackerbirdGateStandIn();
@@ -258,127 +284,163 @@ namespace WPFCommonFiles.DataTypes
         public void SignalTrackerbirdEventWithValue(TrackerbirdEventTypes eventType, int value) { }
     }
 
-    /// <summary>The engine's PropertiesPanel: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's PropertiesPanel: keeps what it is given, does no engine work.
+    /// </summary>
     public class PropertiesPanelStandIn : IPropertiesPanel
     {
         internal static readonly PropertiesPanelStandIn Instance = new PropertiesPanelStandIn();
 
     }
 
-    /// <summary>The engine's QuickProperties: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's QuickProperties: keeps what it is given, does no engine work.
+    /// </summary>
     public class QuickPropertiesStandIn : IQuickProperties
     {
         internal static readonly QuickPropertiesStandIn Instance = new QuickPropertiesStandIn();
 
     }
 
-    /// <summary>The engine's PlaceholderMedia: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's PlaceholderMedia: keeps what it is given, does no engine work.
+    /// </summary>
     public class PlaceholderMediaStandIn : IPlaceholderMedia
     {
         internal static readonly PlaceholderMediaStandIn Instance = new PlaceholderMediaStandIn();
 
     }
 
-    /// <summary>The engine's AssetMediaRetriever: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's AssetMediaRetriever: keeps what it is given, does no engine work.
+    /// </summary>
     public class AssetMediaRetrieverStandIn : IAssetMediaRetriever
     {
         internal static readonly AssetMediaRetrieverStandIn Instance = new AssetMediaRetrieverStandIn();
 
     }
 
-    /// <summary>The engine's TrialWatermarkGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's TrialWatermarkGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class TrialWatermarkGateStandIn : ITrialWatermarkGate
     {
         internal static readonly TrialWatermarkGateStandIn Instance = new TrialWatermarkGateStandIn();
 
     }
 
-    /// <summary>The engine's SelectionGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's SelectionGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class SelectionGateStandIn : ISelectionGate
     {
         internal static readonly SelectionGateStandIn Instance = new SelectionGateStandIn();
 
     }
 
-    /// <summary>The engine's Mixer: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's Mixer: keeps what it is given, does no engine work.
+    /// </summary>
     public class MixerStandIn : IMixer
     {
         internal static readonly MixerStandIn Instance = new MixerStandIn();
 
     }
 
-    /// <summary>The engine's DynamicCaptionGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's DynamicCaptionGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class DynamicCaptionGateStandIn : IDynamicCaptionGate
     {
         internal static readonly DynamicCaptionGateStandIn Instance = new DynamicCaptionGateStandIn();
 
     }
 
-    /// <summary>The engine's AnalyticsGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's AnalyticsGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class AnalyticsGateStandIn : IAnalyticsGate
     {
         internal static readonly AnalyticsGateStandIn Instance = new AnalyticsGateStandIn();
 
     }
 
-    /// <summary>The engine's InProductMessageProviderGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's InProductMessageProviderGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class InProductMessageProviderGateStandIn : IInProductMessageProviderGate
     {
         internal static readonly InProductMessageProviderGateStandIn Instance = new InProductMessageProviderGateStandIn();
 
     }
 
-    /// <summary>The engine's NativeErrorMessageDisplayerManaged: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's NativeErrorMessageDisplayerManaged: keeps what it is given, does no engine work.
+    /// </summary>
     public class NativeErrorMessageDisplayerManagedStandIn : INativeErrorMessageDisplayerManaged
     {
         internal static readonly NativeErrorMessageDisplayerManagedStandIn Instance = new NativeErrorMessageDisplayerManagedStandIn();
 
     }
 
-    /// <summary>The engine's ControlCommandCombiner: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's ControlCommandCombiner: keeps what it is given, does no engine work.
+    /// </summary>
     public class ControlCommandCombinerStandIn : IControlCommandCombiner
     {
         internal static readonly ControlCommandCombinerStandIn Instance = new ControlCommandCombinerStandIn();
 
     }
 
-    /// <summary>The engine's ProjectRatesGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's ProjectRatesGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class ProjectRatesGateStandIn : IProjectRatesGate
     {
         internal static readonly ProjectRatesGateStandIn Instance = new ProjectRatesGateStandIn();
 
     }
 
-    /// <summary>The engine's ThemeGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's ThemeGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class ThemeGateStandIn : IThemeGate
     {
         internal static readonly ThemeGateStandIn Instance = new ThemeGateStandIn();
 
     }
 
-    /// <summary>The engine's LoudnessNormalizationGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's LoudnessNormalizationGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class LoudnessNormalizationGateStandIn : ILoudnessNormalizationGate
     {
         internal static readonly LoudnessNormalizationGateStandIn Instance = new LoudnessNormalizationGateStandIn();
 
     }
 
-    /// <summary>The engine's DeactivateOfflineGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's DeactivateOfflineGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class DeactivateOfflineGateStandIn : IDeactivateOfflineGate
     {
         internal static readonly DeactivateOfflineGateStandIn Instance = new DeactivateOfflineGateStandIn();
 
     }
 
-    /// <summary>The engine's FileInfoProviderGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's FileInfoProviderGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class FileInfoProviderGateStandIn : IFileInfoProviderGate
     {
         internal static readonly FileInfoProviderGateStandIn Instance = new FileInfoProviderGateStandIn();
 
     }
 
-    /// <summary>The engine's DeploymentSwitchGate: the switches an administrator's deployment sets;
-    /// quizzing is shown unless turned off. The register-online dialog is the licence's and stays off.</summary>
+    /// <summary>
+    /// The engine's DeploymentSwitchGate: the switches an administrator's deployment sets;
+    /// quizzing is shown unless turned off. The register-online dialog is the licence's and stays off.
+    /// </summary>
     public class DeploymentSwitchGateStandIn : IDeploymentSwitchGate
     {
         internal static readonly DeploymentSwitchGateStandIn Instance = new DeploymentSwitchGateStandIn();
@@ -389,35 +451,45 @@ namespace WPFCommonFiles.DataTypes
         public bool ShouldShowRegisterOnlineDialog() => default;
     }
 
-    /// <summary>The engine's ZipFileInspector: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's ZipFileInspector: keeps what it is given, does no engine work.
+    /// </summary>
     public class ZipFileInspectorStandIn : IZipFileInspector
     {
         internal static readonly ZipFileInspectorStandIn Instance = new ZipFileInspectorStandIn();
 
     }
 
-    /// <summary>The engine's AudioAnalyzerGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's AudioAnalyzerGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class AudioAnalyzerGateStandIn : IAudioAnalyzerGate
     {
         internal static readonly AudioAnalyzerGateStandIn Instance = new AudioAnalyzerGateStandIn();
 
     }
 
-    /// <summary>The engine's AudioSynchronizerGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's AudioSynchronizerGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class AudioSynchronizerGateStandIn : IAudioSynchronizerGate
     {
         internal static readonly AudioSynchronizerGateStandIn Instance = new AudioSynchronizerGateStandIn();
 
     }
 
-    /// <summary>The engine's ProxySourceGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's ProxySourceGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class ProxySourceGateStandIn : IProxySourceGate
     {
         internal static readonly ProxySourceGateStandIn Instance = new ProxySourceGateStandIn();
 
     }
 
-    /// <summary>The engine's BridgeGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's BridgeGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class BridgeGateStandIn : IBridgeGate
     {
         internal static readonly BridgeGateStandIn Instance = new BridgeGateStandIn();
@@ -425,77 +497,99 @@ namespace WPFCommonFiles.DataTypes
         public void SetPreviewColors(PreviewColors previewColors) { }
     }
 
-    /// <summary>The engine's ReverseVideoGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's ReverseVideoGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class ReverseVideoGateStandIn : IReverseVideoGate
     {
         internal static readonly ReverseVideoGateStandIn Instance = new ReverseVideoGateStandIn();
 
     }
 
-    /// <summary>The engine's AddOnsLibraryGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's AddOnsLibraryGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class AddOnsLibraryGateStandIn : IAddOnsLibraryGate
     {
         internal static readonly AddOnsLibraryGateStandIn Instance = new AddOnsLibraryGateStandIn();
 
     }
 
-    /// <summary>The engine's ThumbnailLoaderGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's ThumbnailLoaderGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class ThumbnailLoaderGateStandIn : IThumbnailLoaderGate
     {
         internal static readonly ThumbnailLoaderGateStandIn Instance = new ThumbnailLoaderGateStandIn();
 
     }
 
-    /// <summary>The engine's AudiateIntegrationGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's AudiateIntegrationGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class AudiateIntegrationGateStandIn : IAudiateIntegrationGate
     {
         internal static readonly AudiateIntegrationGateStandIn Instance = new AudiateIntegrationGateStandIn();
 
     }
 
-    /// <summary>The engine's PathEditGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's PathEditGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class PathEditGateStandIn : IPathEditGate
     {
         internal static readonly PathEditGateStandIn Instance = new PathEditGateStandIn();
 
     }
 
-    /// <summary>The engine's CursorImageGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's CursorImageGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class CursorImageGateStandIn : ICursorImageGate
     {
         internal static readonly CursorImageGateStandIn Instance = new CursorImageGateStandIn();
 
     }
 
-    /// <summary>The engine's CursorClickGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's CursorClickGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class CursorClickGateStandIn : ICursorClickGate
     {
         internal static readonly CursorClickGateStandIn Instance = new CursorClickGateStandIn();
 
     }
 
-    /// <summary>The engine's ProjectInfoGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's ProjectInfoGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class ProjectInfoGateStandIn : IProjectInfoGate
     {
         internal static readonly ProjectInfoGateStandIn Instance = new ProjectInfoGateStandIn();
 
     }
 
-    /// <summary>The engine's PostProductionGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's PostProductionGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class PostProductionGateStandIn : IPostProductionGate
     {
         internal static readonly PostProductionGateStandIn Instance = new PostProductionGateStandIn();
 
     }
 
-    /// <summary>The engine's ExporterGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's ExporterGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class ExporterGateStandIn : IExporterGate
     {
         internal static readonly ExporterGateStandIn Instance = new ExporterGateStandIn();
 
     }
 
-    /// <summary>The engine's IdentityGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's IdentityGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class IdentityGateStandIn : IIdentityGate
     {
         internal static readonly IdentityGateStandIn Instance = new IdentityGateStandIn();
@@ -505,21 +599,27 @@ namespace WPFCommonFiles.DataTypes
         public event EventHandler<WPFCommonFiles.Identity.IdentityGetAccessTokenEventArgs> AccessTokenRequested;
     }
 
-    /// <summary>The engine's OnboardingGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's OnboardingGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class OnboardingGateStandIn : IOnboardingGate
     {
         internal static readonly OnboardingGateStandIn Instance = new OnboardingGateStandIn();
 
     }
 
-    /// <summary>The engine's CursorElevationGate: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's CursorElevationGate: keeps what it is given, does no engine work.
+    /// </summary>
     public class CursorElevationGateStandIn : ICursorElevationGate
     {
         internal static readonly CursorElevationGateStandIn Instance = new CursorElevationGateStandIn();
 
     }
 
-    /// <summary>The engine's ProgramInfoInterop: keeps what it is given, does no engine work.</summary>
+    /// <summary>
+    /// The engine's ProgramInfoInterop: keeps what it is given, does no engine work.
+    /// </summary>
     public class ProgramInfoInteropStandIn : IProgramInfoInterop
     {
         internal static readonly ProgramInfoInteropStandIn Instance = new ProgramInfoInteropStandIn();
@@ -543,9 +643,11 @@ namespace WPFCommonFiles.DataTypes
         public string GetLUTsUserFolder() => EngineFolders.Get("LUTsUserFolder");
     }
 
-    /// <summary>The engine's UrlLauncherGate: forms the web redirect address of each item as the
+    /// <summary>
+    /// The engine's UrlLauncherGate: forms the web redirect address of each item as the
     /// program's RedirectHelper forms its own (the target is the item's name, the product and
-    /// version the running program's, the language the user's) and opens it in the browser.</summary>
+    /// version the running program's, the language the user's) and opens it in the browser.
+    /// </summary>
     public class UrlLauncherGateStandIn : IUrlLauncherGate
     {
         internal static readonly UrlLauncherGateStandIn Instance = new UrlLauncherGateStandIn();
@@ -565,7 +667,9 @@ namespace WPFCommonFiles.DataTypes
         public void LaunchHotkeys() => Launch();
         public void LaunchSaveTemplateTipHelp() => Launch();
 
-        /// <summary>The redirect address of a target, in RedirectHelper.FormRedirectUri's form.</summary>
+        /// <summary>
+        /// The redirect address of a target, in RedirectHelper.FormRedirectUri's form.
+        /// </summary>
         internal static string RedirectUrl(string target)
         {
             var program = Assembly.GetEntryAssembly().GetName();
@@ -573,13 +677,17 @@ namespace WPFCommonFiles.DataTypes
                 + "&ver=" + program.Version + "&lang=" + Thread.CurrentThread.CurrentUICulture.ThreeLetterWindowsLanguageName + "&os=win";
         }
 
-        /// <summary>Opens a target's redirect address in the user's browser.</summary>
+        /// <summary>
+        /// Opens a target's redirect address in the user's browser.
+        /// </summary>
         internal static void Open(string target)
         {
             System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(RedirectUrl(target)) { UseShellExecute = true });
         }
 
-        /// <summary>Opens the item a Launch member names: LaunchTutorials opens "tutorials".</summary>
+        /// <summary>
+        /// Opens the item a Launch member names: LaunchTutorials opens "tutorials".
+        /// </summary>
         private static void Launch([System.Runtime.CompilerServices.CallerMemberName] string member = null)
         {
             Open(member.Replace(nameof(Launch), string.Empty));

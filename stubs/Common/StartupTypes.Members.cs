@@ -18,7 +18,9 @@ namespace EditionConstantsCS
 {
     public static partial class CultureLoader
     {
-        /// <summary>New threads take the UI language of the thread that starts the program.</summary>
+        /// <summary>
+        /// New threads take the UI language of the thread that starts the program.
+        /// </summary>
         public static void InitializeUICulture()
         {
             CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentUICulture;
@@ -35,20 +37,26 @@ namespace EditionConstantsCS
 
 namespace FeatureSwitching
 {
-    /// <summary>The names of the feature switches the start-up reads.</summary>
+    /// <summary>
+    /// The names of the feature switches the start-up reads.
+    /// </summary>
     public static partial class FeatureSwitchNames
     {
         public const string AgenticWorkflow = nameof(AgenticWorkflow);
         public const string EnableWebGPU = nameof(EnableWebGPU);
         public const string TeamLibrary = nameof(TeamLibrary);
 
-        /// <summary>Every name above.</summary>
+        /// <summary>
+        /// Every name above.
+        /// </summary>
         public static List<string> List => FeatureListProvider.FeatureNames(typeof(FeatureSwitchNames));
     }
 
     public static partial class FeatureListProvider
     {
-        /// <summary>The values of the public string constants of the type.</summary>
+        /// <summary>
+        /// The values of the public string constants of the type.
+        /// </summary>
         public static List<string> FeatureNames(Type namesType)
             => namesType.GetFields(BindingFlags.Public | BindingFlags.Static)
                 .Where(f => f.IsLiteral && f.FieldType == typeof(string))
@@ -68,7 +76,9 @@ namespace WPFSharedFiles.Performance
             RegistryManager = registryManager;
         }
 
-        /// <summary>Runs the operation; the timings are the host's.</summary>
+        /// <summary>
+        /// Runs the operation; the timings are the host's.
+        /// </summary>
         public static Task TrackAsync(string name, Func<Task> operation) => operation();
     }
 }
@@ -97,10 +107,14 @@ namespace WPFSharedFiles.Dialogs
 
 namespace WPFCommonFiles.Web
 {
-    /// <summary>Whether a second launch opens another editor or goes to the running one.</summary>
+    /// <summary>
+    /// Whether a second launch opens another editor or goes to the running one.
+    /// </summary>
     public enum AllowedInstances { AllowSingleInstance, AllowMultipleInstances }
 
-    /// <summary>The signer named in the file's Authenticode signature.</summary>
+    /// <summary>
+    /// The signer named in the file's Authenticode signature.
+    /// </summary>
     public partial class VerifyBinary : WPFCommonFiles.Signing.IVerifyBinary
     {
         public string GetVerifiedSigner(string filePath)
@@ -127,8 +141,10 @@ namespace WPFCommonFiles.Web
 
 namespace Theming.ThemeActions
 {
-    /// <summary>Switches the application's theme dictionaries: the themes are the dictionaries
-    /// merged into the loaded one, the first being the stock theme.</summary>
+    /// <summary>
+    /// Switches the application's theme dictionaries: the themes are the dictionaries
+    /// merged into the loaded one, the first being the stock theme.
+    /// </summary>
     public partial class ApplicationThemeSwitcher
     {
         private ResourceDictionary _currentTheme;
@@ -175,7 +191,9 @@ namespace Theming.ThemeActions
 
     public partial class ThemeManagerDialogOwner
     {
-        /// <summary>The window the theme manager is shown over: the main window.</summary>
+        /// <summary>
+        /// The window the theme manager is shown over: the main window.
+        /// </summary>
         public Window Window => Application.Current?.MainWindow;
     }
 
@@ -188,7 +206,9 @@ namespace Theming.ThemeActions
     {
         private ICommand _displayThemeManagerCommand;
 
-        /// <summary>The theme manager window is the library's; the command opens nothing here.</summary>
+        /// <summary>
+        /// The theme manager window is the library's; the command opens nothing here.
+        /// </summary>
         public ICommand DisplayThemeManagerCommand
             => _displayThemeManagerCommand ?? (_displayThemeManagerCommand = new WPFCommonViewModel.Command.RelayCommand(() => { }));
     }
@@ -202,7 +222,9 @@ namespace Theming.ThemeActions
             _themeProvider = themeProvider ?? throw new ArgumentNullException(nameof(themeProvider));
         }
 
-        /// <summary>One menu item per theme; choosing it hands the theme to the action.</summary>
+        /// <summary>
+        /// One menu item per theme; choosing it hands the theme to the action.
+        /// </summary>
         public IList<MenuItem> Generate(Action<Theming.Theme> selectionAction)
             => (_themeProvider.GetAll() ?? Enumerable.Empty<Theming.Theme>())
                 .Select(theme =>
@@ -220,7 +242,9 @@ namespace Theming.ThemeActions
 
         public IEnumerable<Theming.Theme> GetAll() => _themes.ToList();
 
-        /// <summary>The theme files are the library's; none is read here.</summary>
+        /// <summary>
+        /// The theme files are the library's; none is read here.
+        /// </summary>
         public void LoadThemesFromRepository() { }
     }
 }
@@ -231,7 +255,9 @@ namespace Theming.Logo
     {
         private static readonly string[] ImageExtensions = { ".png", ".jpg", ".jpeg", ".bmp", ".gif" };
 
-        /// <summary>A logo is an existing image file.</summary>
+        /// <summary>
+        /// A logo is an existing image file.
+        /// </summary>
         public bool ValidateLogoFile(string fileName)
             => !string.IsNullOrEmpty(fileName)
                && File.Exists(fileName)
@@ -263,7 +289,9 @@ namespace WPFCommonFiles.DataTypes
         public int ApplicationThemeIndex { get; set; }
         public string MRUPackageFolder { get; set; }
         public WPFCommonFiles.Survey.SurveyAnswered SurveyAnswered { get; set; }
-        /// <summary>The home window is the library's; the editor opens directly unless this is set.</summary>
+        /// <summary>
+        /// The home window is the library's; the editor opens directly unless this is set.
+        /// </summary>
         public bool ShowLauncherAtStartup { get; set; }
     }
 }
@@ -275,7 +303,9 @@ namespace WPFCommonFiles.Logging
         void UpdateLoggingSettings();
     }
 
-    /// <summary>Turns the trace level up to Trace when asked to, and back to Info otherwise.</summary>
+    /// <summary>
+    /// Turns the trace level up to Trace when asked to, and back to Info otherwise.
+    /// </summary>
     public partial class TraceLoggingModifier
     {
         public bool TraceLoggingEnabled { get; set; }
@@ -295,7 +325,9 @@ namespace WPFCommonFiles.Logging
 
 namespace WPFCommonFiles.Dialog
 {
-    /// <summary>Content shown in a reusable dialog.</summary>
+    /// <summary>
+    /// Content shown in a reusable dialog.
+    /// </summary>
     public partial class ReusableDialogContent : UserControl { }
 }
 
@@ -322,7 +354,9 @@ namespace WPFCommonFiles.FloatingPoint
         void DisableZeroDivideException();
     }
 
-    /// <summary>Managed code does not raise floating-point exceptions.</summary>
+    /// <summary>
+    /// Managed code does not raise floating-point exceptions.
+    /// </summary>
     public partial class FloatingPointExceptionControl
     {
         public void DisableZeroDivideException() { }
@@ -336,7 +370,9 @@ namespace WPFCommonFiles
         void Load();
     }
 
-    /// <summary>The add-ons are the host's files; none is found here.</summary>
+    /// <summary>
+    /// The add-ons are the host's files; none is found here.
+    /// </summary>
     public partial class TransitionAddOnLoader
     {
         public List<Transition> AddOns { get; } = new List<Transition>();
@@ -359,7 +395,9 @@ namespace WPFCommonFiles
 
     public partial class DefaultToolsWriter : IDefaultToolsWriter { }
 
-    /// <summary>The text the engine shows on placeholder media.</summary>
+    /// <summary>
+    /// The text the engine shows on placeholder media.
+    /// </summary>
     public partial class LocalizedResourceProvider
     {
         public string LocalizedPlaceholderMediaSubText { get; set; }
@@ -374,8 +412,10 @@ namespace WPFCommonFiles
             _urlLauncherGate = urlLauncherGate;
         }
 
-        /// <summary>Shows the content in a reusable dialog over the main window and answers which
-        /// button closed it.</summary>
+        /// <summary>
+        /// Shows the content in a reusable dialog over the main window and answers which
+        /// button closed it.
+        /// </summary>
         public ReusableDialogButtonType ShowReusableDialog(object content)
         {
             var dialog = new ReusableDialog(content);
@@ -386,7 +426,9 @@ namespace WPFCommonFiles
             return dialog.ButtonClicked;
         }
 
-        /// <summary>Shows the view model in a reusable dialog; true when accepted.</summary>
+        /// <summary>
+        /// Shows the view model in a reusable dialog; true when accepted.
+        /// </summary>
         public bool? ShowModal(MessageBoxContentImage image, object viewModel) => ReusableDialog.ShowModal(viewModel);
     }
 
@@ -397,7 +439,9 @@ namespace WPFCommonFiles.Notifications
 {
     public partial class CamtasiaNotifications
     {
-        /// <summary>Toast notifications came with Windows 8 (version 6.2).</summary>
+        /// <summary>
+        /// Toast notifications came with Windows 8 (version 6.2).
+        /// </summary>
         public bool SupportsWindowsToasts()
             => Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version >= new Version(6, 2);
     }
@@ -410,8 +454,10 @@ namespace WPFCommonFiles.Zip
         bool ValidateZipSlipVulnerability(string[] zipFiles);
     }
 
-    /// <summary>An entry path is safe when it is relative and never climbs out of the folder it is
-    /// extracted to.</summary>
+    /// <summary>
+    /// An entry path is safe when it is relative and never climbs out of the folder it is
+    /// extracted to.
+    /// </summary>
     public partial class ZipSlipChecker
     {
         public bool ValidateZipSlipVulnerability(string[] zipFiles)
@@ -438,7 +484,9 @@ namespace WPFCommonFiles.Zip
 
 namespace WPFSharedFiles.Paths
 {
-    /// <summary>The folders the engine reads its client resources from.</summary>
+    /// <summary>
+    /// The folders the engine reads its client resources from.
+    /// </summary>
     public partial class ClientResourcePaths
     {
         public string MediaImagesFolder { get; set; }
@@ -455,7 +503,9 @@ namespace WPFSharedFiles.Paths
 
 namespace WPFCommonFiles.Preview
 {
-    /// <summary>Owns a preview window, created on first use from the factory it is given.</summary>
+    /// <summary>
+    /// Owns a preview window, created on first use from the factory it is given.
+    /// </summary>
     public partial class PreviewWindowOwner
     {
         private readonly Func<Window> _createWindow;
@@ -469,7 +519,9 @@ namespace WPFCommonFiles.Preview
         public Window Window => _window ?? (_window = _createWindow());
     }
 
-    /// <summary>The window a streaming preview is shown in.</summary>
+    /// <summary>
+    /// The window a streaming preview is shown in.
+    /// </summary>
     public partial class StreamingPreviewWindow : Window { }
 }
 
@@ -504,7 +556,9 @@ namespace WPFCommonFiles.Shortcuts
     {
         private static readonly List<string> CommandIDsNotInCategories = new List<string>();
 
-        /// <summary>The commands kept out of the shortcut categories: reserved shortcuts.</summary>
+        /// <summary>
+        /// The commands kept out of the shortcut categories: reserved shortcuts.
+        /// </summary>
         public static IReadOnlyList<string> ShortcutCommandIDsNotInCategories() => CommandIDsNotInCategories.AsReadOnly();
     }
 }
@@ -539,7 +593,9 @@ namespace WPFCommonFiles.AssetService
         void DownloadAsset(string url);
     }
 
-    /// <summary>Downloads from the asset web service are the host's; nothing is downloaded here.</summary>
+    /// <summary>
+    /// Downloads from the asset web service are the host's; nothing is downloaded here.
+    /// </summary>
     public partial class AssetServiceDownloadController
     {
         public void DownloadAsset(string url) { }
@@ -548,7 +604,9 @@ namespace WPFCommonFiles.AssetService
 
 namespace WPFCommonFiles.FileAccessor
 {
-    /// <summary>Reads a JSON file into T; a missing file reads as nothing.</summary>
+    /// <summary>
+    /// Reads a JSON file into T; a missing file reads as nothing.
+    /// </summary>
     public partial class JsonFileAccessor<T> : IFileAccessor<T>
     {
         public T Read(string filePath, int version)
@@ -558,7 +616,9 @@ namespace WPFCommonFiles.FileAccessor
 
 namespace WPFCamtasia.Project
 {
-    /// <summary>The serializer the container registers; nothing here calls its members.</summary>
+    /// <summary>
+    /// The serializer the container registers; nothing here calls its members.
+    /// </summary>
     public partial class Serializer<T> : WPFCommonFiles.Interfaces.ISerializer<T> { }
 }
 
@@ -573,8 +633,10 @@ namespace WPFCommonFiles.Library
 {
     public partial class LibraryStartupChecker : WPFCamtasia.Library.ILibraryStartupChecker, ILibraryStartupZipSlipFiles
     {
-        /// <summary>The library files found unsafe to extract; the library folder is the host's,
-        /// so none is found here.</summary>
+        /// <summary>
+        /// The library files found unsafe to extract; the library folder is the host's,
+        /// so none is found here.
+        /// </summary>
         public List<string> ZipSlipFiles { get; } = new List<string>();
 
         public void CheckLibraryFilesForZipSlip() => ZipSlipFiles.Clear();
@@ -601,7 +663,9 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 
 namespace WPFCommonFiles.Project
 {
-    /// <summary>The open project's title; it is modified while the engine holds unsaved changes.</summary>
+    /// <summary>
+    /// The open project's title; it is modified while the engine holds unsaved changes.
+    /// </summary>
     public partial class ProjectTitleViewModel
     {
         private readonly WPFCommonFiles.Interfaces.IEditorInterop _editorInterop;
@@ -616,13 +680,17 @@ namespace WPFCommonFiles.Project
 
     public static partial class ProjectCorruptedOnSavePrompter
     {
-        /// <summary>The prompt is the library's; nothing is shown here.</summary>
+        /// <summary>
+        /// The prompt is the library's; nothing is shown here.
+        /// </summary>
         public static void HandleProjectCorruptedOnSave(string projectPath) { }
     }
 
     public static partial class ProjectImportAsZipPrompter
     {
-        /// <summary>Shows the view model in a reusable dialog; true when accepted.</summary>
+        /// <summary>
+        /// Shows the view model in a reusable dialog; true when accepted.
+        /// </summary>
         public static bool PromptOpenZippedProjectDialog(object viewModel) => ReusableDialog.ShowModal(viewModel);
     }
 
@@ -633,8 +701,10 @@ namespace WPFCommonFiles.Project
         bool HandleRecoveredProject();
     }
 
-    /// <summary>A recovered project is one the engine saved before a crash; the engine is the
-    /// host's, so a project is recovered only when one has been set.</summary>
+    /// <summary>
+    /// A recovered project is one the engine saved before a crash; the engine is the
+    /// host's, so a project is recovered only when one has been set.
+    /// </summary>
     public partial class ProjectRecoverer
     {
         public string RecoveredProjectPath { get; set; }
@@ -696,7 +766,9 @@ namespace WPFCommonFiles.Updater
 
 namespace WPFCommonFiles.CamtasiaHome
 {
-    /// <summary>The update server is the host's; no update is ever found here.</summary>
+    /// <summary>
+    /// The update server is the host's; no update is ever found here.
+    /// </summary>
     public partial class CamtasiaUpdateService
     {
         public Task CheckForUpdatesAsync() => Task.CompletedTask;
@@ -711,9 +783,11 @@ namespace WPFCommonFiles.CamtasiaHome
     }
 
 
-    /// <summary>The home window is the library's; this stand-in shows a plain window whose buttons
+    /// <summary>
+    /// The home window is the library's; this stand-in shows a plain window whose buttons
     /// publish what the start-up waits for: a new project, a project or template file picked in a
-    /// file dialog, or the recorder. Hide, close and minimize act on that window.</summary>
+    /// file dialog, or the recorder. Hide, close and minimize act on that window.
+    /// </summary>
     public partial class CamtasiaHomeWindowOperator
     {
         private readonly Prism.Events.IEventAggregator _eventAggregator;
@@ -744,7 +818,9 @@ namespace WPFCommonFiles.CamtasiaHome
                 _window.WindowState = WindowState.Minimized;
         }
 
-        /// <summary>Publishes the project file the user picks; nothing when the dialog is cancelled.</summary>
+        /// <summary>
+        /// Publishes the project file the user picks; nothing when the dialog is cancelled.
+        /// </summary>
         private void PublishPickedFile<TEvent>(string title) where TEvent : Prism.Events.PubSubEvent<string>, new()
         {
             var dialog = new Microsoft.Win32.OpenFileDialog { Title = title, Filter = EditorInteropManager.ProjectFilter };
@@ -769,7 +845,9 @@ namespace WPFCommonFiles.Analytics
         void ShouldTakeSurvey(bool isSurveyAllowed);
     }
 
-    /// <summary>Analytics go to the host's web service; nothing is sent here.</summary>
+    /// <summary>
+    /// Analytics go to the host's web service; nothing is sent here.
+    /// </summary>
     public partial class HomeAnalyticsEventTracker
     {
         public void LaunchedHomeAtStartup() { }
@@ -789,8 +867,10 @@ namespace WPFCommonFiles.Survey
         void PublishAnalytics();
     }
 
-    /// <summary>The survey is a web page of the host's; a survey is due only when enabled, and
-    /// one taken is published once.</summary>
+    /// <summary>
+    /// The survey is a web page of the host's; a survey is due only when enabled, and
+    /// one taken is published once.
+    /// </summary>
     public partial class SurveyService
     {
         private bool _surveyTaken;
@@ -816,7 +896,9 @@ namespace WPFSharedFiles.DeploymentTool
         bool IsSurveyAllowed();
     }
 
-    /// <summary>The switches an administrator's deployment sets; nothing is turned off unless set.</summary>
+    /// <summary>
+    /// The switches an administrator's deployment sets; nothing is turned off unless set.
+    /// </summary>
     public partial class DeploymentSwitchProvider
     {
         public bool CheckForUpdatesAllowed { get; set; } = true;
@@ -837,7 +919,9 @@ namespace WPFSharedFiles
 
 namespace SystemWrapper.Microsoft.Win32
 {
-    /// <summary>The application's main window.</summary>
+    /// <summary>
+    /// The application's main window.
+    /// </summary>
     public partial class ApplicationMainWindowWrapper
     {
         public Window Window
@@ -855,8 +939,10 @@ namespace WPFCommonFiles.Recorder
         bool LaunchRecorder(string arguments);
     }
 
-    /// <summary>Starts the recorder program where the engine says it is installed; false when it
-    /// is missing or fails to start.</summary>
+    /// <summary>
+    /// Starts the recorder program where the engine says it is installed; false when it
+    /// is missing or fails to start.
+    /// </summary>
     public partial class RecorderLauncher
     {
         public bool LaunchRecorder(string arguments)
@@ -879,8 +965,10 @@ namespace WPFCommonFiles.Recorder
 
 namespace WPFCommonFiles.CommandLine
 {
-    /// <summary>What the home window sends when the editor is to start with a command line;
-    /// TArgs is the program's command line.</summary>
+    /// <summary>
+    /// What the home window sends when the editor is to start with a command line;
+    /// TArgs is the program's command line.
+    /// </summary>
     public partial class StartEditorWithCommandLineEventArgs<TArgs> : EventArgs
     {
         public bool Handled { get; set; }
@@ -908,7 +996,9 @@ namespace WPFCommonFiles.Identity
 
 namespace IdentityIntegration
 {
-    /// <summary>The user is never signed in, so there is nothing to refresh and nothing unlocks.</summary>
+    /// <summary>
+    /// The user is never signed in, so there is nothing to refresh and nothing unlocks.
+    /// </summary>
     public partial class IdentityServiceIntegration : WPFCommonFiles.IProductUnlocker
     {
         public void RefreshSignInControl() { }
@@ -947,7 +1037,9 @@ namespace WPFCommonFiles.Exporter.Presets
 {
     public partial class ExporterPresetsService : IExporterPresetsService
     {
-        /// <summary>The presets the user has are the files in the user preset folder.</summary>
+        /// <summary>
+        /// The presets the user has are the files in the user preset folder.
+        /// </summary>
         public void InitializeExistingPresets() => Directory.CreateDirectory(UserPresetFolder());
     }
 }
@@ -970,8 +1062,10 @@ namespace WPFCamtasia.Presets
         IPresetableToolDefaultGenerator CreateDynamicCaptionsDefaultGenerator();
     }
 
-    /// <summary>Writes the default presets of one kind of tool; the preset files are the
-    /// library's, so it only records that it ran.</summary>
+    /// <summary>
+    /// Writes the default presets of one kind of tool; the preset files are the
+    /// library's, so it only records that it ran.
+    /// </summary>
     public partial class PresetableToolDefaultGenerator : IPresetableToolDefaultGenerator
     {
         public PresetableToolDefaultGenerator(string toolKind)
@@ -1013,8 +1107,10 @@ namespace WPFCommonFiles
 
 namespace WPFCommonFiles.NLog
 {
-    /// <summary>The workarounds for files left by an older version are the installer's; none is
-    /// needed here, so registering only records that it ran.</summary>
+    /// <summary>
+    /// The workarounds for files left by an older version are the installer's; none is
+    /// needed here, so registering only records that it ran.
+    /// </summary>
     public static partial class UpgradeWorkaroundsResolver
     {
         public static void Register() { }
@@ -1023,8 +1119,10 @@ namespace WPFCommonFiles.NLog
 
 namespace WPFCommonFiles.Libzip
 {
-    /// <summary>The presentation web API of the host's; it reads the server environment's name
-    /// each time it is asked.</summary>
+    /// <summary>
+    /// The presentation web API of the host's; it reads the server environment's name
+    /// each time it is asked.
+    /// </summary>
     public partial class PresentationApiWrapper : IPresentationApiWrapper
     {
         private readonly Func<string> _getServerEnvironmentName;

@@ -24,8 +24,10 @@ namespace WPFCommonFiles.DataTypes
 
     public enum HelpTopics { PasiveTrialLicenseExpired, ChangeCanvasSize }
 
-    /// <summary>The engine's settings. Where two versions of the program name one setting
-    /// differently, the second name is the same value.</summary>
+    /// <summary>
+    /// The engine's settings. Where two versions of the program name one setting
+    /// differently, the second name is the same value.
+    /// </summary>
     public enum NativeConfigType
     {
         EnableGPUAccelerationConfigType,
@@ -69,7 +71,9 @@ namespace WPFCommonFiles.Signing
 {
     public partial interface IVerifyBinary
     {
-        /// <summary>The signer's name, or null when the file is not signed.</summary>
+        /// <summary>
+        /// The signer's name, or null when the file is not signed.
+        /// </summary>
         string GetVerifiedSigner(string filePath);
     }
 }
@@ -101,8 +105,10 @@ namespace WPFCommonFiles.Interfaces
         bool GetNativeConfigBoolValue(WPFCommonFiles.DataTypes.NativeConfigType configType);
     }
 
-    /// <summary>The web pages the editor links to. kTutorial and VideoTutorials, named by two
-    /// versions of the program, are one page.</summary>
+    /// <summary>
+    /// The web pages the editor links to. kTutorial and VideoTutorials, named by two
+    /// versions of the program, are one page.
+    /// </summary>
     public enum UrlLauncherTarget { GoPrivacyPolicy, HelpButtonDefault, VideoTutorials, kTutorial = VideoTutorials }
 
     public partial interface IUrlLauncherGate
@@ -127,7 +133,9 @@ namespace WPFCommonFiles.ViewModel
     using WPFCommonFiles.DataTypes;
     using WPFCommonFiles.Interfaces;
 
-    /// <summary>A message box's view model with a help button that opens a help topic.</summary>
+    /// <summary>
+    /// A message box's view model with a help button that opens a help topic.
+    /// </summary>
     public abstract partial class MessageBoxWithHelpViewModel : ViewModelBase
     {
         private readonly IUrlLauncherGate _urlLauncherGate;
@@ -148,7 +156,9 @@ namespace WPFCommonFiles.ViewModel
         public bool? DialogResult { get; set; }
 
         protected virtual void PrimaryButtonHandler() => DialogResult = true;
-        /// <summary>What the dialog's primary button runs.</summary>
+        /// <summary>
+        /// What the dialog's primary button runs.
+        /// </summary>
         public System.Windows.Input.ICommand PrimaryButtonCommand => new WPFCommonViewModel.Command.RelayCommand(PrimaryButtonHandler);
         protected void HelpButtonHandler() => _urlLauncherGate.LaunchOnlineHelp(_helpTopic);
     }
@@ -176,8 +186,10 @@ namespace InteropDependencies.DevStageLive
 
 namespace WPFCommonFiles.DevStageLive
 {
-    /// <summary>Keeps the server environment the program talks to; production unless the command
-    /// line names another.</summary>
+    /// <summary>
+    /// Keeps the server environment the program talks to; production unless the command
+    /// line names another.
+    /// </summary>
     public partial class ServerEnvironmentManager : IServerEnvironmentManager
     {
         public ServerEnvironment ServerEnvironment { get; private set; } = ServerEnvironment.Production;
@@ -358,7 +370,9 @@ namespace WPFCommonFiles.UserDataMigration
 
     public delegate bool ShouldMigrateBasedOnLocationFunction(string source, string destination);
 
-    /// <summary>Data is migrated only from a folder that exists into one that does not yet.</summary>
+    /// <summary>
+    /// Data is migrated only from a folder that exists into one that does not yet.
+    /// </summary>
     public partial class MigrationLocationValidator
     {
         private readonly IFile _file;
@@ -400,7 +414,9 @@ namespace WPFCommonFiles.Protocol.ProtocolHandlers
         void Handle(string uri);
     }
 
-    /// <summary>Handles no protocol: used where a command line is only parsed to be forwarded.</summary>
+    /// <summary>
+    /// Handles no protocol: used where a command line is only parsed to be forwarded.
+    /// </summary>
     public partial class NoOpProtocolHandlerRegistry : IProtocolHandlerRegistry
     {
         public void Handle(string uri) { }

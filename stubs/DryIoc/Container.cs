@@ -31,7 +31,9 @@ namespace DryIoc
 
     public static class FactoryMethod
     {
-        /// <summary>The constructor with the most parameters that can all be resolved.</summary>
+        /// <summary>
+        /// The constructor with the most parameters that can all be resolved.
+        /// </summary>
         public static readonly FactoryMethodSelector ConstructorWithResolvableArguments = new FactoryMethodSelector();
     }
 
@@ -137,8 +139,10 @@ namespace DryIoc
         public void Register<TImplementation>(IReuse reuse = null, Made made = null, Setup setup = null)
             => Add(typeof(TImplementation), new Registration { ImplementationType = typeof(TImplementation), Reuse = reuse ?? _rules.DefaultReuse, Made = made });
 
-        /// <summary>Registers the type under itself and under each interface it implements, one
-        /// registration shared by all of them.</summary>
+        /// <summary>
+        /// Registers the type under itself and under each interface it implements, one
+        /// registration shared by all of them.
+        /// </summary>
         public void RegisterMany<TImplementation>(IReuse reuse = null, Made made = null)
         {
             var registration = new Registration { ImplementationType = typeof(TImplementation), Reuse = reuse ?? _rules.DefaultReuse, Made = made };
@@ -150,7 +154,9 @@ namespace DryIoc
         public void RegisterInstance<TService>(TService instance, Setup setup = null)
             => Add(typeof(TService), new Registration { Instance = instance, HasInstance = true });
 
-        /// <summary>TService resolves to whatever TRegisteredService resolves to.</summary>
+        /// <summary>
+        /// TService resolves to whatever TRegisteredService resolves to.
+        /// </summary>
         public void RegisterMapping<TService, TRegisteredService>()
         {
             if (!IsRegistered(typeof(TRegisteredService)))
@@ -163,7 +169,9 @@ namespace DryIoc
             lock (_sync) return _registrations.ContainsKey(serviceType);
         }
 
-        /// <summary>A later registration of a service replaces the earlier one.</summary>
+        /// <summary>
+        /// A later registration of a service replaces the earlier one.
+        /// </summary>
         private void Add(Type serviceType, Registration registration)
         {
             lock (_sync)
@@ -314,7 +322,9 @@ namespace DryIoc
                 throw new ObjectDisposedException(nameof(Container));
         }
 
-        /// <summary>Disposes the singletons and tracked transients it created, the last created first.</summary>
+        /// <summary>
+        /// Disposes the singletons and tracked transients it created, the last created first.
+        /// </summary>
         public void Dispose()
         {
             IDisposable[] tracked;
@@ -334,8 +344,10 @@ namespace DryIoc
 
 namespace Parameters
 {
-    /// <summary>Where a namespace named Parameters is in scope, <c>Parameters.Of</c> is read as
-    /// this class; it hands out the container's parameter selector.</summary>
+    /// <summary>
+    /// Where a namespace named Parameters is in scope, <c>Parameters.Of</c> is read as
+    /// this class; it hands out the container's parameter selector.
+    /// </summary>
     public static class Of
     {
         public static DryIoc.ParameterSelector Type<T>(Func<DryIoc.IResolverContext, T> getValue)

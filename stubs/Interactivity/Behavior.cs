@@ -53,7 +53,9 @@ namespace System.Windows.Interactivity
         protected T AssociatedObject => (T)AssociatedObjectBase;
     }
 
-    /// <summary>The behaviours of an object; adding one attaches it, removing one detaches it.</summary>
+    /// <summary>
+    /// The behaviours of an object; adding one attaches it, removing one detaches it.
+    /// </summary>
     public sealed class BehaviorCollection : FreezableCollection<Behavior>
     {
         private readonly DependencyObject _owner;

@@ -6,13 +6,17 @@ using System.Windows.Shapes;
 
 namespace WPFCommonControls
 {
-    /// <summary>A button whose content adapts to the room it has.</summary>
+    /// <summary>
+    /// A button whose content adapts to the room it has.
+    /// </summary>
     public class ResponsiveContentButton : Button { }
 }
 
 namespace WPFCommonControls.CustomShapes
 {
-    /// <summary>A rectangle whose edges can be squared off one by one.</summary>
+    /// <summary>
+    /// A rectangle whose edges can be squared off one by one.
+    /// </summary>
     public class ActuatingEdgesSquaredRectangle : Shape
     {
         protected override Geometry DefiningGeometry => new RectangleGeometry(new System.Windows.Rect(RenderSize));

@@ -5,8 +5,10 @@ using Xunit;
 
 namespace Editor.Tests
 {
-    /// <summary>These run against the native stand-in, whose state is process-wide, so they share
-    /// one class and run one at a time.</summary>
+    /// <summary>
+    /// These run against the native stand-in, whose state is process-wide, so they share
+    /// one class and run one at a time.
+    /// </summary>
     public class FeatureSwitchTests
     {
         [Fact]

@@ -19,7 +19,9 @@ using Xunit;
 
 namespace Editor.Tests
 {
-    /// <summary>The main window's panels that run without WPF's presentation assemblies.</summary>
+    /// <summary>
+    /// The main window's panels that run without WPF's presentation assemblies.
+    /// </summary>
     public class PanelsTests
     {
         [Fact]

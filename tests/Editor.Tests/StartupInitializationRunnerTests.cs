@@ -62,7 +62,9 @@ namespace Editor.Tests
         private static StartupInitializationRunner Runner(List<string> log, FakeErrorLogger errorLogger, params Type[] initializers)
             => Runner(initializers.ToDictionary(t => t, t => (Func<object>)(() => Activator.CreateInstance(t, log))), errorLogger);
 
-        /// <summary>Resolves each initializer once, as the container's singletons do.</summary>
+        /// <summary>
+        /// Resolves each initializer once, as the container's singletons do.
+        /// </summary>
         private static StartupInitializationRunner Runner(Dictionary<Type, Func<object>> initializers, FakeErrorLogger errorLogger)
         {
             var resolved = new Dictionary<Type, object>();

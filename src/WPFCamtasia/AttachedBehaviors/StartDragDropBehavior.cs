@@ -16,7 +16,9 @@ namespace WPFCamtasia.AttachedBehaviors
 
         private Point? _mouseDownPoint;
 
-        /// <summary>What is dragged, as the view names it.</summary>
+        /// <summary>
+        /// What is dragged, as the view names it.
+        /// </summary>
         public string DragContext
         {
             get => (string)GetValue(DragContextProperty);

@@ -1,6 +1,8 @@
 namespace WPFCamtasia.FlowDocumentUtil
 {
-    /// <summary>What a piece of a flow document's text is.</summary>
+    /// <summary>
+    /// What a piece of a flow document's text is.
+    /// </summary>
     public enum TextPieceType
     {
         Unknown,

@@ -1,6 +1,8 @@
 namespace WPFCamtasia.Helpers
 {
-    /// <summary>What the start-up registers CaptionSyncer under.</summary>
+    /// <summary>
+    /// What the start-up registers CaptionSyncer under.
+    /// </summary>
     public interface ICaptionSyncer
     {
     }

@@ -3,7 +3,9 @@ using WPFCommonFiles.Interfaces;
 
 namespace WPFCamtasia.Initialization
 {
-    /// <summary>The canvas starts zoomed to fit the editor window.</summary>
+    /// <summary>
+    /// The canvas starts zoomed to fit the editor window.
+    /// </summary>
     public class CanvasInitializer : ICanvasInitializer
     {
         private readonly IEditorInterop _editorInterop;

@@ -16,7 +16,9 @@ namespace WPFCamtasia.Initialization
             _licenseState = licenseState ?? throw new ArgumentNullException(nameof(licenseState));
         }
 
-        /// <summary>False when the licence refused and the editor is being closed.</summary>
+        /// <summary>
+        /// False when the licence refused and the editor is being closed.
+        /// </summary>
         public bool ValidateRegistration()
         {
             _licenseState.ShowDialog();

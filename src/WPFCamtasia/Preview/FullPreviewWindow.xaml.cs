@@ -2,7 +2,9 @@ using System.Windows;
 
 namespace WPFCamtasia.Preview
 {
-    /// <summary>The preview of a media file, full screen.</summary>
+    /// <summary>
+    /// The preview of a media file, full screen.
+    /// </summary>
     public partial class FullPreviewWindow : Window
     {
         public FullPreviewWindow()

@@ -2,7 +2,9 @@ using System.Windows.Controls;
 
 namespace WPFCamtasia.ToolPanel
 {
-    /// <summary>The behaviors tool's panel, on the behavior manager.</summary>
+    /// <summary>
+    /// The behaviors tool's panel, on the behavior manager.
+    /// </summary>
     public partial class BehaviorsPanel : UserControl
     {
         public BehaviorsPanel()

@@ -2,7 +2,9 @@ using System.Windows.Controls;
 
 namespace WPFCamtasia.ToolPanel
 {
-    /// <summary>The cursor effects tool's panel: the cursor and click effects, on the effects manager.</summary>
+    /// <summary>
+    /// The cursor effects tool's panel: the cursor and click effects, on the effects manager.
+    /// </summary>
     public partial class CursorEffectsPanel : UserControl
     {
         public CursorEffectsPanel()

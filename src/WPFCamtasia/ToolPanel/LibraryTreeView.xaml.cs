@@ -3,7 +3,9 @@ using System.Windows.Controls;
 
 namespace WPFCamtasia.ToolPanel
 {
-    /// <summary>The library as a tree of folders and assets.</summary>
+    /// <summary>
+    /// The library as a tree of folders and assets.
+    /// </summary>
     public partial class LibraryTreeView : UserControl
     {
         public LibraryTreeView()

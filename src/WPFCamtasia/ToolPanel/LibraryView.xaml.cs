@@ -3,7 +3,9 @@ using System.Windows.Controls;
 
 namespace WPFCamtasia.ToolPanel
 {
-    /// <summary>The library as a flat list of assets.</summary>
+    /// <summary>
+    /// The library as a flat list of assets.
+    /// </summary>
     public partial class LibraryView : UserControl
     {
         public LibraryView()

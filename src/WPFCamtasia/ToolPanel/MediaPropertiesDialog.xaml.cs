@@ -4,7 +4,9 @@ using WPFCamtasia.ViewModel;
 
 namespace WPFCamtasia.ToolPanel
 {
-    /// <summary>Content of a ReusableDialog; the properties of a media item or library asset.</summary>
+    /// <summary>
+    /// Content of a ReusableDialog; the properties of a media item or library asset.
+    /// </summary>
     public partial class MediaPropertiesDialog : UserControl
     {
         public MediaPropertiesDialog(MediaPropertiesViewModel viewModel)

@@ -2,7 +2,9 @@ using System.Windows.Controls;
 
 namespace WPFCamtasia.ToolPanel
 {
-    /// <summary>The voice narration tool's panel, on the narration view model.</summary>
+    /// <summary>
+    /// The voice narration tool's panel, on the narration view model.
+    /// </summary>
     public partial class NarrationPanel : UserControl
     {
         public NarrationPanel()

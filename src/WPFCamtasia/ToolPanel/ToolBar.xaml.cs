@@ -2,7 +2,9 @@ using System.Windows.Controls;
 
 namespace WPFCamtasia.ToolPanel
 {
-    /// <summary>The column of tool buttons at the left of the main window.</summary>
+    /// <summary>
+    /// The column of tool buttons at the left of the main window.
+    /// </summary>
     public partial class ToolBar : UserControl
     {
         public ToolBar()

@@ -10,7 +10,9 @@ namespace WPFCamtasia.UI
     /// </summary>
     internal static class CanvasHostHelper
     {
-        /// <summary>Places the child window in the border, has the canvas created in it and returns its handle.</summary>
+        /// <summary>
+        /// Places the child window in the border, has the canvas created in it and returns its handle.
+        /// </summary>
         public static IntPtr CreateIn(Border border, MainWindowViewModel viewModel)
         {
             int width = (int)Math.Ceiling(border.ActualWidth);

@@ -28,7 +28,9 @@ namespace WPFCamtasia.UI
         }
     }
 
-    /// <summary>The context menu of a media item on the canvas; its items bind to the main window's view model.</summary>
+    /// <summary>
+    /// The context menu of a media item on the canvas; its items bind to the main window's view model.
+    /// </summary>
     public class MediaContextMenu : ContextMenu
     {
         public MediaContextMenu(MainWindowViewModel viewModel)

@@ -5,7 +5,9 @@ using WPFCommonFiles.Interfaces;
 
 namespace WPFCamtasia.UI
 {
-    /// <summary>Content of a ReusableDialog; the canvas size of the project.</summary>
+    /// <summary>
+    /// Content of a ReusableDialog; the canvas size of the project.
+    /// </summary>
     public partial class EditingDimensionsDlg : UserControl
     {
         public EditingDimensionsDlg(IEditingDimensionsDlg editingDimensions, IUrlLauncherGate urlLauncherGate, bool maintainAspectRatio, bool isTimelineEmpty)

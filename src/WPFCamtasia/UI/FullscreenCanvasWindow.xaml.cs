@@ -3,7 +3,9 @@ using WPFCamtasia.ViewModel;
 
 namespace WPFCamtasia.UI
 {
-    /// <summary>The canvas alone, full screen.</summary>
+    /// <summary>
+    /// The canvas alone, full screen.
+    /// </summary>
     public partial class FullscreenCanvasWindow : Window
     {
         public FullscreenCanvasWindow()
@@ -13,7 +15,9 @@ namespace WPFCamtasia.UI
 
         private MainWindowViewModel ViewModel => DataContext as MainWindowViewModel;
 
-        /// <summary>The canvas moves here once the window is shown; the view model then maximizes it.</summary>
+        /// <summary>
+        /// The canvas moves here once the window is shown; the view model then maximizes it.
+        /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
             CanvasHostHelper.CreateIn(CanvasHost, ViewModel);

@@ -4,7 +4,9 @@ using WPFCamtasia.ViewModel;
 
 namespace WPFCamtasia.UI
 {
-    /// <summary>Content of a ReusableDialog; how to get better speech-to-text results.</summary>
+    /// <summary>
+    /// Content of a ReusableDialog; how to get better speech-to-text results.
+    /// </summary>
     public partial class ImproveSpeechToTextDialog : UserControl
     {
         public ImproveSpeechToTextDialog(ImproveSpeechToTextDialogViewModel viewModel)

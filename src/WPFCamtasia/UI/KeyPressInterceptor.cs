@@ -19,7 +19,9 @@ namespace WPFCamtasia.UI
         public event EventHandler SpaceHoldStarted;
         public event EventHandler SpaceHoldCompleted;
 
-        /// <summary>True when the key was taken here and should go no further.</summary>
+        /// <summary>
+        /// True when the key was taken here and should go no further.
+        /// </summary>
         public bool KeyPressHandled(Key key, object originalSource, bool isRepeat, bool isUp)
         {
             if (originalSource is TextBoxBase)

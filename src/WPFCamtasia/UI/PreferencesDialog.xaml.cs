@@ -5,7 +5,9 @@ using WPFCommonFiles.Interfaces;
 
 namespace WPFCamtasia.UI
 {
-    /// <summary>Content of a ReusableDialog: the preferences, one tab a view model; the choices are read back from the tabs.</summary>
+    /// <summary>
+    /// Content of a ReusableDialog: the preferences, one tab a view model; the choices are read back from the tabs.
+    /// </summary>
     public partial class PreferencesDialog : UserControl
     {
         private readonly PreferencesViewModel _viewModel;

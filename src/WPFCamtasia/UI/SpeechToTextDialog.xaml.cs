@@ -5,7 +5,9 @@ using WPFCommonFiles.Dialogs;
 
 namespace WPFCamtasia.UI
 {
-    /// <summary>Content of a ReusableDialog; the scope of speech to text.</summary>
+    /// <summary>
+    /// Content of a ReusableDialog; the scope of speech to text.
+    /// </summary>
     public partial class SpeechToTextDialog : UserControl
     {
         public SpeechToTextDialog()
@@ -13,7 +15,9 @@ namespace WPFCamtasia.UI
             InitializeComponent();
         }
 
-        /// <summary>Asks whether speech to text runs on the whole timeline or on the selected media.</summary>
+        /// <summary>
+        /// Asks whether speech to text runs on the whole timeline or on the selected media.
+        /// </summary>
         public static SpeechToTextOption ShowDialog()
         {
             var content = new SpeechToTextDialog();

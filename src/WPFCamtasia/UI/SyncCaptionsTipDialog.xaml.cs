@@ -5,7 +5,9 @@ using WPFCommonFiles.Interfaces;
 
 namespace WPFCamtasia.UI
 {
-    /// <summary>Content of a ReusableDialog; the steps of syncing captions, shown before a sync.</summary>
+    /// <summary>
+    /// Content of a ReusableDialog; the steps of syncing captions, shown before a sync.
+    /// </summary>
     public partial class SyncCaptionsTipDialog : UserControl
     {
         public SyncCaptionsTipDialog(IProgramInfoInterop programInfo)

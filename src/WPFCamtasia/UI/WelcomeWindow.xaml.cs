@@ -4,7 +4,9 @@ using WPFCommonFiles.Interfaces;
 
 namespace WPFCamtasia.UI
 {
-    /// <summary>The welcome window: new or open project, and the recent projects.</summary>
+    /// <summary>
+    /// The welcome window: new or open project, and the recent projects.
+    /// </summary>
     public partial class WelcomeWindow : Window, IWelcomeWindowViewService
     {
         public WelcomeWindow()
@@ -18,7 +20,9 @@ namespace WPFCamtasia.UI
             set => DataContext = value;
         }
 
-        /// <summary>Closes the window, then runs the action, if any.</summary>
+        /// <summary>
+        /// Closes the window, then runs the action, if any.
+        /// </summary>
         public void DoActionAndClose(Action action)
         {
             Close();
@@ -31,7 +35,9 @@ namespace WPFCamtasia.UI
                 DoActionAndClose(() => ViewModel?.OpenProject(path));
         }
 
-        /// <summary>The tutorials are a web page; the window shows none, so there is nothing to reload.</summary>
+        /// <summary>
+        /// The tutorials are a web page; the window shows none, so there is nothing to reload.
+        /// </summary>
         public void ReloadTutorials()
         {
         }

@@ -1,6 +1,8 @@
 namespace WPFCamtasia.ViewModel
 {
-    /// <summary>What the start-up registers CaptionsViewModel under.</summary>
+    /// <summary>
+    /// What the start-up registers CaptionsViewModel under.
+    /// </summary>
     public interface ICaptionsViewModel
     {
     }

@@ -1,6 +1,8 @@
 namespace WPFCamtasia.ViewModel
 {
-    /// <summary>What the start-up registers NarrationViewModel under.</summary>
+    /// <summary>
+    /// What the start-up registers NarrationViewModel under.
+    /// </summary>
     public interface INarrationViewModel
     {
     }

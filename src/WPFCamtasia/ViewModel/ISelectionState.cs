@@ -2,7 +2,9 @@ using System.Collections.Generic;
 
 namespace WPFCamtasia.ViewModel
 {
-    /// <summary>The selection of a bin, as its items and the multi-select rectangle see it.</summary>
+    /// <summary>
+    /// The selection of a bin, as its items and the multi-select rectangle see it.
+    /// </summary>
     public interface ISelectionState
     {
         bool IsSingleItemSelected { get; }

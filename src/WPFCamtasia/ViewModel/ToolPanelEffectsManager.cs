@@ -36,10 +36,14 @@ namespace WPFCamtasia.ViewModel
 
         public ObservableCollection<ToolPanelEffectControlViewModel> CursorEffects { get; }
 
-        /// <summary>The effects of the left-click and right-click tabs.</summary>
+        /// <summary>
+        /// The effects of the left-click and right-click tabs.
+        /// </summary>
         public ObservableCollection<ToolPanelEffectControlViewModel> ClickEffects { get; }
 
-        /// <summary>The CursorTab shown, as its integer value.</summary>
+        /// <summary>
+        /// The CursorTab shown, as its integer value.
+        /// </summary>
         public int CurrentCursorTab
         {
             get => _currentCursorTab;
