@@ -147,19 +147,19 @@ namespace WPFCommonFiles.DataTypes
 
         /// <summary>
         /// Opens a project file, or the project in a zipped project, which is unpacked into the project folder;
-        /// a zipped project that is refused leaves no folder there.
+        /// a zipped project that is refused leaves no folder there and is named in the error as the zip.
         /// </summary>
         public bool OpenProject(string fileName)
         {
             ProjectFile project;
             string[] media;
-            string unpackedFolder = null;
+            string unpackedFolder = null, projectPath = fileName;
             try
             {
                 if (string.Equals(Path.GetExtension(fileName), ".zip", StringComparison.OrdinalIgnoreCase))
-                    unpackedFolder = Path.GetDirectoryName(fileName = UnzipProject(fileName));
-                project = JsonConvert.DeserializeObject<ProjectFile>(File.ReadAllText(fileName)) ?? throw new InvalidDataException("The file is empty.");
-                var folder = Path.GetDirectoryName(Path.GetFullPath(fileName));
+                    unpackedFolder = Path.GetDirectoryName(projectPath = UnzipProject(fileName));
+                project = JsonConvert.DeserializeObject<ProjectFile>(File.ReadAllText(projectPath)) ?? throw new InvalidDataException("The file is empty.");
+                var folder = Path.GetDirectoryName(Path.GetFullPath(projectPath));
                 media = project.Media.Select(path => Path.GetFullPath(Path.Combine(folder, path))).ToArray();
                 project.Timeline.ForEach(clip => clip.Path = Path.GetFullPath(Path.Combine(folder, clip.Path)));
             }
@@ -170,7 +170,7 @@ namespace WPFCommonFiles.DataTypes
                 ShowError($"The project {fileName} cannot be opened: {e.Message}");
                 return false;
             }
-            LoadProject(project, fileName, media);
+            LoadProject(project, projectPath, media);
             return true;
         }
 

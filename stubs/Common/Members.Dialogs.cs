@@ -457,14 +457,15 @@ namespace WPFCommonFiles.ViewModel
         }
 
         /// <summary>
-        /// A typed size chooses the listed size it matches, or Custom when it matches none, so the
-        /// choice always names the size shown; the size is then handed to the model.
+        /// A typed size chooses the listed positive size it matches, never a header or the separator,
+        /// or Custom when it matches none, so the choice always names the size shown; the size is
+        /// then handed to the model.
         /// </summary>
         private void ChooseTypedSize()
         {
             if (_canvasDimensionChoice != null && (_canvasDimensionChoice.Width != CanvasWidth || _canvasDimensionChoice.Height != CanvasHeight))
             {
-                var match = CanvasDimensionOptions.FirstOrDefault(option => !option.IsHeader && option.Width == CanvasWidth && option.Height == CanvasHeight);
+                var match = CanvasDimensionOptions.FirstOrDefault(option => !option.IsHeader && !option.IsSeparator && option.Width > 0 && option.Height > 0 && option.Width == CanvasWidth && option.Height == CanvasHeight);
                 SetProperty(ref _canvasDimensionChoice, match ?? _CustomCanvasDimensionOption, nameof(CanvasDimensionChoice));
             }
             SendCanvasSize();

@@ -752,7 +752,8 @@ namespace WPFCommonFiles.AttachedBehaviors
     {
         /// <summary>
         /// Closes the open popups set to stay open: all of them when the window is deactivated,
-        /// otherwise those the mouse is not over.
+        /// otherwise those the mouse is not over. Each is closed as a current value, so a binding on
+        /// its IsOpen still opens it again.
         /// </summary>
         public static void ClosePopupsIfNecessary(bool windowDeactivated)
         {
@@ -763,7 +764,7 @@ namespace WPFCommonFiles.AttachedBehaviors
                 foreach (var popup in FindPopups(window))
                 {
                     if (popup.IsOpen && popup.StaysOpen && (windowDeactivated || !(popup.Child?.IsMouseOver ?? false)))
-                        popup.IsOpen = false;
+                        popup.SetCurrentValue(Popup.IsOpenProperty, false);
                 }
             }
         }

@@ -216,5 +216,26 @@ namespace Editor.Tests
 
             Assert.Equal((ProjectDimensionType.Custom, 1000, 1080), (reopened.CanvasDimensionChoice.enumVal, reopened.CanvasWidth, reopened.CanvasHeight));
         }
+
+        [Fact]
+        public void A_typed_size_chooses_a_listed_size_and_never_the_separator()
+        {
+            var canvas = new PreferencesCanvasViewModel();
+            canvas.SetCanvasDefaultDimension(new CanvasArgs { CanvasDefaultDimension = ProjectDimensionType.Custom, CanvasWidth = 1000, CanvasHeight = 1080 });
+            canvas.CanvasWidth = 1280;
+            canvas.CanvasHeight = 720;
+            Assert.Equal((ProjectDimensionType.HD, 1280, 720), (canvas.CanvasDimensionChoice.enumVal, canvas.CanvasDimensionChoice.Width, canvas.CanvasDimensionChoice.Height));
+
+            canvas.CanvasWidth = -1;
+            canvas.CanvasHeight = -1;
+            // Saved on OK and opened again, as the preferences dialog does, three times over.
+            for (var opening = 0; opening < 3; opening++)
+            {
+                Assert.Equal(ProjectDimensionType.Custom, canvas.CanvasDimensionChoice.enumVal);
+                var saved = new CanvasArgs { CanvasDefaultDimension = canvas.CanvasDimensionChoice.enumVal, CanvasWidth = canvas.CanvasWidth, CanvasHeight = canvas.CanvasHeight };
+                canvas = new PreferencesCanvasViewModel();
+                canvas.SetCanvasDefaultDimension(saved);
+            }
+        }
 }
 }

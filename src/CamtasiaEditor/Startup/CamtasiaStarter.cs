@@ -181,10 +181,10 @@ namespace CamtasiaEditor.Startup
 		}
 
 		/// <summary>
-		/// A later launch's command line until the main window's view model is initialized: while
-		/// the home window is shown it starts the editor the way the home window's own start does;
-		/// during the editor's launch it is kept whole, and the kept ones are handed in order to the
-		/// view model once it becomes the executor, as a launch forwarded after that is.
+		/// A later launch's command line until the start's own file or recovered project is handled:
+		/// while the home window is shown it starts the editor the way the home window's own start
+		/// does; during the editor's launch it is kept whole, and the kept ones are handed in order
+		/// to the view model once it becomes the executor, as a launch forwarded after that is.
 		/// </summary>
 		public void ExecuteCommands(CommandLineParser commands)
 		{
@@ -264,8 +264,6 @@ namespace CamtasiaEditor.Startup
 
             _editorInterop.ChangeFirstRunStatus();
             _mainWindowResolver.ResolveMainWindowViewModel().Initialize();
-            _firstInstance.SetCommandExecutor((ICommandLineExecutor)_mainWindowResolver.ResolveMainWindowViewModel());
-            _forwardedCommands.ForEach(((ICommandLineExecutor)_mainWindowResolver.ResolveMainWindowViewModel()).ExecuteCommands);
 
             IMainWindow mainWindow = _mainWindowResolver.ResolveMainWindow();
             var horizontalScrollHook = new HorizontalScrollHook(_eventManager);
@@ -436,6 +434,11 @@ namespace CamtasiaEditor.Startup
             {
                 await _commandLineArgHandler.HandleArgsAsync(_commandLineArgs);
             }
+
+            // Launches forwarded until now are handed on only here, so they land in the project the
+            // start opened rather than in the untitled one it replaces.
+            _firstInstance.SetCommandExecutor((ICommandLineExecutor)_mainWindowResolver.ResolveMainWindowViewModel());
+            _forwardedCommands.ForEach(((ICommandLineExecutor)_mainWindowResolver.ResolveMainWindowViewModel()).ExecuteCommands);
 		}
 
 		/// <summary>
