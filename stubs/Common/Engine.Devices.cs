@@ -18,7 +18,7 @@ namespace WPFCommonFiles.DataTypes
 {
     /// <summary>
     /// The engine's VoiceNarrationGate: the recording devices the machine reports (none
-    /// without Windows audio), and the device, muting and level chosen.
+    /// without Windows audio), the device, muting and level chosen, and the project's script.
     /// </summary>
     public class VoiceNarrationGateStandIn : IVoiceNarrationGate
     {
@@ -28,6 +28,12 @@ namespace WPFCommonFiles.DataTypes
         private string _selectedDevice = string.Empty;
         private bool _muteDuringRecording;
         private int _micLevel = MaxMicLevel;
+        private string _scriptText = string.Empty;
+
+        /// <summary>
+        /// Raised when the script typed changes, a change to the project.
+        /// </summary>
+        internal event EventHandler Changed;
 
         public event EventHandler<UpdateVolumeEventArgs> UpdateVolumeEvent;
         public event EventHandler<UpdateVolumeSliderEventArgs> UpdateVolumeSliderEvent;
@@ -55,7 +61,26 @@ namespace WPFCommonFiles.DataTypes
         public int GetMaxMicVolumeLevel() => MaxMicLevel;
         public void SetMicVolumeLevel(int level) => _micLevel = Math.Max(0, Math.Min(level, MaxMicLevel));
         public void SetAutoAdjustVolumeEnabled(bool enabled) { }
-        public void SetScriptText(string scriptText) { }
+
+        public void SetScriptText(string scriptText)
+        {
+            if (_scriptText == (scriptText ?? string.Empty))
+                return;
+            _scriptText = scriptText ?? string.Empty;
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
+
+        internal string SaveScript() => _scriptText;
+
+        /// <summary>
+        /// Takes the script a project kept (empty when it kept none) and tells it.
+        /// </summary>
+        internal void LoadScript(string scriptText)
+        {
+            _scriptText = scriptText ?? string.Empty;
+            UpdateScriptEvent?.Invoke(this, new UpdateNarrationScriptEventArgs { ScriptText = _scriptText });
+        }
+
         public void StartMonitorAudio() { }
         public void StopMonitorAudio() { }
         public void StartRecording() { }

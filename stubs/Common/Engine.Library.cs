@@ -244,11 +244,12 @@ namespace WPFCommonFiles.DataTypes
         private void RaiseAsset(BinItemUpdateType updateType, Asset asset)
         {
             var file = new FileInfo(asset.File);
+            var size = file.Exists ? file.Length + " B" : string.Empty;
             UpdateAsset?.Invoke(this, new LibraryAssetEventArgs
             {
                 UpdateType = updateType, Path = asset.Path, DisplayName = asset.Name, ParentFolder = asset.Folder,
                 ItemType = (int)asset.File.MediaKind(), IsOnline = file.Exists, IsCopied = asset.Copy != null,
-                StrSize = file.Exists ? file.Length + " B" : string.Empty
+                StrSize = size, Properties = file.FullName + Environment.NewLine + size + Environment.NewLine
             });
         }
 

@@ -1,6 +1,6 @@
 // Stand-in for the editing engine's project, canvas and playback: the project is a small JSON file
-// of its media, captions and their style, canvas size and metadata; the recent lists and the
-// engine's settings are kept in the editor's folder.
+// of its media, captions and their style, narration script, canvas size and metadata; the recent
+// lists and the engine's settings are kept in the editor's folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,6 +38,7 @@ namespace WPFCommonFiles.DataTypes
             public List<string> Media = new List<string>();
             public List<CaptionsGateStandIn.SavedCaption> Captions = new List<CaptionsGateStandIn.SavedCaption>();
             public CaptionsGateStandIn.SavedStyle CaptionStyle = new CaptionsGateStandIn.SavedStyle();
+            public string NarrationScript = string.Empty;
             public int Width = 1920, Height = 1080, Red, Green, Blue;
             public long Length;
             public Dictionary<string, string> MetaData = new Dictionary<string, string>();
@@ -98,8 +99,8 @@ namespace WPFCommonFiles.DataTypes
         }
 
         /// <summary>
-        /// The recent lists are read from the editor's folder; media and captions handed to
-        /// the engine's gates are changes to the project.
+        /// The recent lists are read from the editor's folder; media, captions and the narration
+        /// script handed to the engine's gates are changes to the project.
         /// </summary>
         private void AttachProject()
         {
@@ -107,6 +108,7 @@ namespace WPFCommonFiles.DataTypes
             _recentRecordings.AddRange(ReadList("RecentRecordingsPath"));
             MediaBinGateStandIn.Instance.UpdateBinItem += (sender, e) => ProjectChanged();
             CaptionsGateStandIn.Instance.Changed += (sender, e) => ProjectChanged();
+            VoiceNarrationGateStandIn.Instance.Changed += (sender, e) => ProjectChanged();
             Timeline.Changed += (sender, e) => ProjectChanged();
             AssetLibraryGateStandIn.Instance.CopyAssets = () => GetNativeConfigBoolValue(NativeConfigType.CopyAssetsToLibrary);
             CaptionsGateStandIn.Instance.DefaultDurationMilliseconds = () => GetNativeConfigIntValue(NativeConfigType.CaptionsDuration);
@@ -381,6 +383,7 @@ namespace WPFCommonFiles.DataTypes
                 MediaBinGateStandIn.Instance.AddMediaToBin(media, false);
                 CaptionsGateStandIn.Instance.Load(project.Captions);
                 CaptionsGateStandIn.Instance.LoadStyle(project.CaptionStyle);
+                VoiceNarrationGateStandIn.Instance.LoadScript(project.NarrationScript);
                 var dimensions = EditingDimensionsDlgStandIn.Instance;
                 (dimensions.Width, dimensions.Height, dimensions.Red, dimensions.Green, dimensions.Blue) = (project.Width, project.Height, project.Red, project.Green, project.Blue);
                 Timeline.Load(project.Timeline, project.Markers, project.Quizzes, project.Animations);
@@ -414,6 +417,7 @@ namespace WPFCommonFiles.DataTypes
                 Media = MediaBinGateStandIn.Instance.Media.Select(mediaPath).ToList(),
                 Captions = CaptionsGateStandIn.Instance.Save(),
                 CaptionStyle = CaptionsGateStandIn.Instance.SaveStyle(),
+                NarrationScript = VoiceNarrationGateStandIn.Instance.SaveScript(),
                 Width = dimensions.Width, Height = dimensions.Height, Red = dimensions.Red, Green = dimensions.Green, Blue = dimensions.Blue,
                 Length = Timeline.Length,
                 MetaData = new Dictionary<string, string>(_projectMetaData),

@@ -51,6 +51,7 @@ namespace WPFCamtasia.MediaBin
             if (args.UpdateType == BinItemUpdateType.Add && existing == null)
             {
                 var file = new FileInfo(args.Path);
+                var size = file.Exists ? file.Length + " B" : string.Empty;
                 Items.Add(new MediaSourceViewModel(this)
                 {
                     ItemPath = args.Path,
@@ -58,7 +59,8 @@ namespace WPFCamtasia.MediaBin
                     ItemType = ItemTypeFromExtension(file.Extension),
                     IsOnline = file.Exists,
                     ItemSize = file.Exists ? (ulong)file.Length : 0,
-                    StrSize = file.Exists ? file.Length + " B" : string.Empty,
+                    StrSize = size,
+                    ItemProperties = file.FullName + Environment.NewLine + size + Environment.NewLine,
                     AddedDate = DateTime.Now,
                     ItemAddedOrder = ++_itemsAdded
                 });
