@@ -61,7 +61,7 @@ public partial class AppInitializer : IDisposable, IMainWindowResolver
         _container.Register<IThemeManagerOwner, ThemeManagerDialogOwner>();
         // The lambda runs the resolve each time the function is called, not at registration. This
         // gives callers the owner's current window without holding a reference to the owner.
-        _container.RegisterInstance(new GetThemeManagerWindowFunction(() => _container.Resolve<ThemeManagerDialogOwner>().Window));
+        _container.RegisterInstance(new GetThemeManagerWindowFunction(() => ((ThemeManagerDialogOwner)_container.Resolve<IThemeManagerOwner>()).Window));
         _container.Register<ThemeLogoValidator>();
         // The resolve happens per call. Because ThemeLogoValidator has default transient reuse,
         // each validation gets a fresh validator.

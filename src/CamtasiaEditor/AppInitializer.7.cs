@@ -25,12 +25,12 @@ namespace CamtasiaEditor
         private void RegisterLibraryDependencies()
         {
             // Registered as a concrete type first so the two interfaces below can be bound to an
-            // object resolved from it. Register uses DryIoc's default transient reuse, so each
-            // Resolve call here builds a separate LibraryStartupChecker.
+            // object resolved from it. Register uses the container's default singleton reuse, so
+            // each Resolve call here returns the same LibraryStartupChecker.
             _container.Register<LibraryStartupChecker>();
             _container.RegisterInstance<ILibraryStartupChecker>(_container.Resolve<LibraryStartupChecker>());
-            // This resolves again, so ILibraryStartupZipSlipFiles holds a different instance from
-            // ILibraryStartupChecker. State written through one interface is not visible through
+            // This resolves again, so ILibraryStartupZipSlipFiles holds the same instance as
+            // ILibraryStartupChecker. State written through one interface is visible through
             // the other.
             _container.RegisterInstance<ILibraryStartupZipSlipFiles>(_container.Resolve<LibraryStartupChecker>());
             _container.Register<ILibraryItemsViewModel, LibraryItemsViewModel>();

@@ -219,10 +219,11 @@ namespace CamtasiaEditor
             // The mutex is requested with initial ownership, so when createdNew is true this
             // process holds it until Dispose releases it.
             _mutex = new Mutex(true, mutexNameProvider.GetMutexName(), out createdNew);
-            // When the mutex already exists, ownership was not granted; the field is cleared so
-            // Dispose does not try to release a mutex this process does not own.
+            // When the mutex already exists, ownership was not granted; the handle is closed and
+            // the field cleared so Dispose does not try to release a mutex this process does not own.
             if (!createdNew)
             {
+                _mutex.Close();
                 _mutex = null;
                 return false;
             }

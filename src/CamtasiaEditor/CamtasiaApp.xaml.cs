@@ -56,13 +56,13 @@ namespace CamtasiaEditor
 
         private void CamtasiaApp_Exit(object? sender, ExitEventArgs args)
         {
-            // The filter logs failures only for a nonzero exit code. With code 0 the exception
+            // A failure of the exit work is logged, whatever the exit code, so it never
             // propagates out of the Exit handler.
             try
             {
                 _appInitializer.OnExit();
             }
-            catch (System.Exception ex) when (args.ApplicationExitCode != 0)
+            catch (System.Exception ex)
             {
                 // A logging failure is swallowed so that logging cannot throw from the exit path.
                 try

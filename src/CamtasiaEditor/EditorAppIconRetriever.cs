@@ -21,7 +21,7 @@ namespace CamtasiaEditor;
         {
             using Stream stream = Application.GetResourceStream(
                 new Uri(NeverTranslateClass.NeverTranslate("pack://application:,,,/CamtasiaStudio;component/CamStudio.ico"))).Stream;
-            return BitmapFrame.Create(stream);
+            return BitmapFrame.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace CamtasiaStudio.CrashReporting
             var managedCrashReportFactory = new CrashReporterFactory();
             var parameters = new CrashReporterParameters()
             {
-               ProductBitmap = BitmapFrame.Create(productIconStream),
+               ProductBitmap = BitmapFrame.Create(productIconStream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad),
                CachedCrashDataPath = Path.Combine("Camtasia Studio", "22.1"),
                SubmissionToken = CrashReportingDefines.SubmissionToken,
                SendCrashLater = false, // do not send a crash when app crashes
