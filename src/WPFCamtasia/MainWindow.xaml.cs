@@ -509,6 +509,7 @@ namespace WPFCamtasia
 
         protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
         {
+            base.OnRenderSizeChanged(sizeInfo);
             // Clamped at zero because MaxWidth cannot be negative.
             ProjectTitle.MaxWidth = (ActualWidth - GetTitleBarControlWidth()) >= 0
                                         ? ActualWidth - GetTitleBarControlWidth()

@@ -53,12 +53,12 @@ namespace WPFCamtasia.AttachedBehaviors
 
             var viewportHeight = _attachedScrollViewer.ViewportHeight;
 
-            // The step equals the distance from the top edge. At Y = 10 the offset drops by 10 px
-            // per event, and at Y = 2 by only 2.
+            // The step grows toward the top edge, as the downward one does toward the bottom. At
+            // Y = 10 the offset drops by 20 px per event, and at Y = 2 by 28.
             if (mp.Y < _scrollTolerance)//Scroll up
             {
                 _attachedScrollViewer.ScrollToVerticalOffset(
-                    _attachedScrollViewer.VerticalOffset - mp.Y);
+                    _attachedScrollViewer.VerticalOffset - (_scrollTolerance - mp.Y));
             }
             else if (mp.Y > viewportHeight - _scrollTolerance) // Scroll Down
             {

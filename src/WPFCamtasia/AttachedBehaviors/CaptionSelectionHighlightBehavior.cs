@@ -17,7 +17,8 @@ namespace WPFCamtasia.AttachedBehaviors
 
         protected override void OnAttached()
         {
-            _fontManager = null;
+            // A manager set before attaching is kept and hooked once.
+            OnFontManagerChanged(FontManager);
         }
 
         protected override void OnDetaching()

@@ -88,6 +88,10 @@ namespace WPFCamtasia.AttachedBehaviors
 
         private void UpdateZoomLevel()
         {
+            // The dimensions may be bound before the behavior is attached or the container set.
+            if (AssociatedObject == null || TextBoxContainer == null)
+                return;
+
             var wpfEditBoxWidth = Helper.WPFEditBoxWidthToCSRLWidth(TextBoxContainer.ActualWidth);
 
             // Zoom is the container width in caption units divided by the caption width, clamped

@@ -53,6 +53,11 @@ namespace WPFCamtasia.AttachedBehaviors
             AssociatedObject.TextChanged += RichTextBox_TextChanged;
         }
 
+        protected override void OnDetaching()
+        {
+            AssociatedObject.TextChanged -= RichTextBox_TextChanged;
+        }
+
         void RichTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
             if (_RichTextSyncingInProgress)

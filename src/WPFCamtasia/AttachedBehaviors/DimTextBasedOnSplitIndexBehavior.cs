@@ -135,6 +135,12 @@ namespace WPFCamtasia.AttachedBehaviors
 
 		private void UpdateDimText()
 		{
+			// Nothing to recolour until the text box is set; SplitIndex may be bound first.
+			if (RichTextBox == null)
+			{
+				return;
+			}
+
 			// Stays set for the whole update, so the TextChanged events raised by
 			// ApplyPropertyValue below are ignored.
 			_isUpdatingRichText = true;

@@ -45,8 +45,16 @@ namespace WPFCamtasia.AttachedBehaviors
 			_attachedGrid.Loaded += InitializeRowHeight;
 		}
 
+		protected override void OnDetaching()
+		{
+			_attachedGrid.Loaded -= InitializeRowHeight;
+		}
+
 		private void InitializeRowHeight(object sender, RoutedEventArgs args)
 		{
+			// Only the first Loaded sets the heights; later ones keep the user's sizes.
+			_attachedGrid.Loaded -= InitializeRowHeight;
+
 			if (_attachedGrid.RowDefinitions.Count < 2)
 			{
 				return;

@@ -50,8 +50,9 @@ namespace WPFCamtasia.AttachedBehaviors
 		}
 
 		/// <summary>
-		/// There is one interceptor per behavior. Its events are subscribed only through the
-		/// property-changed callbacks below, not in OnAttached.
+		/// There is one interceptor per behavior. Its events are subscribed through the
+		/// property-changed callbacks below; OnAttached restores the space-pressed one that
+		/// OnDetaching removes.
 		/// </summary>
 		private readonly KeyPressInterceptor _keyPressInterceptor = new KeyPressInterceptor();
 
@@ -60,6 +61,11 @@ namespace WPFCamtasia.AttachedBehaviors
 			base.OnAttached();
 			AssociatedObject.PreviewKeyDown += AssociatedObjectOnPreviewKeyEvent;
 			AssociatedObject.PreviewKeyUp += AssociatedObjectOnPreviewKeyEvent;
+			if (SpaceWasPressed != null)
+			{
+				_keyPressInterceptor.SpaceWasPressed -= KeyPressInterceptorSpaceWasPressed;
+				_keyPressInterceptor.SpaceWasPressed += KeyPressInterceptorSpaceWasPressed;
+			}
 		}
 
 		protected override void OnDetaching()

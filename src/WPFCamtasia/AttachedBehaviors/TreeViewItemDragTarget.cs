@@ -225,6 +225,7 @@ namespace WPFCamtasia.AttachedBehaviors
                 // An asset passes its parent folder. A top-level asset passes null, the same
                 // target the root drop uses.
                 AssetVM.SelectionState.DropSelectedOntoItem(AssetVM.IsFolder ? AssetVM : AssetVM.Parent);
+                e.Handled = true; //The parent rows and the root must not move the items again
             }
             else if (_ValidMediaFromExplorer.Any())
             {

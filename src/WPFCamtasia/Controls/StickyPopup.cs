@@ -62,7 +62,8 @@ namespace WPFCamtasia.Controls
         /// </summary>
         private void OnPopupLoaded(object sender, RoutedEventArgs e)
         {
-            // Handlers are attached on the first Loaded only; any later Loaded event returns here.
+            // Handlers are attached once per load; a Loaded event before the next Unloaded returns
+            // here.
             if (_alreadyLoaded)
                 return;
 
@@ -98,6 +99,10 @@ namespace WPFCamtasia.Controls
         /// </summary>
         private void OnPopupUnloaded(object sender, RoutedEventArgs e)
         {
+            // The next Loaded attaches every handler again.
+            _alreadyLoaded = false;
+            Child?.RemoveHandler(PreviewMouseLeftButtonDownEvent, new MouseButtonEventHandler(OnChildPreviewMouseLeftButtonDown));
+
             if (_parentWindow != null)
             {
                 _parentWindow.Activated -= OnParentWindowActivated;

@@ -31,10 +31,10 @@ namespace WPFCamtasia.FlowDocumentUtil
             // Replacing the whole text removes earlier wrap characters and formatted runs before
             // the ranges are applied.
             fullRange.Text = richText.Text;
-            // If either list is null, neither bold nor italic is applied.
-            if (richText.BoldRanges == null || richText.ItalicRanges == null)
+            // A null list applies nothing of its kind; the other list is still applied.
+            if (richText.BoldRanges == null && richText.ItalicRanges == null)
                 return;
-            foreach (var range in richText.BoldRanges) {
+            foreach (var range in richText.BoldRanges ?? new List<IntegerRange>()) {
                 // Each endpoint walks the whole document again, so the cost grows with ranges
                 // times pieces; ranges that resolve to no pointer are skipped.
                 var startPoint = Util.FromCharIndex(doc, range.Start);
@@ -44,7 +44,7 @@ namespace WPFCamtasia.FlowDocumentUtil
                 var axRange = new TextRange(startPoint, endPoint);
                 axRange.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
             }
-            foreach (var range in richText.ItalicRanges) {
+            foreach (var range in richText.ItalicRanges ?? new List<IntegerRange>()) {
                 var startPoint = Util.FromCharIndex(doc, range.Start);
                 var endPoint = Util.FromCharIndex(doc, range.End);
                 if (startPoint == null || endPoint == null)

@@ -27,7 +27,11 @@ namespace WPFCamtasia.Helpers
         /// </summary>
         private static bool IsPointerAtWhitespace(this TextPointer textPointer)
         {
-            var surroundingChar = new TextRange(textPointer, textPointer.MoveNext());
+            // At the last insertion position no character follows, which counts as whitespace.
+            var nextPointer = textPointer.MoveNext();
+            if (nextPointer == null)
+                return true;
+            var surroundingChar = new TextRange(textPointer, nextPointer);
             return string.IsNullOrWhiteSpace(surroundingChar?.Text) || surroundingChar.Text.IsLineFeed();
         }
 
