@@ -39,6 +39,16 @@ namespace Editor.Tests
         }
 
         [Fact]
+        public void Stored_scaling_and_decoding_choose_the_decoding_mode()
+        {
+            var advanced = new PreferencesAdvancedViewModel(new AdvancedArgs { UseGPUScaling = true, UseGPUDecoding = true }, null, Mock.Of<IEditorInterop>());
+
+            Assert.Equal(AdvancedArgs.Text_GPUDecoding, advanced.RenderLibModeChoice);
+            advanced.RenderLibModeChoice = AdvancedArgs.Text_GPUNone;
+            Assert.True(advanced.ShowHardwareAccelerationHelpText);
+        }
+
+        [Fact]
         public void Project_load_progress_completes_at_the_maximum_or_on_cancel()
         {
             var progress = new ProjectLoadProgressViewModel { FileName = "/Projects/demo.tscproj" };

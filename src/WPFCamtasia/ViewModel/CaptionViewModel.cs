@@ -77,6 +77,7 @@ namespace WPFCamtasia.ViewModel
                 if (SetProperty(ref _frame, value, "Frame"))
                 {
                     OnPropertyChanged("VisibleDuration");
+                    OnPropertyChanged("SplitButtonVisibility");
                 }
 
             }
@@ -90,6 +91,7 @@ namespace WPFCamtasia.ViewModel
                 if (SetProperty(ref _endFrame, value, "EndFrame"))
                 {
                     OnPropertyChanged("VisibleDuration");
+                    OnPropertyChanged("SplitButtonVisibility");
                 }
             }
         }

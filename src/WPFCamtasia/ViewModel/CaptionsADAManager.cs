@@ -93,7 +93,7 @@ namespace WPFCamtasia.ViewModel
         {
             // Only the popup is closed here; the warnings change when the gate next reports a
             // compliance status.
-            _captionsGate.MakeCompliant();
+            _captionsGate?.MakeCompliant();
             ADACaptionPopUpOpen = false;
         }
         #endregion

@@ -57,9 +57,9 @@ namespace WPFCamtasia.ViewModel
                 internalTransitionName
             );
 
-            // The name is recorded whatever the result, so repeating the same name returns true
-            // without calling the service.
-            _CurrentTransition = internalTransitionName;
+            // Only an applied name is recorded, so a failed one is asked for again next time.
+            if (result)
+                _CurrentTransition = internalTransitionName;
 
             return result;
         }

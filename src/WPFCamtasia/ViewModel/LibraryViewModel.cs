@@ -633,7 +633,7 @@ namespace WPFCamtasia.ViewModel
                 }
                 // An item whose name is already taken in the destination is not moved. Its name is
                 // added to the clash message instead.
-                if (destinationItems.Contains(selectedVM.ItemName))
+                if (destinationItems.Contains(selectedVM.ItemName, StringComparer.OrdinalIgnoreCase))
                 {
                     _movedAssetErrorMessageCache += NeverTranslateNS.NeverTranslateClass.NeverTranslate("\n '") + selectedVM.ItemName + NeverTranslateNS.NeverTranslateClass.NeverTranslate("'");
                     continue;

@@ -562,12 +562,11 @@ namespace WPFCamtasia.ViewModel
 
         private void ExpandFullscreen()
         {
-            // This only raises the request flag. The fullscreen window is created by
-            // UnDockCanvasWindowOnClosed, so it appears only when there is an undocked window to
-            // close.
-            _ShouldShowFullScreen = true;
+            // This only raises the request flag, and only when there is an undocked window to
+            // close: the fullscreen window is created by UnDockCanvasWindowOnClosed.
             if (UndockedCanvasWindowActive && _UndockCanvasWindow != null)
             {
+                _ShouldShowFullScreen = true;
                 _UndockCanvasWindow.Close();
             }
         }
@@ -3212,6 +3211,15 @@ namespace WPFCamtasia.ViewModel
                 EditorInterop.ProjectFileNameChanged -= ProjectFileNameChangedHandler;
                 EditorInterop.ExplorerDropped -= ExplorerDroppedHandler;
                 EditorInterop.CanvasZoomUpdated -= CanvasZoomUpdateHandler;
+                EditorInterop.ToggleProperties -= TogglePropertiesHandler;
+                EditorInterop.ShowMessageBox -= ShowMessageBoxHandler;
+                EditorInterop.ShowContextMenu -= ShowContextMenuHander;
+                EditorInterop.ShowQuizPreviewWnd -= ShowQuizPreviewWndHandler;
+                var projectGate = EditorInterop.GetProjectGate();
+                if (projectGate != null)
+                {
+                    projectGate.ProjectLoadRequest -= ProjectLoadRequestHandler;
+                }
 
                 var editingDimensionsGate = EditorInterop.GetEditingDimensionsDlgGate();
                 if (editingDimensionsGate != null)

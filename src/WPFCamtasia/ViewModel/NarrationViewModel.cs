@@ -138,7 +138,7 @@ namespace WPFCamtasia.ViewModel
                 }
 
                 // Refusing to start leaves IsRecording false and raises no change.
-                if (!AudioDevices.Any() && value)
+                if ((AudioDevices == null || !AudioDevices.Any()) && value)
                 {
                     MessageBox.Show(WPFElementsRes.Properties.Resources.IDS_No_Audio_Device);
                     return;

@@ -37,11 +37,11 @@ namespace WPFCamtasia.ViewModel
 				AdvancedArgs.Text_GPUDecoding,
 				AdvancedArgs.Text_GPUNone,
 			};
-			// Scaling only gives Scaling, decoding only gives Decoding, neither gives None. With
-			// both flags true no branch matches, and the choice and its baseline stay null.
+			// Scaling only gives Scaling, decoding (with or without scaling) gives Decoding,
+			// neither gives None.
 			if (args.UseGPUScaling && !args.UseGPUDecoding)
 				RenderLibModeChoice = AdvancedArgs.Text_GPUScaling;
-			else if (!args.UseGPUScaling && args.UseGPUDecoding)
+			else if (args.UseGPUDecoding)
 				RenderLibModeChoice = AdvancedArgs.Text_GPUDecoding;
 			else if (!args.UseGPUScaling && !args.UseGPUDecoding)
 				RenderLibModeChoice = AdvancedArgs.Text_GPUNone;

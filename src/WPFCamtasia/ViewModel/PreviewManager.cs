@@ -261,10 +261,10 @@ namespace WPFCamtasia.ViewModel
 				_FullPreviewWindow.WindowState = WindowState.Minimized;
 			}
 			// Pausing rather than stopping keeps the playback position.
-			if (_MediaPreviewService.IsRunning())
+			if (_MediaPreviewService != null && _MediaPreviewService.IsRunning())
 			{
 				_MediaPreviewService.Pause();
-				_IsMediaPreviewPlaying = false;
+				IsMediaPreviewPlaying = false;
 			}
 		}
 
@@ -448,8 +448,17 @@ namespace WPFCamtasia.ViewModel
 			 _FullPreviewWindow.WindowState = WindowState.Maximized;
 		}
 
+		/// <summary>
+		/// Closed by the window's own close button, no small window is left, so playback stops as
+		/// it does when the small window closes.
+		/// </summary>
 		private void FullPreviewWindow_Closed(object sender, EventArgs e)
 		{
+			if (_PreviewWindow == null && _MediaPreviewService.IsRunning())
+			{
+				_MediaPreviewService.Stop();
+				IsMediaPreviewPlaying = false;
+			}
 			_FullPreviewWindow.Loaded -= FullPreviewWindow_Loaded;
 			_FullPreviewWindow = null;
 		}

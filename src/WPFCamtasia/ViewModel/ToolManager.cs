@@ -642,6 +642,11 @@ namespace WPFCamtasia.ViewModel
                             CurrentTool = null;
                         }
                     }
+                    // Nor can RestorePreviousTool return to it.
+                    if (PreviousTool?.ToolMode == tool.ToolMode)
+                    {
+                        PreviousTool = null;
+                    }
                     // Clears the overflow button when it pointed at the removed tool, so it cannot
                     // keep showing a tool that no longer exists.
                     if ((CurrentMoreButton != null) && CurrentMoreButton.ToolMode == tool.ToolMode)
