@@ -23,6 +23,7 @@ namespace CamtasiaStudio.SingleInstance
 		private readonly IErrorLogger _errorLogger;
 		private ICommandLineExecutor _commandLineExecutor;
 		private INamedPipeServerStream _namedPipeServerStream;
+		private bool _disposed;
 
 		public FirstInstance(IMutexNameProvider mutexNameProvider, IDispatcherService dispatcherService,
 			INamedPipeServerStreamFactory namedPipedServerStreamFactory, IErrorLogger errorLogger)
@@ -46,6 +47,7 @@ namespace CamtasiaStudio.SingleInstance
 			{
 				return;
 			}
+			_disposed = true;
 			_namedPipeServerStream?.Dispose();
 		}
 
@@ -112,7 +114,7 @@ namespace CamtasiaStudio.SingleInstance
 			}
 			catch (Exception e)
 			{
-				// Other failures are logged. Either way, finally starts a new listen.
+				// Other failures are logged. Either way, finally starts a new listen unless disposed.
 				_errorLogger.LogError(e.ToString());
 			}
 			finally
@@ -120,7 +122,8 @@ namespace CamtasiaStudio.SingleInstance
 				// Non-null only when the reader never took the pipe, e.g. EndWaitForConnection
 				// threw.
 				dataBridgePipeServerStream?.Close();
-				ListenForOtherInstances();
+				if (!_disposed)
+					ListenForOtherInstances();
 			}
 		}
 	}
