@@ -300,7 +300,7 @@ namespace CamtasiaEditor.Startup
 		/// </summary>
 		private void StartupSplashScreen()
 		{
-			AutoResetEvent event2 = new AutoResetEvent(false);
+			AutoResetEvent waitHandle = new AutoResetEvent(false);
 			Thread thread = new Thread(delegate ()
 			{
 				SplashScreenHelper.SplashScreen = _splashScreenResolver.CreateSplashScreenWindow();
@@ -310,7 +310,7 @@ namespace CamtasiaEditor.Startup
 					// which lets Dispatcher.Run return and the thread end.
 					Dispatcher.CurrentDispatcher.BeginInvokeShutdown(DispatcherPriority.Background);
 				};
-				event2.Set();
+				waitHandle.Set();
 				SplashScreenHelper.Show();
 				Dispatcher.Run();
 			});
@@ -319,8 +319,8 @@ namespace CamtasiaEditor.Startup
 			// while the splash is still up.
 			thread.IsBackground = true;
 			thread.Start();
-			event2.WaitOne();
-			event2.Dispose();
+			waitHandle.WaitOne();
+			waitHandle.Dispose();
 		}
 
 		/// <summary>
