@@ -157,9 +157,9 @@ namespace CamtasiaEditor.Startup
 
                 if (_surveyService.ShouldTakeSurvey(_commandLineArgs))
                 {
-                    bool isSurveyAllowed = !_deploymentSwitchProvider.IsSurveyAllowed();
-                    _homeAnalyticsEventTracker.ShouldTakeSurvey(isSurveyAllowed);
-                    if (!isSurveyAllowed)
+                    bool disableSurvey = !_deploymentSwitchProvider.IsSurveyAllowed();
+                    _homeAnalyticsEventTracker.ShouldTakeSurvey(disableSurvey);
+                    if (!disableSurvey)
                     {
                         bool hasRegistrationInfo = _registrationGate.IsRegistrationValid();
                         _surveyService.TakeSurvey(hasRegistrationInfo);
