@@ -28,7 +28,7 @@ namespace WPFCamtasia.AttachedBehaviors
             typeof(RichText), typeof(CaptionTextWrapBehavior),
             new PropertyMetadata(OnRichTextChanged));
 
-        public static readonly DependencyProperty ITextWrapperProperty = DependencyProperty.Register("TextWrapper",
+        public static readonly DependencyProperty TextWrapperProperty = DependencyProperty.Register("TextWrapper",
             typeof(ITextWrapper), typeof(CaptionTextWrapBehavior));
 
         public static readonly DependencyProperty TextBrushProperty = DependencyProperty.Register("TextBrush",
@@ -103,8 +103,8 @@ namespace WPFCamtasia.AttachedBehaviors
 
         public ITextWrapper TextWrapper
         {
-            get { return (ITextWrapper) GetValue(ITextWrapperProperty); }
-            set { SetValue(ITextWrapperProperty, value); }
+            get { return (ITextWrapper) GetValue(TextWrapperProperty); }
+            set { SetValue(TextWrapperProperty, value); }
         }
 
         public Brush TextBrush
