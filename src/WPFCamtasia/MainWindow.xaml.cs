@@ -134,8 +134,7 @@ namespace WPFCamtasia
             switch (msg)
             {
                 case WM_SHOWWINDOW:
-                    var windowVisibility = ((int)wParam == 0 ? Visibility.Collapsed : Visibility.Visible);
-                    Visibility = windowVisibility;
+                    Visibility = (int)wParam == 0 ? Visibility.Collapsed : Visibility.Visible;
                     break;
             }
             return IntPtr.Zero;

@@ -24,13 +24,11 @@ namespace WPFCamtasia.AttachedBehaviors
             // DataContext must be an IToolManager by Loaded, or this cast throws.
             if (((IToolManager) AssociatedObject.DataContext).IsRemarkableLibraryEnabled())
             {
-                UserControl control = new LibraryView();
-                associatedObject.Children.Add(control);
+                associatedObject.Children.Add(new LibraryView());
             }
             else
             {
-                UserControl control = new LibraryTreeView();
-                associatedObject.Children.Add(control);
+                associatedObject.Children.Add(new LibraryTreeView());
             }
 
             // Unsubscribes so that a later Loaded, such as after the grid re-enters the tree, does

@@ -34,8 +34,7 @@ namespace WPFCamtasia.FlowDocumentUtil
                     foreach (var piece in DocTextPieces((inline as Span).Inlines, advanceCharIndex))
                         yield return piece;
                 } else {
-                    var piece = MakeInlinePiece(inline, advanceCharIndex);
-                    yield return piece;
+                    yield return MakeInlinePiece(inline, advanceCharIndex);
                 }
             }
         }
