@@ -112,7 +112,7 @@ namespace WPFCamtasia.ViewModel
             _editingDimensions.GetCurrentDimensions(ref width, ref height);
 
             // default to custom...
-            var customOption = false;
+            var matchedOption = false;
 
             // Matching is by size alone and stops at the first hit, so list order decides between
             // entries of equal size.
@@ -122,12 +122,12 @@ namespace WPFCamtasia.ViewModel
                 if (option.Width == width && option.Height == height)
                 {
                     CanvasDimensionChoice = option;
-                    customOption = true;
+                    matchedOption = true;
                     break;
                 }
             }
 
-            if (!customOption)
+            if (!matchedOption)
             {
                 // if custom, init with what we have
                 CanvasDimensionChoice = _CustomCanvasDimensionOption;

@@ -601,11 +601,11 @@ namespace WPFCamtasia.ViewModel
             // find its monitor here.
             _FullscreenWindow.WindowState = WindowState.Maximized;
             var windowInteropHelper = new WindowInteropHelper(_FullscreenWindow);
-            var window = System.Windows.Forms.Screen.FromHandle(windowInteropHelper.Handle);
+            var screen = System.Windows.Forms.Screen.FromHandle(windowInteropHelper.Handle);
             // WinForms screen coordinates are device pixels. DetachCanvas passes them to the
             // monitor-centre lookup without DPI conversion.
-            FullScreenCanvasLeft = window.WorkingArea.Left;
-            FullScreenCanvasTop = window.WorkingArea.Top;
+            FullScreenCanvasLeft = screen.WorkingArea.Left;
+            FullScreenCanvasTop = screen.WorkingArea.Top;
         }
 
         private void FullscreenWindow_Closed(object sender, EventArgs e)
@@ -1112,10 +1112,10 @@ namespace WPFCamtasia.ViewModel
             get { return _OpenRecentProjectCommand ?? (_OpenRecentProjectCommand = new RelayCommand<FullPathAsFileName>(OpenRecentProject, unused => true)); }
         }
 
-        public void OpenRecentProject(FullPathAsFileName foo)
+        public void OpenRecentProject(FullPathAsFileName recentProject)
         {
             // Opens by full path; the display name is only for the menu.
-            OpenProject(foo.FullPath());
+            OpenProject(recentProject.FullPath());
         }
 
         private ICommand _OpenRecentRecordingCommand;

@@ -327,8 +327,8 @@ namespace WPFCamtasia.ViewModel
                 // which case nothing is sent.
                 if (CurrentTool?.ToolMode == ToolMode.Behaviors) // disable this hot key when in behavior mode
                 {
-                    var tt = _editorInterop.GetTrackerbirdGate();
-                    tt?.SignalTrackerbirdEvent(TrackerbirdEventTypes.DeactivateSplitTrackHotkey);
+                    var trackerGate = _editorInterop.GetTrackerbirdGate();
+                    trackerGate?.SignalTrackerbirdEvent(TrackerbirdEventTypes.DeactivateSplitTrackHotkey);
                 }
                 // Listeners receive ToolMode.Invalid rather than null when no tool is active.
                 OnActiveToolChanged(new ToolChangeEventArgs { CurrentToolMode = CurrentTool?.ToolMode ?? ToolMode.Invalid });
