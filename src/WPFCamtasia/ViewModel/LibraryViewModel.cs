@@ -444,8 +444,7 @@ namespace WPFCamtasia.ViewModel
 
         public override void AddSelectedToTimeline()
         {
-            List<string> selectedFilePaths = SelectedItems.Where(item => !item.IsFolder).Select(item => item.ItemPath).ToList();
-            _assetLibraryGate.AddAssetsToTimeline(selectedFilePaths);
+            _assetLibraryGate.AddAssetsToTimeline(SelectedItems.Where(item => !item.IsFolder).Select(item => item.ItemPath).ToList());
         }
 
         public override void RequestRenameSelection(BinItemViewModel itemToRename, string newText)

@@ -926,9 +926,8 @@ namespace WPFCamtasia.ViewModel
             // paths line up by index.
             var mruProjects = EditorInterop.GetRecentProjects();
             FullPathRecentProjects = new ObservableCollection<string>(mruProjects);
-            var recentProjects = new ObservableCollection<FullPathAsFileName>(
+            RecentProjects = new ObservableCollection<FullPathAsFileName>(
                 mruProjects.Select(x => (FullPathAsFileName) x));
-            RecentProjects = recentProjects;
         }
 
         public void ImportMediaFromFile()
@@ -963,8 +962,7 @@ namespace WPFCamtasia.ViewModel
 
         private void UpdateRecentRecordings()
         {
-            ObservableCollection<string> recentRecordings = new ObservableCollection<string>(EditorInterop.GetRecentRecordings());
-            RecentRecordings = recentRecordings;
+            RecentRecordings = new ObservableCollection<string>(EditorInterop.GetRecentRecordings());
         }
 
         private ObservableCollection<FullPathAsFileName> _recentProjects;
@@ -1140,8 +1138,7 @@ namespace WPFCamtasia.ViewModel
 
             UpdateRecentRecordings();
 
-            string[] recordingToAdd = { recordingPath };
-            EditorInterop.GetMediaBinGate().AddMediaToBin(recordingToAdd, false);
+            EditorInterop.GetMediaBinGate().AddMediaToBin(new[] { recordingPath }, false);
             ShowMediaBin();
         }
 
@@ -1987,8 +1984,7 @@ namespace WPFCamtasia.ViewModel
 
         private void OpenGettingStartedProject()
         {
-            var fileName = ProgramInfoInterop.GetGettingStartedProjectPath();
-            OpenProject(fileName);
+            OpenProject(ProgramInfoInterop.GetGettingStartedProjectPath());
         }
 
         private bool IsGettingStartedProjectOpened()
@@ -3514,8 +3510,7 @@ namespace WPFCamtasia.ViewModel
 
         private void AddMediaToBin(string fileName, bool fromRecorder = false)
         {
-            var fileNames = new[] { fileName };
-            EditorInterop.GetMediaBinGate().AddMediaToBin(fileNames, fromRecorder);
+            EditorInterop.GetMediaBinGate().AddMediaToBin(new[] { fileName }, fromRecorder);
             ShowMediaBin();
         }
 

@@ -84,8 +84,7 @@ namespace WPFCamtasia.ViewModel
             {
                 if (property.PropertyType == typeof(Hotkey))
                 {
-                    Hotkey hotkey = (Hotkey)property.GetValue(this);
-                    hotkeyCollection.Add(hotkey);
+                    hotkeyCollection.Add((Hotkey)property.GetValue(this));
                 }
             }
 

@@ -25,8 +25,7 @@ namespace WPFCamtasia.ViewModel
 			{
 				// Only the file name part is kept, e.g. "C:\work\demo.proj" becomes "demo.proj".
 				// LoadingText depends on it, so it is notified too.
-				var shortName = Path.GetFileName(value);
-				SetProperty(ref _fileName, shortName, nameof(FileName));
+				SetProperty(ref _fileName, Path.GetFileName(value), nameof(FileName));
 				OnPropertyChanged(nameof(LoadingText));
 			}
 		}

@@ -119,8 +119,7 @@ namespace WPFCamtasia.ViewModel
 
 		void LoadRecentProjects()
 		{
-			var recents = _editorInteropManager.GetRecentProjects();
-			FullPathRecentProjects = new ObservableCollection<string>(recents);
+			FullPathRecentProjects = new ObservableCollection<string>(_editorInteropManager.GetRecentProjects());
 		}
 		#endregion
 
